@@ -1,0 +1,10 @@
+public class ParentTalkItem{
+
+	public bool isLeft;
+	public bool isSelectItem;
+	public string des;
+	public int expressionID;
+
+	public int selectedBtnId;
+	
+}

@@ -1,0 +1,77 @@
+using UnityEngine;
+
+public class UIParentFmlxResultDetail : MonoBehaviour {
+
+	public GameObject listContentGo;
+	public GameObject listItemPrefab;
+	public UILabel lblYesNum;
+	public UILabel lblNoNum;
+
+	public GameObject buttonGroup;
+
+	/// <summary>
+	/// Local progress is drawn first; the training progress request runs afterwards and does not
+	/// redraw this list.
+	/// </summary>
+	void Start () {
+		refreshUI();
+		NetTest.getTrainingProgress();
+	}
+	
+	void Update () {				
+	}
+	
+	private void refreshUI(){
+
+		lblYesNum.text = "" + ParentGameFmlxManager.getInstance().getChoiseItemNum(1);
+		lblNoNum.text = "" + ParentGameFmlxManager.getInstance().getChoiseItemNum(2);
+
+		refreshList();
+	}
+
+	/// <summary>
+	/// Stacks rows downward from y=850. Each row is offset by the previous row's height: 550 for a
+	/// yes answer, 858 otherwise. Example: yes then no puts the rows at 850 and 300.
+	/// </summary>
+	private void refreshList(){
+		int m = 850;
+		int n = 0;
+
+		int liHeight = 0;
+		for(int i=0; i<ParentGameFmlxManager.getInstance().itemList_show.Count; i++){
+			ParentGameFmlxItem item = ParentGameFmlxManager.getInstance().itemList_show[i];
+			int index = ParentGameFmlxManager.getInstance().progressList.getValue(item.id);
+
+			UIParentFmlxResultDetailItem uiItem = NGUITools.AddChild(listContentGo, listItemPrefab).GetComponent<UIParentFmlxResultDetailItem>();
+			uiItem.setData(item, index);
+			Vector3 pos = uiItem.transform.localPosition;
+				m = m - n;
+			
+			uiItem.transform.localPosition = new Vector3(pos.x,m,pos.z);
+
+			if(index == 1){
+				liHeight = 550;
+			}else{
+				liHeight = 858;
+			}
+			
+			n = liHeight;
+		}
+
+		// The button group goes 70 below the last row's bottom edge; with no rows it lands at 780.
+		m = m - n - 70;
+
+		Vector3 vec3 = buttonGroup.transform.localPosition;
+		buttonGroup.transform.localPosition = new Vector3(vec3.x,m,vec3.z);
+	}
+
+	public void NextDown(){
+		ParentGameManager.getInstance().startNextGameInTraining();
+	}
+	public void RedoDown(){
+		ParentGameManager.getInstance().startGameByID(ParentTrainingManager.getInstance().CurrentTraining.CurrentGame.gameId);
+	}
+	public void ReturnDown(){
+		ParentScenesManager.getInstance().gotoScene(ParentScenesManager.Scene_TrainingInfo);
+	}
+}
