@@ -1,9 +1,8 @@
-public class ParentTalkItem{
+public partial class ParentTalkItem{
 
 	public bool isLeft;
 	public bool isSelectItem;
 	public string des;
-	public int expressionID;
 
 	public int selectedBtnId;
 	

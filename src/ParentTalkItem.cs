@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// One line of a talk, with its speaker type and expression.
 /// </summary>
-public class ParentTalkItem
+public partial class ParentTalkItem
 {
     /// <summary>
     /// 对话类型（1对象对白2我方对白）

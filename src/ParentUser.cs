@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SimpleJson;
 using LitJson;
 
 public class ParentUser{
@@ -17,6 +16,8 @@ public class ParentUser{
 		AutoLogin=1,
 		Login=2
 	}
+	//未登录状态
+	public const LoginType UserLoginStatus_out = LoginType.NotLogin;
 	public bool isLogin;
 	public LoginType loginStatus = LoginType.NotLogin;
 

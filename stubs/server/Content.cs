@@ -1,0 +1,147 @@
+// The plain stand-in for the game's server (not the real server): its fixed content, and the game
+// results it computes from the choices the client sends.
+using System.Text.Json.Nodes;
+
+namespace ParentServer;
+
+static class Content
+{
+	public static readonly string[] ClassifyNames = { "儿童行为问题", "儿童性格培养", "儿童学习问题", "亲子沟通问题", "社交能力培养", "儿童行为问题", "儿童性格培养" };
+
+	// Lessons 1..4 as the client's TrainData has them, and the lesson of each game.
+	public static readonly string[] LessonNames = { "偷懒大师", "叫醒耳朵", "说话之道", "谈判专家" };
+	public static readonly Dictionary<string, string> GameLesson = new() { ["1"] = "1", ["2"] = "1", ["3"] = "2", ["4"] = "2", ["5"] = "3", ["6"] = "3", ["7"] = "3", ["8"] = "4" };
+
+	// Tests 1..3 (= classify ids 1..3); question ids are test id * 100 + n; every question has the same three answers.
+	public static readonly string[] TestDescriptions = {
+		"看看孩子的日常行为习惯是否良好，了解哪些行为问题需要家长多加关注。",
+		"了解孩子的性格特点，发现孩子身上值得鼓励和培养的长处。",
+		"看看孩子的学习习惯和专注力，找到适合帮助孩子学习的方法。",
+	};
+	public static readonly string[][] Questions = {
+		new[] { "孩子能自己按时起床、洗漱吗？", "孩子发脾气时能很快平静下来吗？", "孩子能遵守和家长约定好的规则吗？", "孩子玩完玩具后会自己收拾吗？" },
+		new[] { "孩子愿意主动和新朋友打招呼吗？", "遇到困难时，孩子会坚持尝试吗？", "孩子愿意和别人分享自己的东西吗？" },
+		new[] { "孩子做作业时能专心二十分钟以上吗？", "孩子会主动阅读课外书吗？", "孩子遇到不会的题目会主动提问吗？" },
+	};
+	public static readonly (string Id, string Text, int Score)[] Answers = { ("1", "经常", 2), ("2", "有时", 1), ("3", "很少", 0) };
+	static readonly string[] TestBands = { "方面表现很好，孩子已经养成了不少好习惯。", "方面表现一般，有些地方还需要家长多留心。", "方面需要家长多加关注，可以从小事做起慢慢引导。" };
+	static readonly string[] TestAdvice = {
+		"每天和孩子一起定一件小事，做到了就及时表扬。",
+		"多给孩子尝试的机会，少替孩子做决定。",
+		"和孩子一起安排学习时间，学习时家长也放下手机。",
+	};
+
+	public static JsonArray TodayTests(ICollection<string> done) => new(Enumerable.Range(1, 3).Select(i => (JsonNode)new JsonObject {
+		["classifyId"] = i, ["classifyName"] = ClassifyNames[i - 1], ["description"] = TestDescriptions[i - 1], ["isDo"] = done.Contains("" + i) ? 1 : 0,
+	}).ToArray());
+
+	public static JsonArray QuestionList(int test) => new(Questions[test - 1].Select((q, n) => (JsonNode)new JsonObject {
+		["id"] = "" + (test * 100 + n + 1), ["question"] = q,
+		["answerList"] = new JsonArray(Answers.Select(a => (JsonNode)new JsonObject { ["answerId"] = a.Id, ["answer"] = a.Text, ["score"] = a.Score }).ToArray()),
+	}).ToArray());
+
+	// choices "qid:aid|qid:aid|..."; the score is the sum of the chosen answers' scores.
+	public static JsonObject TestResult(int test, string choices)
+	{
+		int count = Questions[test - 1].Length, score = 0, max = count * 2;
+		foreach (var e in Entries(choices))
+		{
+			int q = int.Parse(e[0]) - test * 100;
+			if (q < 1 || q > count) throw new FormatException("no question " + e[0]);
+			score += Answers.Single(a => a.Id == e[1]).Score;
+		}
+		int band = score * 3 >= max * 2 ? 0 : score * 3 >= max ? 1 : 2;
+		return new JsonObject {
+			["content"] = $"总体评价#QWER{ClassifyNames[test - 1]}{TestBands[band]}#ASDF得分说明#QWER共{count}题，你的得分为{score}分（满分{max}分）。",
+			["score"] = score,
+			["advice"] = "建议#QWER" + TestAdvice[test - 1],
+		};
+	}
+
+	public static readonly string[] Game6Lines = {
+		"我看到你的书包还没有收拾好。", "我有点着急，因为明天早上的时间很紧。", "你愿意现在和我一起把它收拾好吗？",
+		"我注意到你今天回家后一直没有说话。", "我有些担心，想知道你是不是遇到了什么事。", "你愿意和我说一说吗？我会认真听。",
+	};
+
+	// Game 7: easy cases 1..3 (rows of the easy-mode content table), advanced (recording) cases 4..6.
+	public static readonly (string Id, string Name)[] EasyCases = { ("1", "超市里的争吵"), ("2", "作业拖拉"), ("3", "不想上学") };
+	public static readonly (string Id, string Name, string Des)[] HardCases = {
+		("4", "睡前的手机", "孩子睡前还抱着手机不放，请录下你会怎么对孩子说。"),
+		("5", "被同学欺负", "孩子说在学校被同学欺负了，请录下你会怎么对孩子说。"),
+		("6", "考试没考好", "孩子考试没考好，回家一直不说话，请录下你会怎么对孩子说。"),
+	};
+
+	// Game 4 scenes (each has its talk table on the client).
+	public static readonly (string Id, string Name)[] Scenes = { ("1", "放学回家"), ("2", "和朋友吵架"), ("3", "不想练琴") };
+
+	static string[][] Entries(string choices) => choices.Split('|', StringSplitOptions.RemoveEmptyEntries).Select(e => e.Split(':')).ToArray();
+
+	static int Percent(int part, int whole) => whole == 0 ? 0 : (part * 100 + whole / 2) / whole;
+
+	// Game 1, choices "id:c|..." with c 1 = yes (acceptable), 2 = no: the type and 1..5 stars follow the count of yes.
+	public static JsonObject Game1(string choices)
+	{
+		var e = Entries(choices);
+		if (e.Length == 0 || e.Any(x => x.Length != 2 || (x[1] != "1" && x[1] != "2"))) return null;
+		int yes = e.Count(x => x[1] == "1"), n = e.Length, band = yes * 3 >= n * 2 ? 0 : yes * 3 >= n ? 1 : 2;
+		string[] types = { "包容型", "理性型", "严厉型" };
+		string[] texts = { "你很能体谅孩子，总能看到孩子行为背后的好意。", "你能理性地看待孩子的行为，有时也会着急。", "你对孩子要求很严，试着多看看孩子做得好的地方。" };
+		return new JsonObject { ["content"] = $"{n}个情景中你接受了{yes}个，不接受{n - yes}个。{texts[band]}", ["score"] = 1 + (yes * 4 + n / 2) / n, ["type"] = types[band] };
+	}
+
+	// Game 2, choices "id:c:difficulty|..."; the client judges pass or fail from its own table and lastChoice.
+	public static JsonObject Game2(string choices)
+	{
+		var e = Entries(choices);
+		if (e.Length == 0 || e.Any(x => x.Length != 3 || int.Parse(x[1]) < 1 || int.Parse(x[2]) < 1)) return null;
+		return new JsonObject();
+	}
+
+	// Game 3, choices "id:type@w1_w2|..." (type 1..3, words 1-based): an answer counts when every word belongs to
+	// the chosen type (words 1-5 positive, 6-9 neutral, 10-21 negative); the score is the share of such answers.
+	public static JsonObject Game3(string choices)
+	{
+		var e = Entries(choices);
+		if (e.Length == 0 || e.Any(x => x.Length != 2)) return null;
+		int ok = 0;
+		foreach (var x in e)
+		{
+			var p = x[1].Split('@');
+			int type = int.Parse(p[0]);
+			var words = p[1].Split('_').Select(int.Parse).ToArray();
+			if (words.All(w => (w <= 5 ? 1 : w <= 9 ? 2 : 3) == type)) ok++;
+		}
+		int score = Percent(ok, e.Length);
+		string text = score >= 80 ? "你对孩子情绪的把握很准确，能读懂孩子的心情。" : score >= 50 ? "你能读懂孩子的大部分情绪，还可以更细心一些。" : "孩子的情绪有时不容易读懂，多听听孩子怎么说。";
+		return new JsonObject { ["score"] = score, ["content"] = text };
+	}
+
+	// Game 4, choices "sceneId:node@node@..."; the grade follows the last chosen node: id % 3 = 1 A, 2 B, 0 C.
+	public static JsonObject Game4(string choices)
+	{
+		var p = choices.Split(':');
+		var nodes = p.Length == 2 ? p[1].Split('@', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray() : new int[0];
+		if (!Scenes.Any(s => s.Id == p[0]) || nodes.Length == 0 || nodes[^1] < 0) return null;
+		string grade = "CAB"[nodes[^1] % 3].ToString();
+		string text = grade == "A" ? "孩子感受到了你的倾听和理解，谈话很顺利。" : grade == "B" ? "你已经在尝试倾听孩子，继续加油。" : "这次孩子没有感受到被理解，换一种说法再试一次吧。";
+		return new JsonObject { ["content"] = text, ["score"] = grade };
+	}
+
+	// Game 5, choices "id:1|id:2@w|..." (type 1 = stays calm, 2 = upset with the chosen words); the score is the calm share.
+	public static JsonObject Game5(string choices)
+	{
+		var e = Entries(choices);
+		if (e.Length == 0 || e.Any(x => x.Length != 2)) return null;
+		int score = Percent(e.Count(x => int.Parse(x[1].Split('@')[0]) == 1), e.Length);
+		string text = score >= 80 ? "你对孩子很有耐心，能平静地面对孩子的各种状况。" : score >= 50 ? "你的忍耐力不错，偶尔也会被孩子惹得着急。" : "面对孩子时你容易着急，先深呼吸，再和孩子说话。";
+		return new JsonObject { ["content"] = text, ["score"] = score };
+	}
+
+	// Game 6, choices "c1@c2@c3" (toggle indexes from 1): right when each group's first option is chosen ("1@1@1").
+	public static JsonObject Game6(string choices)
+	{
+		var c = choices.Split('@').Select(int.Parse).ToArray();
+		if (c.Length != 3 || c.Any(x => x < 1)) return null;
+		return new JsonObject { ["isRight"] = c.All(x => x == 1) ? 1 : 0, ["videoUrl"] = "" };
+	}
+}
