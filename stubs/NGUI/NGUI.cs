@@ -206,6 +206,8 @@ public class EventDelegate
 
 	public MonoBehaviour target;
 	public string methodName;
+	/// <summary>The inspector's argument for a method that takes one.</summary>
+	public UnityEngine.Object parameter;
 	readonly Callback callback;
 
 	public EventDelegate (Callback call)
@@ -225,7 +227,7 @@ public class EventDelegate
 		if (callback != null)
 			Engine.Call (() => { callback (); return null; });
 		else if (target != null)
-			Engine.Send (target, methodName, null);
+			Engine.Send (target, methodName, parameter);
 	}
 
 	public static void Execute (List<EventDelegate> list)

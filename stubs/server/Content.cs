@@ -63,16 +63,25 @@ static class Content
 		"我注意到你今天回家后一直没有说话。", "我有些担心，想知道你是不是遇到了什么事。", "你愿意和我说一说吗？我会认真听。",
 	};
 
-	// Game 7: easy cases 1..3 (rows of the easy-mode content table), advanced (recording) cases 4..6.
-	public static readonly (string Id, string Name)[] EasyCases = { ("1", "超市里的争吵"), ("2", "作业拖拉"), ("3", "不想上学") };
+	// Game 7: easy cases 1..3 (rows 1..3 of the easy-mode table PCG_GAME_7_CONTENT), advanced (recording) cases 4..6
+	// (the situations of that table's rows 4..6, which the advanced mode does not read from it).
+	public static readonly (string Id, string Name)[] EasyCases = { ("1", "打翻牛奶"), ("2", "不敢上台"), ("3", "被同学取笑") };
 	public static readonly (string Id, string Name, string Des)[] HardCases = {
-		("4", "睡前的手机", "孩子睡前还抱着手机不放，请录下你会怎么对孩子说。"),
-		("5", "被同学欺负", "孩子说在学校被同学欺负了，请录下你会怎么对孩子说。"),
-		("6", "考试没考好", "孩子考试没考好，回家一直不说话，请录下你会怎么对孩子说。"),
+		("4", "作业太多", "孩子抱怨今天的作业太多，根本写不完。请录下你会怎么对孩子说。"),
+		("5", "想养小狗", "孩子求你养一只小狗，保证会自己照顾。请录下你会怎么对孩子说。"),
+		("6", "输了比赛", "孩子下棋输给了爸爸，气得把棋子扔在地上。请录下你会怎么对孩子说。"),
 	};
 
-	// Game 4 scenes (each has its talk table on the client).
-	public static readonly (string Id, string Name)[] Scenes = { ("1", "放学回家"), ("2", "和朋友吵架"), ("3", "不想练琴") };
+	// Game 4 scenes, as in the talk tables 游戏_听心语_场景_1..3 and their title table. In each talk the answers
+	// that name the child's feelings are nodes 1, 4, 6 and 8.
+	public static readonly (string Id, string Name)[] Scenes = { ("1", "不想上学"), ("2", "和好朋友吵架了"), ("3", "考试没考好") };
+	static readonly int[] ListeningNodes = { 1, 4, 6, 8 };
+
+	// Game 3: the client's 21 emotion words (choices send them 1-based) and the answer words of each item of the
+	// table 游戏_喜怒哀乐知多少 (the server's own copy of the answer key).
+	static readonly string[] Words = { "自信", "高兴", "兴奋", "骄傲", "期待", "无聊", "思考", "平静", "同意", "怀疑", "埋怨", "内疚", "自责", "自卑", "气馁", "沮丧", "孤独", "害怕", "恐惧", "气愤", "担忧" };
+	static readonly Dictionary<string, string[]> EmotionKey = "1:期待|2:自信|3:无聊|4:思考|5:内疚|6:害怕|7:孤独|8:高兴_骄傲|9:气愤_埋怨|10:气馁_自卑|11:担忧_恐惧|12:同意_怀疑|13:自责_沮丧|14:平静_思考"
+		.Split('|').Select(e => e.Split(':')).ToDictionary(e => e[0], e => e[1].Split('_'));
 
 	static string[][] Entries(string choices) => choices.Split('|', StringSplitOptions.RemoveEmptyEntries).Select(e => e.Split(':')).ToArray();
 
@@ -97,32 +106,33 @@ static class Content
 		return new JsonObject();
 	}
 
-	// Game 3, choices "id:type@w1_w2|..." (type 1..3, words 1-based): an answer counts when every word belongs to
-	// the chosen type (words 1-5 positive, 6-9 neutral, 10-21 negative); the score is the share of such answers.
+	// Game 3, choices "id:type@w1_w2|..." (type 1..3, words 1-based): an answer is right when its words are the
+	// item's answer words, as the client judges it; the score is the share of right answers.
 	public static JsonObject Game3(string choices)
 	{
 		var e = Entries(choices);
 		if (e.Length == 0 || e.Any(x => x.Length != 2)) return null;
-		int ok = 0;
+		int right = 0;
 		foreach (var x in e)
 		{
 			var p = x[1].Split('@');
-			int type = int.Parse(p[0]);
-			var words = p[1].Split('_').Select(int.Parse).ToArray();
-			if (words.All(w => (w <= 5 ? 1 : w <= 9 ? 2 : 3) == type)) ok++;
+			if (!int.TryParse(p[0], out _)) return null;
+			var words = p[1].Split('_').Select(w => Words[int.Parse(w) - 1]).ToHashSet();
+			if (EmotionKey.TryGetValue(x[0], out var key) && words.SetEquals(key)) right++;
 		}
-		int score = Percent(ok, e.Length);
+		int score = Percent(right, e.Length);
 		string text = score >= 80 ? "你对孩子情绪的把握很准确，能读懂孩子的心情。" : score >= 50 ? "你能读懂孩子的大部分情绪，还可以更细心一些。" : "孩子的情绪有时不容易读懂，多听听孩子怎么说。";
 		return new JsonObject { ["score"] = score, ["content"] = text };
 	}
 
-	// Game 4, choices "sceneId:node@node@..."; the grade follows the last chosen node: id % 3 = 1 A, 2 B, 0 C.
+	// Game 4, choices "sceneId:node@node@...": two or more answers that name the child's feelings give A, one B, none C.
 	public static JsonObject Game4(string choices)
 	{
 		var p = choices.Split(':');
 		var nodes = p.Length == 2 ? p[1].Split('@', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray() : new int[0];
-		if (!Scenes.Any(s => s.Id == p[0]) || nodes.Length == 0 || nodes[^1] < 0) return null;
-		string grade = "CAB"[nodes[^1] % 3].ToString();
+		if (!Scenes.Any(s => s.Id == p[0]) || nodes.Length == 0) return null;
+		int listening = nodes.Count(n => ListeningNodes.Contains(n));
+		string grade = listening >= 2 ? "A" : listening == 1 ? "B" : "C";
 		string text = grade == "A" ? "孩子感受到了你的倾听和理解，谈话很顺利。" : grade == "B" ? "你已经在尝试倾听孩子，继续加油。" : "这次孩子没有感受到被理解，换一种说法再试一次吧。";
 		return new JsonObject { ["content"] = text, ["score"] = grade };
 	}

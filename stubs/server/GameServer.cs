@@ -150,6 +150,7 @@ public class GameServer
 			var body = new JsonObject { ["resultCode"] = reply.Code, ["resultMsg"] = reply.Msg, ["args"] = reply.Args };
 			Send(ctx.Response, "application/json; charset=utf-8", body.ToJsonString(Json));
 		}
+		catch (ObjectDisposedException) { }   // the listener already answered (e.g. 411) or was closed
 		catch (Exception e)
 		{
 			Log("error: " + e.Message);

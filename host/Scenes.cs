@@ -1,0 +1,171 @@
+// The scene table: there are no scene files, so each scene is its root scripts plus the few
+// values a scene file would have held and the scripts cannot run without (array lengths, the
+// inspector's button and toggle bindings, named children such as word buttons and toggles).
+using System;
+using System.Linq;
+using UnityEngine;
+
+public static class Scenes
+{
+	/// <summary>Each scene holds these, awake before the others.</summary>
+	static readonly Type[] shared = { typeof (UmengAnalysis), typeof (UIParentComfirm), typeof (UIParentLoading), typeof (UIParentHeader) };
+
+	static void Add (string name, Action<GameObject> setup, params Type[] roots)
+	{
+		Engine.RegisterScene (name, new SceneDef { roots = shared.Concat (roots).ToArray (), setup = setup });
+	}
+
+	static T Script<T> (GameObject scene) where T : Component
+	{
+		return scene.GetComponentsInChildren<T> (true).First ();
+	}
+
+	static GameObject Child (GameObject parent, string name, params Type[] components)
+	{
+		GameObject go = parent.transform.Find (name).gameObject;
+		foreach (Type t in components)
+			go.AddComponent (t);
+		return go;
+	}
+
+	/// <summary>A toggle as the inspector would set it: its group, whether it starts on, and the method its onChange calls.</summary>
+	static UIToggle Toggle (GameObject parent, string name, int group, bool on, MonoBehaviour target, string method)
+	{
+		UIToggle t = Child (parent, name, typeof (UIToggle)).GetComponent<UIToggle> ();
+		t.group = group;
+		t.startsActive = on;
+		if (target != null)
+			t.onChange.Add (new EventDelegate (target, method));
+		return t;
+	}
+
+	/// <summary>Emotion word buttons: button i shows word i, its id is i+1, its group is the row of its emotion type.</summary>
+	static void WordButtons (GameObject root, int count, Func<int, int> group)
+	{
+		for (int i = 0; i < count; i++) {
+			UIParentXnalChoseItem item = Child (root, "Word" + (i + 1)).AddComponent<UIParentXnalChoseItem> ();
+			item.itemID = i + 1;
+			item.group = group (i);
+			item.gameObject.AddComponent<UIButton> ().onClick.Add (new EventDelegate (item, "onButtonDown"));
+			Child (item.gameObject, "SpriteTitle", typeof (UISprite));
+		}
+	}
+
+	/// <summary>Emotion type buttons "Type1".."TypeN": a toggle each, whose click calls typeDown with the button.</summary>
+	static void TypeButtons (GameObject root, int count, MonoBehaviour target)
+	{
+		for (int i = 1; i <= count; i++) {
+			GameObject go = Toggle (root, "Type" + i, 1, false, null, null).gameObject;
+			go.AddComponent<UIButton> ().onClick.Add (new EventDelegate (target, "typeDown") { parameter = go });
+		}
+	}
+
+	public static void Register ()
+	{
+		foreach (Type t in shared)
+			Engine.awakeFirst.Add (t.Name);
+		Engine.arrayLengths ["UIParentTalk.answerTalkBtnList"] = 3;
+		Engine.arrayLengths ["UIParentTalk.answerTalkLblList"] = 3;
+		Engine.arrayLengths ["UIParentTxy.answerTalkBtnList"] = 3;
+		Engine.arrayLengths ["UIParentTxy.answerTalkLblList"] = 3;
+		Engine.arrayLengths ["UIParentTxyResultDetail.lblChoises"] = 3;
+		Engine.arrayLengths ["UIValueStar.starSprites"] = 5;
+		Engine.arrayLengths ["UIParentGsblHard.rightAudioList_man"] = 6;
+		Engine.arrayLengths ["UIParentGsblHard.rightAudioList_women"] = 6;
+		Engine.arrayLengths ["UIParentWxxLearn.audio_women"] = 6;
+		Engine.arrayLengths ["UIParentWxxLearn.audio_man"] = 6;
+
+		Add (ParentScenesManager.Scene_Login, scene => {
+			UIParentLoginManager manager = Script<UIParentLoginManager> (scene);
+			manager.goLogin = Script<UIParentLogin> (scene).gameObject;
+			manager.goFindPwd = Script<UIParentFindPwd> (scene).gameObject;
+			manager.goRegister = Script<UIParentRegister> (scene).gameObject;
+		}, typeof (UIParentLoginManager), typeof (UIParentLogin), typeof (UIParentFindPwd), typeof (UIParentRegister));
+		Add (ParentScenesManager.Scene_Main, null, typeof (UIParentMainNew), typeof (UIParentBanner), typeof (UIParentBottomTab));
+		Add (ParentScenesManager.Scene_Training, null, typeof (UIParentTraining), typeof (UIParentBottomTab));
+		Add (ParentScenesManager.Scene_TrainingInfo, null, typeof (UIParentTrainingInfo));
+		Add (ParentScenesManager.Scene_UserInfo, null, typeof (UIParentUserInfo), typeof (UIParentBottomTab));
+		Add (ParentScenesManager.Scene_UserCenter, scene => {
+			TabManager tabs = Script<UIParentUserCenter> (scene).tabManager;
+			for (int i = 0; i < 2; i++) {
+				TabItem tab = Child (tabs.gameObject, "Tab" + i).AddComponent<TabItem> ();
+				tab.tabIndex = i;
+				tab.tabManager = tabs;
+			}
+		}, typeof (UIParentUserCenter));
+		Add (ParentScenesManager.Scene_TaskList, null, typeof (UIParentTaskList));
+		Add (ParentScenesManager.Scene_TaskCard, null, typeof (UIParentTaskCard));
+		Add (ParentScenesManager.Scene_TestList, null, typeof (UIParentTestList));
+		Add (ParentScenesManager.Scene_TestIntro, null, typeof (UIParentTestIntro));
+		Add (ParentScenesManager.Scene_Test, null, typeof (UIParentTest));
+		Add (ParentScenesManager.Scene_TestResult, scene => {
+			UIParentTestResult result = Script<UIParentTestResult> (scene);
+			Toggle (result.gameObject, "resultMode", 1, true, result, "OnToggleValueChange");
+			result.goAdviceTog = Toggle (result.gameObject, "adviceMode", 1, false, result, "OnToggleValueChange").gameObject;
+		}, typeof (UIParentTestResult));
+		Add (ParentScenesManager.Scene_Problems, null, typeof (UIProblemList));
+		Add (ParentScenesManager.Scene_TalkList, null, typeof (UIParentTalkList));
+		Add (ParentScenesManager.Scene_Talk, scene => {
+			UIParentTalk talk = Script<UIParentTalk> (scene);
+			for (int i = 0; i < 3; i++)
+				talk.answerTalkLblList [i].transform.SetParent (talk.answerTalkBtnList [i].transform);
+		}, typeof (UIParentTalk));
+		Add (ParentScenesManager.Scene_TalkResult, null, typeof (UIParentTalkResult));
+		Add (ParentScenesManager.Scene_StartInfo, null, typeof (UIParentStartInfo));
+		Add (ParentScenesManager.Scene_StartTest, null, typeof (UIParentStartTest));
+
+		Add (ParentScenesManager.Scene_GameFmlx, null, typeof (UIParentFmlx));
+		Add (ParentScenesManager.Scene_GameFmlxResult, null, typeof (UIParentFmlxResult));
+		Add (ParentScenesManager.Scene_GameFmlxResultDetail, null, typeof (UIParentFmlxResultDetail));
+		Add (ParentScenesManager.Scene_GameWtpgsIntro, null, typeof (UIParentWtpgsIntro));
+		Add (ParentScenesManager.Scene_GameWtpgs, null, typeof (UIParentWtpgs));
+		Add (ParentScenesManager.Scene_GameWtpgsResult, null, typeof (UIParentWtpgsResult));
+		Add (ParentScenesManager.Scene_GameWtpgsResultDetail, null, typeof (UIParentWtpgsResultDetail));
+		Add (ParentScenesManager.Scene_GameXnal, scene => {
+			UIParentXnal xnal = Script<UIParentXnal> (scene);
+			TypeButtons (xnal.emotionTypeRoot, 3, xnal);
+			WordButtons (xnal.emotionWordsRoot, ParentGameXnalManager.EMOTION_WORDS.Length, i => i < 5 ? 1 : i < 10 ? 2 : 3);
+		}, typeof (UIParentXnal));
+		Add (ParentScenesManager.Scene_GameXnalResult, null, typeof (UIParentXnalResult));
+		Add (ParentScenesManager.Scene_GameXnalResultDetail, null, typeof (UIParentXnalResultDetail));
+		Add (ParentScenesManager.Scene_GameTxy, scene => {
+			UIParentTxy txy = Script<UIParentTxy> (scene);
+			for (int i = 0; i < 3; i++)
+				txy.answerTalkLblList [i].transform.SetParent (txy.answerTalkBtnList [i].transform);
+		}, typeof (UIParentTxy));
+		Add (ParentScenesManager.Scene_GameTxyList, null, typeof (UIParentTxyList));
+		Add (ParentScenesManager.Scene_GameTxyResult, null, typeof (UIParentTxyResult));
+		Add (ParentScenesManager.Scene_GameTxyResultDetail, null, typeof (UIParentTxyResultDetail), typeof (UIParentResultDetailBtnGroupNew));
+		Add (ParentScenesManager.Scene_GameRnl, scene => {
+			UIParentRnl rnl = Script<UIParentRnl> (scene);
+			TypeButtons (rnl.emotionTypeRoot, 2, rnl);
+			WordButtons (rnl.emotionWordsRoot, ParentGameRnlManager.EMOTION_WORDS.Length, i => 1);
+		}, typeof (UIParentRnl));
+		Add (ParentScenesManager.Scene_GameRnlResult, null, typeof (UIParentRnlResult));
+		Add (ParentScenesManager.Scene_GameWxxIntro, null, typeof (UIParentWxxIntro));
+		Add (ParentScenesManager.Scene_GameWxx, scene => {
+			GameObject wxx = Script<UIParentWxx> (scene).gameObject;
+			for (int g = 1; g <= 3; g++)
+				for (int i = 1; i <= 3; i++)
+					Toggle (Child (wxx, "group" + g), "x_" + i, g, false, null, null);
+		}, typeof (UIParentWxx));
+		Add (ParentScenesManager.Scene_GameWxxResult, null, typeof (UIParentWxxResult));
+		Add (ParentScenesManager.Scene_GameWxxLearn, null, typeof (UIParentWxxLearn));
+		Add (ParentScenesManager.Scene_GameGsblList, scene => {
+			UIParentGsblList list = Script<UIParentGsblList> (scene);
+			Toggle (list.gameObject, "EasyMode", 1, true, list, "OnToggleValueChange");
+			Toggle (list.gameObject, "HardMode", 1, false, list, "OnToggleValueChange");
+		}, typeof (UIParentGsblList));
+		Add (ParentScenesManager.Scene_GameGsblEasy, scene => {
+			UIParentGsblEasy easy = Script<UIParentGsblEasy> (scene);
+			easy.tglChoise1.name = "ChoiseItem1";
+			easy.tglChoise2.name = "ChoiseItem2";
+			foreach (UIToggle t in new [] { easy.tglChoise1, easy.tglChoise2 }) {
+				t.group = 1;
+				t.onChange.Add (new EventDelegate (easy, "OnToggleValueChange"));
+			}
+		}, typeof (UIParentGsblEasy));
+		Add (ParentScenesManager.Scene_GameGsblHard, null, typeof (UIParentGsblHard));
+		Add ("parentWebView", null, typeof (UIWebView));
+	}
+}

@@ -1,0 +1,188 @@
+// The host's commands: what a person at the keyboard does to the game (click, type, press,
+// release, drag, key, wait), and the screen it prints after each command.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using UnityEngine;
+
+public class Shell
+{
+	public const float FrameTime = 0.05f;
+
+	/// <summary>Loads the first scene and runs it until it waits for the user.</summary>
+	public string Start (string firstScene = "parentLogin")
+	{
+		Application.LoadLevel (firstScene);
+		RunUntilIdle ();
+		return Screen ();
+	}
+
+	/// <summary>Frames until no request, Start or scene load is pending.</summary>
+	public static void RunUntilIdle ()
+	{
+		int n = 0;
+		do {
+			Engine.Step (FrameTime);
+		} while ((Engine.Busy || ++n < 2) && n < 2000 && !Engine.quitRequested);
+	}
+
+	/// <summary>Carries out one command line and returns the screen, or why it could not be done.</summary>
+	public string Execute (string line)
+	{
+		string[] words = line.Trim ().Split (new [] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0)
+			return "";
+		string arg1 = words.Length > 1 ? words [1] : null;
+		string rest = words.Length > 2 ? words [2] : null;
+		string error;
+		switch (words [0]) {
+		case "click":
+			error = arg1 == null ? "click what?" : arg1.Contains (".") && FindComponent (arg1.Split ('.') [0]) != null ? Call (arg1, rest) : Message (arg1, "OnClick", null);
+			break;
+		case "type":
+			error = Type (arg1, rest ?? "");
+			break;
+		case "press":
+			error = Message (arg1, "OnPress", true);
+			break;
+		case "release":
+			error = Message (arg1, "OnPress", false);
+			break;
+		case "drag":
+			error = Drag (arg1, rest);
+			break;
+		case "key":
+			KeyCode key;
+			error = Enum.TryParse (arg1, true, out key) ? null : "no such key: " + arg1;
+			if (error == null) {
+				Input.held.Add (key);
+				Engine.Step (FrameTime);
+			}
+			break;
+		case "wait":
+			float seconds;
+			error = float.TryParse (arg1, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) ? null : "wait how many seconds?";
+			for (float t = 0; error == null && t < seconds; t += FrameTime)
+				Engine.Step (FrameTime);
+			break;
+		case "show":
+			error = null;
+			break;
+		default:
+			error = "unknown command: " + words [0] + " (click, type, press, release, drag, key, wait, show, quit)";
+			break;
+		}
+		if (error != null)
+			return error + "\n";
+		RunUntilIdle ();
+		return Screen ();
+	}
+
+	/// <summary>An active object by its path from the scene root, or the end of that path.</summary>
+	public static GameObject FindObject (string path)
+	{
+		if (path == null)
+			return null;
+		List<GameObject> all = Engine.AllObjects ().Where (g => g.activeInHierarchy).ToList ();
+		return all.FirstOrDefault (g => g.path == path) ?? all.FirstOrDefault (g => g.path.EndsWith ("/" + path));
+	}
+
+	static MonoBehaviour FindComponent (string typeName)
+	{
+		return Engine.AllObjects ().Where (g => g.activeInHierarchy)
+			.SelectMany (g => g.GetComponentsInChildren<MonoBehaviour> ())
+			.FirstOrDefault (c => c.GetType ().Name == typeName);
+	}
+
+	/// <summary>A button's inspector binding: Component.method, given the object where it takes one.</summary>
+	static string Call (string target, string arg)
+	{
+		string[] parts = target.Split ('.');
+		MonoBehaviour c = FindComponent (parts [0]);
+		MethodInfo m = c.GetType ().GetMethods (BindingFlags.Instance | BindingFlags.Public).FirstOrDefault (x => x.Name == parts [1]);
+		if (m == null)
+			return "no public method " + parts [1] + " on " + parts [0];
+		ParameterInfo[] ps = m.GetParameters ();
+		object[] args = new object[ps.Length];
+		if (ps.Length == 1) {
+			if (ps [0].ParameterType == typeof (GameObject)) {
+				args [0] = FindObject (arg);
+				if (args [0] == null)
+					return "no such object: " + arg;
+			} else {
+				try {
+					args [0] = Convert.ChangeType (arg, ps [0].ParameterType, CultureInfo.InvariantCulture);
+				} catch (Exception) {
+					return parts [1] + " takes a " + ps [0].ParameterType.Name;
+				}
+			}
+		} else if (ps.Length > 1)
+			return parts [1] + " takes " + ps.Length + " arguments";
+		Engine.Call (() => m.Invoke (c, args));
+		return null;
+	}
+
+	static string Message (string path, string message, object value)
+	{
+		GameObject go = FindObject (path);
+		if (go == null)
+			return "no such object: " + path;
+		foreach (Component c in go.GetComponentsInChildren<Component> ().Where (c => c.gameObject == go).ToArray ())
+			if (c is MonoBehaviour)
+				Engine.Send (c, message, value);
+		return null;
+	}
+
+	static string Type (string path, string text)
+	{
+		GameObject go = FindObject (path);
+		UIInput input = go == null ? null : go.GetComponentsInChildren<UIInput> ().FirstOrDefault ();
+		if (input == null)
+			return "no input at: " + path;
+		input.value = text;
+		return null;
+	}
+
+	static string Drag (string path, string delta)
+	{
+		float dx;
+		if (!float.TryParse (delta, NumberStyles.Float, CultureInfo.InvariantCulture, out dx))
+			return "drag path dx";
+		string error = Message (path, "OnPress", true);
+		if (error == null) {
+			Message (path, "OnDrag", new Vector2 (dx, 0));
+			Message (path, "OnPress", false);
+		}
+		return error;
+	}
+
+	static readonly Regex markup = new Regex (@"\[/?[a-z]\]|\[[0-9a-fA-F]{6}\]|\[-\]");
+
+	/// <summary>The scene's name, each active label, input and sprite name, and the log since the last screen.</summary>
+	public static string Screen ()
+	{
+		StringBuilder sb = new StringBuilder ();
+		sb.AppendLine ("== " + Application.loadedLevelName);
+		foreach (GameObject g in Engine.AllObjects ().Where (g => g.activeInHierarchy)) {
+			foreach (Component c in g.GetComponentsInChildren<Component> ().Where (c => c.gameObject == g)) {
+				if (c is UILabel l && !string.IsNullOrEmpty (l.text))
+					sb.AppendLine (g.path + ": " + markup.Replace (l.text, ""));
+				else if (c is UIInput i)
+					sb.AppendLine (g.path + " [input]: " + i.value);
+				else if (c is UISprite s && !string.IsNullOrEmpty (s.spriteName))
+					sb.AppendLine (g.path + " (" + s.spriteName + ")");
+			}
+		}
+		if (Engine.log.Count > 0) {
+			sb.AppendLine ("-- log");
+			foreach (string line in Engine.log)
+				sb.AppendLine (line);
+			Engine.log.Clear ();
+		}
+		return sb.ToString ();
+	}
+}
