@@ -60,6 +60,13 @@ public static class Scenes
 		}
 	}
 
+	/// <summary>A star rating as the inspector would set it: full, half and empty sprite names, and the value of all stars.</summary>
+	static void Stars (UIValueStar stars, float max)
+	{
+		stars.starSpriteNames = new [] { "星-满", "星-半", "星-空" };
+		stars.maxNum = max;
+	}
+
 	public static void Register ()
 	{
 		foreach (Type t in shared)
@@ -81,11 +88,25 @@ public static class Scenes
 			manager.goFindPwd = Script<UIParentFindPwd> (scene).gameObject;
 			manager.goRegister = Script<UIParentRegister> (scene).gameObject;
 		}, typeof (UIParentLoginManager), typeof (UIParentLogin), typeof (UIParentFindPwd), typeof (UIParentRegister));
-		Add (ParentScenesManager.Scene_Main, null, typeof (UIParentMainNew), typeof (UIParentBanner), typeof (UIParentBottomTab));
+		Add (ParentScenesManager.Scene_Main, scene => {
+			UIParentBanner banner = Script<UIParentBanner> (scene); // the page dots' art: grey for each page, white for the current one
+			banner.dotHuiPrefab.AddComponent<UISprite> ().spriteName = "翻页圆点-灰色";
+			banner.dotBaiPrefab.AddComponent<UISprite> ().spriteName = "翻页圆点";
+		}, typeof (UIParentMainNew), typeof (UIParentBanner), typeof (UIParentBottomTab));
 		Add (ParentScenesManager.Scene_Training, null, typeof (UIParentTraining), typeof (UIParentBottomTab));
-		Add (ParentScenesManager.Scene_TrainingInfo, null, typeof (UIParentTrainingInfo));
-		Add (ParentScenesManager.Scene_UserInfo, null, typeof (UIParentUserInfo), typeof (UIParentBottomTab));
+		Add (ParentScenesManager.Scene_TrainingInfo, scene => {
+			GameObject info = Script<UIParentTrainingInfo> (scene).goInfo;
+			for (int i = 1; i <= 4; i++) // one course picture a course, shown by its id
+				Child (info, "infoPic" + i, typeof (UITexture));
+		}, typeof (UIParentTrainingInfo));
+		Add (ParentScenesManager.Scene_UserInfo, scene => {
+			UIParentUserInfo info = Script<UIParentUserInfo> (scene);
+			Child (info.goNickNamePanel, "IptNickName", typeof (UIInput));
+			Child (info.goPwdPanel, "IptPwd", typeof (UIInput));
+			Child (info.goPwdPanel, "IptPwdAgain", typeof (UIInput));
+		}, typeof (UIParentUserInfo), typeof (UIParentBottomTab));
 		Add (ParentScenesManager.Scene_UserCenter, scene => {
+			Stars (Script<UIParentUserCenter> (scene).starSatisfaction, 100);
 			TabManager tabs = Script<UIParentUserCenter> (scene).tabManager;
 			for (int i = 0; i < 2; i++) {
 				TabItem tab = Child (tabs.gameObject, "Tab" + i).AddComponent<TabItem> ();
@@ -93,29 +114,57 @@ public static class Scenes
 				tab.tabManager = tabs;
 			}
 		}, typeof (UIParentUserCenter));
-		Add (ParentScenesManager.Scene_TaskList, null, typeof (UIParentTaskList));
-		Add (ParentScenesManager.Scene_TaskCard, null, typeof (UIParentTaskCard));
-		Add (ParentScenesManager.Scene_TestList, null, typeof (UIParentTestList));
+		Add (ParentScenesManager.Scene_TaskList, scene => {
+			UIParentTaskListItem item = Script<UIParentTaskList> (scene).taskItemPrefab.AddComponent<UIParentTaskListItem> ();
+			item.goFinish.AddComponent<UISprite> ().spriteName = "已完成";
+		}, typeof (UIParentTaskList));
+		Add (ParentScenesManager.Scene_TaskCard, scene => {
+			UIParentTaskCard card = Script<UIParentTaskCard> (scene);
+			card.sptFinishIcon.spriteName = "已完成";
+			Stars (card.starDifficulty, 5);
+			Stars (card.starIntimacy, 5);
+		}, typeof (UIParentTaskCard));
+		Add (ParentScenesManager.Scene_TestList, scene => {
+			Script<UIParentTestList> (scene).listItemPrefab.AddComponent<UIParentTestListItem> ().sptFinish.spriteName = "已完成";
+		}, typeof (UIParentTestList));
 		Add (ParentScenesManager.Scene_TestIntro, null, typeof (UIParentTestIntro));
 		Add (ParentScenesManager.Scene_Test, null, typeof (UIParentTest));
 		Add (ParentScenesManager.Scene_TestResult, scene => {
 			UIParentTestResult result = Script<UIParentTestResult> (scene);
 			Toggle (result.gameObject, "resultMode", 1, true, result, "OnToggleValueChange");
 			result.goAdviceTog = Toggle (result.gameObject, "adviceMode", 1, false, result, "OnToggleValueChange").gameObject;
+			// score and result text show under goResult, the advice under goAdvice
+			result.lblScore.transform.SetParent (result.goResult.transform);
+			result.lblResult.transform.SetParent (result.goResult.transform);
+			result.lblAdvice.transform.SetParent (result.goAdvice.transform);
 		}, typeof (UIParentTestResult));
-		Add (ParentScenesManager.Scene_Problems, null, typeof (UIProblemList));
+		Add (ParentScenesManager.Scene_Problems, scene => {
+			UIProblemList problems = Script<UIProblemList> (scene);
+			// the guide overlay: its mask and both confirm boxes are inside IntroPanel
+			foreach (GameObject part in new [] { problems.spriteIntroPanelBg.gameObject, problems.IntroConfirmDown, problems.IntroConfirmUp })
+				part.transform.SetParent (problems.IntroPanel.transform);
+			// the quotes' tween: ten seconds a pass, then the next quote
+			problems.flowText.twPos.duration = 10;
+			problems.flowText.twPos.onFinished.Add (new EventDelegate (problems.flowText, "onLabelFlowFinish"));
+		}, typeof (UIProblemList));
 		Add (ParentScenesManager.Scene_TalkList, null, typeof (UIParentTalkList));
 		Add (ParentScenesManager.Scene_Talk, scene => {
 			UIParentTalk talk = Script<UIParentTalk> (scene);
 			for (int i = 0; i < 3; i++)
 				talk.answerTalkLblList [i].transform.SetParent (talk.answerTalkBtnList [i].transform);
+			Child (talk.confirmObj, "btnConfirm", typeof (UIButton));
+			Stars (talk.satisfactionValue, 100);
 		}, typeof (UIParentTalk));
 		Add (ParentScenesManager.Scene_TalkResult, null, typeof (UIParentTalkResult));
 		Add (ParentScenesManager.Scene_StartInfo, null, typeof (UIParentStartInfo));
 		Add (ParentScenesManager.Scene_StartTest, null, typeof (UIParentStartTest));
 
 		Add (ParentScenesManager.Scene_GameFmlx, null, typeof (UIParentFmlx));
-		Add (ParentScenesManager.Scene_GameFmlxResult, null, typeof (UIParentFmlxResult));
+		Add (ParentScenesManager.Scene_GameFmlxResult, scene => {
+			GameObject degree = Script<UIParentFmlxResult> (scene).degreeGo;
+			for (int i = 1; i <= 5; i++) // the rating's stars, shown up to the score
+				Child (degree, "star" + i, typeof (UISprite)).GetComponent<UISprite> ().spriteName = "星-满";
+		}, typeof (UIParentFmlxResult));
 		Add (ParentScenesManager.Scene_GameFmlxResultDetail, null, typeof (UIParentFmlxResultDetail));
 		Add (ParentScenesManager.Scene_GameWtpgsIntro, null, typeof (UIParentWtpgsIntro));
 		Add (ParentScenesManager.Scene_GameWtpgs, null, typeof (UIParentWtpgs));
@@ -164,8 +213,15 @@ public static class Scenes
 				t.group = 1;
 				t.onChange.Add (new EventDelegate (easy, "OnToggleValueChange"));
 			}
+			// right/wrong and the analysis show inside the result panel
+			easy.sptIsRight.transform.SetParent (easy.goResult.transform);
+			easy.lblResult.transform.SetParent (easy.goResult.transform);
 		}, typeof (UIParentGsblEasy));
-		Add (ParentScenesManager.Scene_GameGsblHard, null, typeof (UIParentGsblHard));
+		Add (ParentScenesManager.Scene_GameGsblHard, scene => {
+			UIParentGsblHard hard = Script<UIParentGsblHard> (scene); // each record button sits in its view: new, modify
+			hard.btnRecord.transform.SetParent (hard.goContentNew.transform);
+			hard.btnModifyRecord.transform.SetParent (hard.goContentModify.transform);
+		}, typeof (UIParentGsblHard));
 		Add ("parentWebView", null, typeof (UIWebView));
 	}
 }

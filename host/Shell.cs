@@ -72,8 +72,13 @@ public class Shell
 		case "show":
 			error = null;
 			break;
+		case "network":
+			error = arg1 == "on" || arg1 == "off" ? null : "network on|off";
+			if (error == null)
+				Application.internetReachable = arg1 == "on";
+			break;
 		default:
-			error = "unknown command: " + words [0] + " (click, type, press, release, drag, key, wait, show, quit)";
+			error = "unknown command: " + words [0] + " (click, type, press, release, drag, key, network, wait, show, quit)";
 			break;
 		}
 		if (error != null)
@@ -82,20 +87,24 @@ public class Shell
 		return Screen ();
 	}
 
-	/// <summary>An active object by its path from the scene root, or the end of that path.</summary>
+	/// <summary>An active object by its path from the scene root, or the end of that path; "path#n" is the n-th of that path (a row of a list).</summary>
 	public static GameObject FindObject (string path)
 	{
 		if (path == null)
 			return null;
+		string[] p = path.Split ('#');
+		int n = p.Length > 1 && int.TryParse (p [1], out n) ? n - 1 : 0;
 		List<GameObject> all = Engine.AllObjects ().Where (g => g.activeInHierarchy).ToList ();
-		return all.FirstOrDefault (g => g.path == path) ?? all.FirstOrDefault (g => g.path.EndsWith ("/" + path));
+		return all.Where (g => g.path == p [0]).ElementAtOrDefault (n) ?? all.Where (g => g.path.EndsWith ("/" + p [0])).ElementAtOrDefault (n);
 	}
 
+	/// <summary>The first active script of that type; "Type#n" is the n-th (a row of a list).</summary>
 	static MonoBehaviour FindComponent (string typeName)
 	{
+		string[] t = typeName.Split ('#');
 		return Engine.AllObjects ().Where (g => g.activeInHierarchy)
-			.SelectMany (g => g.GetComponentsInChildren<MonoBehaviour> ())
-			.FirstOrDefault (c => c.GetType ().Name == typeName);
+			.SelectMany (g => g.GetComponentsInChildren<MonoBehaviour> ().Where (c => c.gameObject == g))
+			.Where (c => c.GetType ().Name == t [0]).ElementAtOrDefault (t.Length > 1 ? int.Parse (t [1]) - 1 : 0);
 	}
 
 	/// <summary>A button's inspector binding: Component.method, given the object where it takes one.</summary>
@@ -162,7 +171,7 @@ public class Shell
 
 	static readonly Regex markup = new Regex (@"\[/?[a-z]\]|\[[0-9a-fA-F]{6}\]|\[-\]");
 
-	/// <summary>The scene's name, each active label, input and sprite name, and the log since the last screen.</summary>
+	/// <summary>The scene's name, each active label, input and sprite name, each picture loaded from Resources (its path in angle brackets), each button without a sprite name, each toggle ([x] on) and slider's value, and the log since the last screen.</summary>
 	public static string Screen ()
 	{
 		StringBuilder sb = new StringBuilder ();
@@ -175,6 +184,14 @@ public class Shell
 					sb.AppendLine (g.path + " [input]: " + i.value);
 				else if (c is UISprite s && !string.IsNullOrEmpty (s.spriteName))
 					sb.AppendLine (g.path + " (" + s.spriteName + ")");
+				else if (c is UITexture x && x.mainTexture != null && x.mainTexture.name.Contains ("/"))
+					sb.AppendLine (g.path + " <" + x.mainTexture.name + ">");
+				else if (c is UIToggle tg)
+					sb.AppendLine (g.path + (tg.value ? " [x]" : " [ ]"));
+				else if (c is UISlider sl)
+					sb.AppendLine (g.path + " [slider]: " + sl.value.ToString ("0.##", CultureInfo.InvariantCulture));
+				else if (c is UIButton && !g.GetComponentsInChildren<UISprite> ().Any (s => s.gameObject == g && !string.IsNullOrEmpty (s.spriteName)))
+					sb.AppendLine (g.path + " [button]");
 			}
 		}
 		if (Engine.log.Count > 0) {

@@ -22,8 +22,8 @@ public class LogRecord  {
 		dict.Add ("userid",ParentUser.getInstance().userID);
 		dict.Add ("serialid",ParentGameManager.getInstance().gameSerialid);
 		// This record takes the game id from CurrentGame.gameId, while every per-question record
-		// below reads CurrentTraining.CurrentGameID. Keep both sources in step, or start and
-		// answer records may name different games.
+		// below but the talk's reads CurrentTraining.CurrentGameID. Keep both sources in step, or
+		// start and answer records may name different games.
 		dict.Add ("gameid",ParentTrainingManager.getInstance().CurrentTraining.CurrentGame.gameId);
 		dict.Add ("logtype","game");
 		HttpHelper.Post (Url, dict);
@@ -152,7 +152,7 @@ public class LogRecord  {
 		DictionaryList<string,string> dict = new DictionaryList<string, string> ();
 		dict.Add ("userid",ParentUser.getInstance().userID);
 		dict.Add ("serialid",ParentGameManager.getInstance().gameSerialid);
-		dict.Add ("gameid",ParentTrainingManager.getInstance().CurrentTraining.CurrentGameID);
+		dict.Add ("gameid","8");
 		dict.Add ("sceneid",sceneid);
 		dict.Add ("questionid",""+ questionid);
 		dict.Add ("answerid",""+answerid);

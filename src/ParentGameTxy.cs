@@ -182,11 +182,9 @@ public class ParentGameTxyManager
     //根据存储的talkid和选中的列表生成对话内容显示的列表talkItemList
     public List<ParentGameTxyTreeNode> getShowItemFromProgressStr() {
 
-        // A restore without a tree builds one from the current talkID, not the talkID in
-        // progressStr.
-        if (this.talkTree == null) {
-            this.initTalkManager();
-        }
+        // The talk in progressStr gives the tree and the comment's talkID, so a review shows its own scene.
+        this.talkID = this.progressStr.Split(':')[0];
+        this.initTalkManager();
         List<ParentGameTxyTreeNode> showedTreeNodeList = new List<ParentGameTxyTreeNode>();
         // An empty node part, as in "1:", yields one empty string, and int.Parse of that throws.
         string[] nodes = this.progressStr.Split(':')[1].Split('@');

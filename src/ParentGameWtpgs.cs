@@ -240,17 +240,16 @@ public class ParentGameWtpgsManager
 
         //2.初始化随机列表  题库确定  还剩下跳转！
         itemShowList = new List<ParentGameWtpgsItem>();
-        // initShowList runs while roundNum is still unset, which is 0 on a new instance, so the
-        // first round is easy. Each later init also regenerates with the roundNum of that moment
-        // before resetting it to 0.
+        //轮数设置为0准备进行初次引导
+        roundNum = 0;
+        currentIndex = 0;
+        // Round and position are reset before the first round is generated, so every play
+        // starts easy at its first item.
         initShowList();
 
         talkHistoryList = new List<ParentGameWtpgsTalkItem>();
 
         progressList = new DictionaryList<string, int>();
-
-        //轮数设置为0准备进行初次引导
-        roundNum = 0;
     }
 
     //2.生成某个难度和数量的题目队列

@@ -140,8 +140,7 @@ public class ParentGameXnalManager
 	}
 	
 	/// <summary>
-	/// Three right answers in a row end the game early through isOver; any wrong answer resets the
-	/// streak.
+	/// Counts right answers in a row; any wrong answer resets the streak.
 	/// </summary>
 	public void setClick (int emotionType, List<int> emotionWords)
 	{
@@ -189,7 +188,7 @@ public class ParentGameXnalManager
     public bool isOver()
     {
         // Also clears selectedType whenever it reports the game over.
-        if (isLast() || continueRightNum>=3)
+        if (isLast())
         {
 			selectedType = 0;
 			return true;

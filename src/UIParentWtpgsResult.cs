@@ -9,6 +9,7 @@ public class UIParentWtpgsResult : MonoBehaviour {
     }
     // Use this for initialization
 	void Start () {
+        NetTest.getTrainingProgress();
         refreshUI();
 	}
 	

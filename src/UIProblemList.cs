@@ -33,6 +33,7 @@ public class UIProblemList : MonoBehaviour {
 		
 		// Cached data is drawn first; the "1" reply calls refreshUI again.
 		NetTest.getClassifyList () ;
+		NetTest.todayTest () ;
 	}
 
 	private void refreshUI(){

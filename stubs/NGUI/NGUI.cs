@@ -83,6 +83,12 @@ public class UITweener : MonoBehaviour
 	public float duration = 1f;
 	public List<EventDelegate> onFinished = new List<EventDelegate> ();
 
+	/// <summary>An enabled tween plays once it starts, as in a scene.</summary>
+	void Start ()
+	{
+		Play ();
+	}
+
 	public void ResetToBeginning ()
 	{
 	}

@@ -80,6 +80,7 @@ namespace UnityEngine
 			pendingLoad = null;
 			loadedLevelName = "";
 			quitRequested = false;
+			Application.internetReachable = true;
 			Input.held.Clear ();
 		}
 
@@ -246,7 +247,11 @@ namespace UnityEngine
 		internal static void ActiveChanged (GameObject go, bool active)
 		{
 			foreach (GameObject g in Walk (go).ToArray ()) {
-				if (!g.activeSelfValue)
+				// go itself was just switched; below it, only what stays active under go is told
+				bool on = true;
+				for (Transform t = g.transform; t != go.transform; t = t.parent)
+					on &= t.gameObject.activeSelfValue;
+				if (!on)
 					continue;
 				foreach (Component c in g.components.ToArray ()) {
 					if (!(c is Behaviour b) || c.destroyed)
@@ -453,7 +458,7 @@ namespace UnityEngine
 				return;
 			foreach (Transform child in go.transform.children.ToArray ())
 				DestroyNow (child.gameObject);
-			foreach (Component c in go.components.ToArray ())
+			foreach (Component c in go.components.Skip (1).ToArray ()) // the Transform (first) stays: the scripts' OnDisable/OnDestroy still use it
 				DestroyComponent (c);
 			go.destroyed = true;
 			if (go.transform.parent != null)

@@ -12,16 +12,24 @@ static class Content
 	public static readonly string[] LessonNames = { "偷懒大师", "叫醒耳朵", "说话之道", "谈判专家" };
 	public static readonly Dictionary<string, string> GameLesson = new() { ["1"] = "1", ["2"] = "1", ["3"] = "2", ["4"] = "2", ["5"] = "3", ["6"] = "3", ["7"] = "3", ["8"] = "4" };
 
-	// Tests 1..3 (= classify ids 1..3); question ids are test id * 100 + n; every question has the same three answers.
+	// Tests 1..7 (= the classify ids); question ids are test id * 100 + n; every question has the same three answers.
 	public static readonly string[] TestDescriptions = {
 		"看看孩子的日常行为习惯是否良好，了解哪些行为问题需要家长多加关注。",
 		"了解孩子的性格特点，发现孩子身上值得鼓励和培养的长处。",
 		"看看孩子的学习习惯和专注力，找到适合帮助孩子学习的方法。",
+		"看看你和孩子之间的交流是否顺畅，孩子是否愿意把心里话告诉你。",
+		"了解孩子和同伴相处的情况，看看孩子的交往能力如何。",
+		"看看孩子在公共场合的表现，了解孩子能否控制自己的行为。",
+		"了解孩子面对挫折和批评时的反应，发现孩子性格中需要引导的地方。",
 	};
 	public static readonly string[][] Questions = {
 		new[] { "孩子能自己按时起床、洗漱吗？", "孩子发脾气时能很快平静下来吗？", "孩子能遵守和家长约定好的规则吗？", "孩子玩完玩具后会自己收拾吗？" },
 		new[] { "孩子愿意主动和新朋友打招呼吗？", "遇到困难时，孩子会坚持尝试吗？", "孩子愿意和别人分享自己的东西吗？" },
 		new[] { "孩子做作业时能专心二十分钟以上吗？", "孩子会主动阅读课外书吗？", "孩子遇到不会的题目会主动提问吗？" },
+		new[] { "孩子放学后会主动和你说学校里的事吗？", "孩子不开心时会告诉你原因吗？", "你们意见不同时，孩子能说出自己的想法吗？" },
+		new[] { "孩子能和小伙伴一起玩得很融洽吗？", "和同伴发生矛盾时，孩子能自己想办法解决吗？", "孩子愿意参加集体活动吗？" },
+		new[] { "在商场里孩子能做到不乱跑吗？", "在餐厅吃饭时孩子能安静地坐着吗？", "孩子能耐心排队等候吗？" },
+		new[] { "输了比赛后孩子能很快调整好情绪吗？", "被批评时孩子能接受并改正吗？", "做错事时孩子敢于承认吗？" },
 	};
 	public static readonly (string Id, string Text, int Score)[] Answers = { ("1", "经常", 2), ("2", "有时", 1), ("3", "很少", 0) };
 	static readonly string[] TestBands = { "方面表现很好，孩子已经养成了不少好习惯。", "方面表现一般，有些地方还需要家长多留心。", "方面需要家长多加关注，可以从小事做起慢慢引导。" };
@@ -29,9 +37,13 @@ static class Content
 		"每天和孩子一起定一件小事，做到了就及时表扬。",
 		"多给孩子尝试的机会，少替孩子做决定。",
 		"和孩子一起安排学习时间，学习时家长也放下手机。",
+		"每天留出十分钟专心听孩子说话，不打断、不评判。",
+		"多创造和同龄孩子一起玩的机会，事后和孩子聊聊玩得怎么样。",
+		"出门前和孩子约定好规则，做到了就具体地表扬。",
+		"", // no advice: the result shows no advice tab
 	};
 
-	public static JsonArray TodayTests(ICollection<string> done) => new(Enumerable.Range(1, 3).Select(i => (JsonNode)new JsonObject {
+	public static JsonArray TodayTests(ICollection<string> done) => new(Enumerable.Range(1, Questions.Length).Select(i => (JsonNode)new JsonObject {
 		["classifyId"] = i, ["classifyName"] = ClassifyNames[i - 1], ["description"] = TestDescriptions[i - 1], ["isDo"] = done.Contains("" + i) ? 1 : 0,
 	}).ToArray());
 
@@ -54,7 +66,7 @@ static class Content
 		return new JsonObject {
 			["content"] = $"总体评价#QWER{ClassifyNames[test - 1]}{TestBands[band]}#ASDF得分说明#QWER共{count}题，你的得分为{score}分（满分{max}分）。",
 			["score"] = score,
-			["advice"] = "建议#QWER" + TestAdvice[test - 1],
+			["advice"] = TestAdvice[test - 1] == "" ? "" : "建议#QWER" + TestAdvice[test - 1],
 		};
 	}
 
