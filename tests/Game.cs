@@ -116,5 +116,7 @@ public sealed class Game : IDisposable
 
 	public void Dispose ()
 	{
+		if (Directory.Exists (Application.persistentDataPath))
+			Directory.Delete (Application.persistentDataPath, true);
 	}
 }
