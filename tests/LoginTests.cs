@@ -145,4 +145,14 @@ public class LoginTests
 		Assert.Contains ("Application.Quit", g.Do ("click comfirmGo/btnOK"));
 		Assert.True (Engine.quitRequested);
 	}
+
+	[Fact]
+	public void UnreachableServerShowsTheFailureTip ()
+	{
+		using Game g = new Game (start: false);
+		ParentHttpTools.baseUrl = "http://127.0.0.1:9/";
+		g.Start ();
+		Assert.Equal ("接口调用失败", g.Label ("tipsGo/lblContent"));
+		Assert.Equal ("parentLogin", g.Scene);
+	}
 }
