@@ -56,6 +56,8 @@ public sealed class Game : IDisposable
 		Engine.Reset ();
 		foreach (var kv in initial)
 			kv.Key.SetValue (null, kv.Value is Array a ? a.Clone () : kv.Value);
+		if (fresh && Directory.Exists (Application.persistentDataPath) && Application.persistentDataPath.Contains ("parentgame-test-"))
+			Directory.Delete (Application.persistentDataPath, true);
 		if (fresh)
 			Application.persistentDataPath = Path.Combine (Path.GetTempPath (), "parentgame-test-" + Guid.NewGuid ().ToString ("N"));
 		PlayerPrefs.Reload ();
