@@ -7,9 +7,7 @@ using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
-	public Color color = Color.white;
 	public int width = 100, height = 100, depth;
-	public float alpha = 1f;
 
 	public Vector2 localSize { get { return new Vector2 (width, height); } }
 

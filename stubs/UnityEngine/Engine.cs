@@ -41,7 +41,6 @@ namespace UnityEngine
 		/// <summary>Exceptions thrown by scripts, as Unity would log them.</summary>
 		public static readonly List<Exception> errors = new List<Exception> ();
 		public static float time, deltaTime = 0.02f;
-		public static int frameCount;
 		public static string loadedLevelName = "";
 		public static bool quitRequested;
 
@@ -55,11 +54,6 @@ namespace UnityEngine
 		public static void RegisterScene (string name, SceneDef def)
 		{
 			scenes [name] = def;
-		}
-
-		public static bool HasScene (string name)
-		{
-			return scenes.ContainsKey (name);
 		}
 
 		/// <summary>Forgets every object, scene and pending work (tests start from here).</summary>
@@ -108,7 +102,6 @@ namespace UnityEngine
 		{
 			deltaTime = dt;
 			time += dt;
-			frameCount++;
 			if (pendingLoad != null) {
 				string name = pendingLoad;
 				pendingLoad = null;
@@ -494,12 +487,6 @@ namespace UnityEngine
 			return r;
 		}
 
-		internal static void StopCoroutines (MonoBehaviour owner)
-		{
-			foreach (Coroutine r in routines.Where (r => r.owner == owner))
-				r.stopped = true;
-		}
-
 		static bool Ready (Coroutine r)
 		{
 			object w = r.waitingOn;
@@ -555,11 +542,6 @@ namespace UnityEngine
 		internal static void CancelInvoke (MonoBehaviour owner, string method)
 		{
 			invokes.RemoveAll (i => i.owner == owner && (method == null || i.method == method));
-		}
-
-		internal static bool IsInvoking (MonoBehaviour owner, string method)
-		{
-			return invokes.Any (i => i.owner == owner && i.method == method);
 		}
 
 		static void RunInvokes ()

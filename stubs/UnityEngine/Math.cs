@@ -74,13 +74,6 @@ namespace UnityEngine
 		}
 	}
 
-	public struct Quaternion
-	{
-		public float x, y, z, w;
-
-		public static Quaternion identity { get { return new Quaternion { w = 1 }; } }
-	}
-
 	public struct Rect
 	{
 		public float x, y, width, height;
@@ -102,22 +95,5 @@ namespace UnityEngine
 		{
 			return !(a == b);
 		}
-	}
-
-	public struct Color
-	{
-		public float r, g, b, a;
-
-		public Color (float r, float g, float b, float a = 1)
-		{
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			this.a = a;
-		}
-
-		public static Color white { get { return new Color (1, 1, 1); } }
-
-		public static Color gray { get { return new Color (0.5f, 0.5f, 0.5f); } }
 	}
 }

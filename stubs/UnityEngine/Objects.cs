@@ -68,7 +68,6 @@ namespace UnityEngine
 		internal bool activeSelfValue = true;
 		internal bool isPrefab;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject () : this ("New Game Object")
 		{
@@ -196,13 +195,6 @@ namespace UnityEngine
 				Collect (child.gameObject, includeInactive, list);
 		}
 
-		public void SendMessage (string method, object value = null)
-		{
-			foreach (Component c in components.ToArray ())
-				if (c is MonoBehaviour)
-					Engine.Send (c, method, value);
-		}
-
 		/// <summary>An active object by name or path; a missing one is created at the root.</summary>
 		public static GameObject Find (string name)
 		{
@@ -264,10 +256,6 @@ namespace UnityEngine
 			return gameObject.GetComponentsInChildren<T> (includeInactive);
 		}
 
-		public void SendMessage (string method, object value = null)
-		{
-			gameObject.SendMessage (method, value);
-		}
 	}
 
 	public class Transform : Component, IEnumerable
@@ -276,8 +264,6 @@ namespace UnityEngine
 		Transform _parent;
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
-		public Vector3 localEulerAngles;
-		public Quaternion localRotation = Quaternion.identity;
 
 		public Transform parent {
 			get { return _parent; }
@@ -287,15 +273,6 @@ namespace UnityEngine
 		public Vector3 position {
 			get { return _parent == null ? localPosition : _parent.position + localPosition; }
 			set { localPosition = _parent == null ? value : value - _parent.position; }
-		}
-
-		public Transform root { get { return _parent == null ? this : _parent.root; } }
-
-		public int childCount { get { return children.Count; } }
-
-		public Transform GetChild (int index)
-		{
-			return children [index];
 		}
 
 		public void SetParent (Transform p)
@@ -345,12 +322,6 @@ namespace UnityEngine
 			return Find (n);
 		}
 
-		public void DetachChildren ()
-		{
-			foreach (Transform c in children.ToArray ())
-				c.SetParent (null);
-		}
-
 		public IEnumerator GetEnumerator ()
 		{
 			return children.ToArray ().GetEnumerator ();
@@ -386,17 +357,6 @@ namespace UnityEngine
 			return Engine.StartCoroutine (this, routine);
 		}
 
-		public void StopCoroutine (Coroutine routine)
-		{
-			if (routine != null)
-				routine.stopped = true;
-		}
-
-		public void StopAllCoroutines ()
-		{
-			Engine.StopCoroutines (this);
-		}
-
 		public void Invoke (string method, float time)
 		{
 			Engine.Invoke (this, method, time, -1);
@@ -415,11 +375,6 @@ namespace UnityEngine
 		public void CancelInvoke (string method)
 		{
 			Engine.CancelInvoke (this, method);
-		}
-
-		public bool IsInvoking (string method)
-		{
-			return Engine.IsInvoking (this, method);
 		}
 	}
 
@@ -452,17 +407,8 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction
-	{
-	}
-
 	[AttributeUsage (AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute
-	{
-	}
-
-	[AttributeUsage (AttributeTargets.Field)]
-	public sealed class HideInInspector : Attribute
 	{
 	}
 

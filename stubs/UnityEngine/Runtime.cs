@@ -16,11 +16,6 @@ namespace UnityEngine
 			Engine.log.Add (message == null ? "Null" : message.ToString ());
 		}
 
-		public static void LogWarning (object message)
-		{
-			Log (message);
-		}
-
 		public static void LogError (object message)
 		{
 			Log ("ERROR " + message);
@@ -68,7 +63,6 @@ namespace UnityEngine
 	public enum NetworkReachability
 	{
 		NotReachable,
-		ReachableViaCarrierDataNetwork,
 		ReachableViaLocalAreaNetwork
 	}
 
@@ -120,24 +114,9 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		public Texture2D ()
-		{
-		}
-
-		public Texture2D (int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-		}
-
 		public byte[] EncodeToPNG ()
 		{
 			return new byte[0];
-		}
-
-		public bool LoadImage (byte[] data)
-		{
-			return true;
 		}
 	}
 
@@ -240,26 +219,9 @@ namespace UnityEngine
 			Save ();
 		}
 
-		public static int GetInt (string key, int defaultValue = 0)
-		{
-			int v;
-			return int.TryParse (GetString (key, null), out v) ? v : defaultValue;
-		}
-
-		public static void SetInt (string key, int value)
-		{
-			SetString (key, value.ToString ());
-		}
-
 		public static void DeleteKey (string key)
 		{
 			Values.Remove (key);
-			Save ();
-		}
-
-		public static void DeleteAll ()
-		{
-			Values.Clear ();
 			Save ();
 		}
 	}
@@ -287,17 +249,12 @@ namespace UnityEngine
 		public static float time { get { return Engine.time; } }
 
 		public static float deltaTime { get { return Engine.deltaTime; } }
-
-		public static int frameCount { get { return Engine.frameCount; } }
 	}
 
 	public enum KeyCode
 	{
 		None,
-		Escape,
-		Return,
-		Space,
-		Backspace
+		Escape
 	}
 
 	public static class Input
@@ -308,16 +265,6 @@ namespace UnityEngine
 		public static bool GetKey (KeyCode key)
 		{
 			return held.Contains (key);
-		}
-
-		public static bool GetKeyDown (KeyCode key)
-		{
-			return held.Contains (key);
-		}
-
-		public static bool GetKeyUp (KeyCode key)
-		{
-			return false;
 		}
 	}
 
@@ -334,25 +281,13 @@ namespace UnityEngine
 		{
 			return min + (float)rng.NextDouble () * (max - min);
 		}
-
-		public static float value { get { return (float)rng.NextDouble (); } }
 	}
 
 	public static class Mathf
 	{
-		public static float Abs (float f)
-		{
-			return Math.Abs (f);
-		}
-
 		public static float Clamp (float v, float min, float max)
 		{
 			return Math.Max (min, Math.Min (max, v));
-		}
-
-		public static float Lerp (float a, float b, float t)
-		{
-			return a + (b - a) * Clamp (t, 0, 1);
 		}
 	}
 }
