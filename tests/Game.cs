@@ -82,6 +82,19 @@ public sealed class Game : IDisposable
 
 	public string Scene { get { return Application.loadedLevelName; } }
 
+	/// <summary>The n-th course of the course list, opened from the home screen.</summary>
+	public string Course (int n)
+	{
+		Do ("click UIParentMainNew.trainingDown");
+		return Do ("click UIParentTrainingItem#" + n + ".gotoTrain");
+	}
+
+	/// <summary>How often text stands on the screen.</summary>
+	public static int Count (string screen, string text)
+	{
+		return Regex.Matches (screen, Regex.Escape (text)).Count;
+	}
+
 	/// <summary>The text of the active label at that path (or the end of it).</summary>
 	public string Label (string path)
 	{

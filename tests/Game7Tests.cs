@@ -21,8 +21,7 @@ public class Game7Tests
 					["userid"] = ParentUser.getInstance ().userID, ["choices"] = choices, ["serialid"] = "s" })).Result.EnsureSuccessStatusCode ();
 		g.Restart (fresh: false);
 		g.Start ();
-		g.Do ("click UIParentMainNew.trainingDown");
-		g.Do ("click UIParentTrainingItem#3.gotoTrain");
+		g.Course (3);
 		g.Do ("click UIParentGameItem#3.startDown");
 		return g;
 	}

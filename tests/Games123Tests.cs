@@ -3,7 +3,6 @@
 // then a redo of game 2 and game 3 going on after three right answers in a row.
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 
 public class Games123Tests
@@ -12,8 +11,7 @@ public class Games123Tests
 	static string StartCourse (Game g, int course)
 	{
 		g.Register ();
-		g.Do ("click UIParentMainNew.trainingDown");
-		g.Do ("click UIParentTrainingItem#" + course + ".gotoTrain");
+		g.Course (course);
 		return g.Do ("click UIParentTrainingInfo.btnGoDown");
 	}
 
@@ -21,11 +19,6 @@ public class Games123Tests
 	static string LoggedAnswer ()
 	{
 		return Game.Sms ("serialid=" + ParentGameManager.getInstance ().gameSerialid, @"answerid=(\S+)");
-	}
-
-	static int Count (string screen, string text)
-	{
-		return Regex.Matches (screen, Regex.Escape (text)).Count;
 	}
 
 	static void PlayWtpgs (Game g, bool right)
@@ -66,7 +59,7 @@ public class Games123Tests
 		Assert.Equal ("2", LoggedAnswer ());
 		g.Do ("click UIParentFmlx.preBtnDown");
 		Assert.Equal ("1", g.Label ("UIParentFmlx/lblIndex"));
-		Assert.Equal (1, Count (g.Do ("click UIParentFmlx.nextBtnDown"), "(翻页圆点)"));
+		Assert.Equal (1, Game.Count (g.Do ("click UIParentFmlx.nextBtnDown"), "(翻页圆点)"));
 		for (int i = 1; i < 9; i++)
 			g.Do ("click UIParentFmlx." + (i < 3 ? "no" : "yes") + "BtnDown");
 		Assert.Contains ("Umeng EventEnd Game_1", g.screen);
@@ -74,13 +67,13 @@ public class Games123Tests
 		string result = g.screen;
 		Assert.Contains ("sptType (包容型)", result);
 		Assert.Contains ("接受了6个", g.Label ("UIParentFmlxResult/lblContent"));
-		Assert.Equal (4, Count (result, "(星-满)"));
+		Assert.Equal (4, Game.Count (result, "(星-满)"));
 
 		g.Do ("click UIParentFmlxResult.btnDetailDown");
 		Assert.Equal ("6", g.Label ("lblYesNum"));
 		Assert.Equal ("3", g.Label ("lblNoNum"));
-		Assert.Equal (3, Count (g.screen, "lblChoise_no: 不可以接受"));
-		Assert.Equal (9, Count (g.screen, "Explain_yes: ") + Count (g.screen, "lblNoExplain_no: "));
+		Assert.Equal (3, Game.Count (g.screen, "lblChoise_no: 不可以接受"));
+		Assert.Equal (9, Game.Count (g.screen, "Explain_yes: ") + Game.Count (g.screen, "lblNoExplain_no: "));
 		g.Do ("click UIParentFmlxResultDetail.ReturnDown");
 		g.Do ("click UIParentGameItem.reveiewDown");
 		Assert.Equal (result.Split ("-- log") [0], g.screen.Split ("-- log") [0]);
@@ -103,8 +96,8 @@ public class Games123Tests
 		Assert.Contains ("sptContent (通过评语文字)", g.screen);
 
 		g.Do ("click UIParentWtpgsResult.showDetail");
-		Assert.Equal (6, Count (g.screen, "sptRight (正确)"));
-		Assert.Equal (6, Count (g.screen, "lblExplain: "));
+		Assert.Equal (6, Game.Count (g.screen, "sptRight (正确)"));
+		Assert.Equal (6, Game.Count (g.screen, "lblExplain: "));
 		g.Do ("click UIParentWtpgsResultDetail.ReturnDown");
 		g.Do ("click UIParentGameItem#2.reveiewDown");
 		Assert.Contains ("sptTitle (通过)", g.screen);
@@ -135,8 +128,8 @@ public class Games123Tests
 		Assert.NotEmpty (content);
 
 		g.Do ("click UIParentXnalResult.btnDetailDown");
-		Assert.Equal (10, Count (g.screen, "(错误)"));
-		Assert.Equal (10, Count (g.screen, "lblExplain: "));
+		Assert.Equal (10, Game.Count (g.screen, "(错误)"));
+		Assert.Equal (10, Game.Count (g.screen, "lblExplain: "));
 		g.Do ("click UIParentXnalResultDetail.ReturnDown");
 		g.Do ("click UIParentGameItem.reveiewDown");
 		Assert.Equal ("parentGame_xnal_result", g.Scene);
@@ -177,6 +170,6 @@ public class Games123Tests
 		Assert.Equal ("parentGame_xnal_result", g.Scene);
 		Assert.Equal ("100", g.Label ("lblScore"));
 		g.Do ("click UIParentXnalResult.btnDetailDown");
-		Assert.Equal (10, Count (g.screen, "(正确)"));
+		Assert.Equal (10, Game.Count (g.screen, "(正确)"));
 	}
 }

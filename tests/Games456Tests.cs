@@ -4,13 +4,6 @@ using Xunit;
 
 public class Games456Tests
 {
-	/// <summary>The n-th course of the course list (2: games 3 and 4; 3: games 5, 6 and 7), from the home screen.</summary>
-	static void Course (Game g, int n)
-	{
-		g.Do ("click UIParentMainNew.trainingDown");
-		g.Do ("click UIParentTrainingItem#" + n + ".gotoTrain");
-	}
-
 	/// <summary>Game 3, each item answered with words that are no item's answer; its result's next opens game 4.</summary>
 	static void Game3 (Game g)
 	{
@@ -58,7 +51,7 @@ public class Games456Tests
 	{
 		using Game g = new Game ();
 		g.Register ();
-		Course (g, 2);
+		g.Course (2);
 		Game3 (g);
 		Assert.Equal ("parentGame_txy", g.Scene);
 		Talk (g, 0, 0);
@@ -76,7 +69,7 @@ public class Games456Tests
 	{
 		using Game g = new Game ();
 		g.Register ();
-		Course (g, 3);
+		g.Course (3);
 		g.Do ("click UIParentGameItem.startDown");
 		g.Do ("click UIParentRnl.nextBtnDown");
 		Assert.Equal ("还没有答题呢！", g.Label ("tipsGo/lblContent"));
@@ -99,7 +92,7 @@ public class Games456Tests
 	{
 		using Game g = new Game ();
 		g.Register ();
-		Course (g, 3);
+		g.Course (3);
 		g.Do ("click UIParentGameItem.startDown");
 		CalmAnswers (g, 10);
 		g.Do ("click UIParentRnlResult.btnNextDown");
@@ -128,7 +121,7 @@ public class Games456Tests
 	{
 		using Game g = new Game ();
 		g.Register ();
-		Course (g, 2);
+		g.Course (2);
 		Game3 (g);
 		Talk (g, 0, 0);
 		g.Do ("click UIParentTxyResult.btnDetailDown");

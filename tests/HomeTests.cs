@@ -2,17 +2,11 @@
 // finished game, and the home banners with the web page, through the host's scenes and the server
 // stand-in.
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
 public class HomeTests
 {
-	static int Count (string screen, string text)
-	{
-		return Regex.Matches (screen, Regex.Escape (text)).Count;
-	}
-
 	/// <summary>Course 1 from the home page: game 1 answered yes nine times, game 2 six times, each result's "next"; returns game 1's result text.</summary>
 	static string PlayCourseOne (Game g)
 	{
@@ -39,7 +33,7 @@ public class HomeTests
 	{
 		using Game g = new Game ();
 		g.Register ();
-		Assert.Equal (1, Count (g.screen, "YunvaIM init"));
+		Assert.Equal (1, Game.Count (g.screen, "YunvaIM init"));
 		Assert.Contains ("YunvaIM login", g.screen);
 		Assert.Equal ("0%", g.Label ("trainingPercent/lblPercent"));
 		Assert.Equal ("0%", g.Label ("testPercent/lblPercent"));
@@ -64,15 +58,15 @@ public class HomeTests
 		string screen = g.Do ("click UIParentMainNew.trainingDown");
 		for (int i = 1; i <= 4; i++)
 			Assert.Contains ("listItemPrefab/ItemBg (课程-" + i + ")", screen);
-		Assert.Equal (4, Count (screen, "ItemBtnGo (开始课程图标)"));
+		Assert.Equal (4, Game.Count (screen, "ItemBtnGo (开始课程图标)"));
 		screen = g.Do ("click UIParentTrainingItem#3.gotoTrain");
 		Assert.Equal ("parentTrainingInfo", g.Scene);
 		Assert.Contains ("spriteTrainingText (课程文字-3)", screen);
 		Assert.Contains ("gameItemPrefab/lblIndex: 3", screen);
 		Assert.Contains ("gameItemPrefab/lblName: 你对孩子的忍耐力有几分", screen);
 		Assert.Contains ("gameItemPrefab/lblDes: 站在孩子的角度，选出更好的回应方式", screen);
-		Assert.Equal (1, Count (screen, "btnStart [button]"));
-		Assert.Equal (2, Count (screen, "btnLock [button]"));
+		Assert.Equal (1, Game.Count (screen, "btnStart [button]"));
+		Assert.Equal (2, Game.Count (screen, "btnLock [button]"));
 	}
 
 	[Fact]
@@ -81,7 +75,7 @@ public class HomeTests
 		using Game g = new Game ();
 		g.Register ();
 		PlayCourseOne (g);
-		Assert.Equal (2, Count (g.screen, "btnReview [button]"));
+		Assert.Equal (2, Game.Count (g.screen, "btnReview [button]"));
 		Assert.DoesNotContain ("btnStart", g.screen);
 		Assert.DoesNotContain ("btnLock", g.screen);
 		g.Do ("click UIParentHeader.menu_mainDown");
@@ -105,8 +99,8 @@ public class HomeTests
 	{
 		using Game g = new Game ();
 		g.Register ();
-		Assert.Equal (2, Count (g.screen, "UIParentBanner/itemPrefab <"));
-		Assert.Equal (2, Count (g.screen, "dotHuiPrefab (翻页圆点-灰色)"));
+		Assert.Equal (2, Game.Count (g.screen, "UIParentBanner/itemPrefab <"));
+		Assert.Equal (2, Game.Count (g.screen, "dotHuiPrefab (翻页圆点-灰色)"));
 		float Dot () => Shell.FindObject ("dotBaiPrefab").transform.localPosition.x;
 		Assert.Equal (-20, Dot ());
 		g.Do ("wait 4");
