@@ -140,7 +140,8 @@ public class ParentGameXnalManager
 	}
 	
 	/// <summary>
-	/// Counts right answers in a row; any wrong answer resets the streak.
+	/// Three right answers in a row in the hard half end the game early through isOver; any wrong
+	/// answer resets the streak.
 	/// </summary>
 	public void setClick (int emotionType, List<int> emotionWords)
 	{
@@ -188,7 +189,7 @@ public class ParentGameXnalManager
     public bool isOver()
     {
         // Also clears selectedType whenever it reports the game over.
-        if (isLast())
+        if (isLast() || (difficulty == 2 && continueRightNum>=3))
         {
 			selectedType = 0;
 			return true;
@@ -205,7 +206,10 @@ public class ParentGameXnalManager
 		string progressContent = string.Empty;
 		foreach (ParentGameXnalItem item in itemList_show) {
 			string temStr = string.Empty;
-			// Every shown item must already have a selection, or this loop fails on a null list.
+			// Items not answered yet (after an early end) are left out.
+			if (item.emotionWordsSelectedIndex == null) {
+				continue;
+			}
 			foreach (int temInt in item.emotionWordsSelectedIndex) {
 				temStr = temStr + temInt + "_";
 			}

@@ -16,6 +16,7 @@ public class UIParentFmlxResult : MonoBehaviour {
 	}
 	
 	void Start () {
+		NetTest.getTrainingProgress ();
 		refreshUI();
 	}
 	

@@ -83,6 +83,7 @@ public class UIParentTaskCard : MonoBehaviour {
         ParentTaskCardManager.getInstance().currentTaskCard = null;
     }
     void OnBackClick(GameObject go) {
+        ParentScenesManager.getInstance().popStillScene(ParentScenesManager.Scene_TaskList, true);
         ParentScenesManager.getInstance().gotoScene(ParentScenesManager.Scene_TaskList);
     }
 

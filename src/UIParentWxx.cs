@@ -9,6 +9,8 @@ public class UIParentWxx : MonoBehaviour {
 	private int choise3;
 		
 	void Start() {
+		// A redo starts with no choices, as the toggles show.
+		ParentGameWxxManager.getInstance().init();
 
 		UIToggle[] toggles = this.gameObject.GetComponentsInChildren<UIToggle>();
 		foreach(UIToggle toggle in toggles) {

@@ -225,8 +225,10 @@ public class UIParentXnal : MonoBehaviour {
 	
 	public void nextDifficult()
 	{
-		// Moves to difficulty 2 and then advances to the next question on the same screen.
+		// Moves to difficulty 2, where the streak starts again, and then advances to the next
+		// question on the same screen.
 		ParentGameXnalManager.getInstance().difficulty ++;
+		ParentGameXnalManager.getInstance().continueRightNum = 0;
 		goResultDifficule1.SetActive (false);
 		ParentGameXnalManager.getInstance ().next();
 		UIParentXnalChoseItem.ItemSelectedCount = 0;

@@ -1,6 +1,7 @@
 // Games 1 (父母类型), 2 (问题抛给谁) and 3 (喜怒哀乐知多少), each started from its course in
 // parentTrainingInfo and played to its result and detail, with play logs, analytics and review;
-// then a redo of game 2 and game 3 going on after three right answers in a row.
+// then a redo of game 2, game 3 ending after three right hard answers in a row, and the course
+// refreshed after game 1.
 using System;
 using System.Linq;
 using Xunit;
@@ -155,21 +156,30 @@ public class Games123Tests
 	}
 
 	[Fact]
-	public void Game3GoesOnAfterThreeRightAnswersInARow ()
+	public void Game3EndsAfterThreeRightHardAnswersInARow ()
 	{
 		using Game g = new Game ();
 		StartCourse (g, 2);
-		for (int i = 0; i < 3; i++)
-			XnalAnswer (g, true);
-		Assert.Equal ("例4", g.Label ("UIParentXnal/lblIndex"));
-		for (int i = 3; i < 5; i++)
+		for (int i = 0; i < 5; i++)
 			XnalAnswer (g, true);
 		g.Do ("click UIParentXnal.nextDifficult");
-		for (int i = 5; i < 10; i++)
+		for (int i = 5; i < 8; i++)
 			XnalAnswer (g, true);
 		Assert.Equal ("parentGame_xnal_result", g.Scene);
-		Assert.Equal ("100", g.Label ("lblScore"));
 		g.Do ("click UIParentXnalResult.btnDetailDown");
-		Assert.Equal (10, Game.Count (g.screen, "(正确)"));
+		Assert.Equal (8, Game.Count (g.screen, "(正确)"));
+	}
+
+	[Fact]
+	public void Game1ResultRefreshesTheCourse ()
+	{
+		using Game g = new Game ();
+		StartCourse (g, 1);
+		for (int i = 0; i < 9; i++)
+			g.Do ("click UIParentFmlx.yesBtnDown");
+		string course = g.Do ("click UIParentHeader.menu_backDown");
+		Assert.Equal ("parentTrainingInfo", g.Scene);
+		Assert.Equal (1, Game.Count (course, "btnStart [button]"));
+		Assert.DoesNotContain ("btnLock", course);
 	}
 }

@@ -117,6 +117,27 @@ public class Games456Tests
 	}
 
 	[Fact]
+	public void Game6RedoStartsWithNoChoices ()
+	{
+		using Game g = new Game ();
+		g.Register ();
+		g.Course (3);
+		g.Do ("click UIParentGameItem.startDown");
+		CalmAnswers (g, 10);
+		g.Do ("click UIParentRnlResult.btnNextDown");
+		g.Do ("click UIParentGameItem#2.startDown");
+		g.Do ("click UIParentWxxIntro.NextBtnDown");
+		foreach (string group in new [] { "group1", "group2", "group3" })
+			g.Do ("click " + group + "/x_2");
+		g.Do ("click UIParentWxx.NextBtnDown");
+		g.Do ("click UIParentHeader.menu_backDown");
+		g.Do ("click UIParentGameItem#2.redoDown");
+		g.Do ("click UIParentWxxIntro.NextBtnDown");
+		g.Do ("click UIParentWxx.NextBtnDown");
+		Assert.Equal ("请选择全部选项后，才能生成对话", g.Label ("tipsGo/lblContent"));
+	}
+
+	[Fact]
 	public void Game4ListReviewShowsTheReviewedScene ()
 	{
 		using Game g = new Game ();

@@ -47,6 +47,21 @@ public class UserTests
 	}
 
 	[Fact]
+	public void CardLeftByBackThenAnotherFinishedLeavesTheListHome ()
+	{
+		using Game g = new Game ();
+		g.Register ();
+		FinishFirstCard (g);
+		g.Do ("click taskItemPrefab");
+		g.Do ("click UIParentTaskCard/btnBack");
+		g.Do ("click taskItemPrefab#2");
+		g.Do ("click btnFinish");
+		Assert.Equal ("parentTask", g.Scene);
+		g.Do ("click UIParentHeader.BackBtnDown");
+		Assert.Equal ("parentMain", g.Scene);
+	}
+
+	[Fact]
 	public void UserCentreShowsUserAndCardsByTab ()
 	{
 		using Game g = new Game ();
