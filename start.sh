@@ -5,6 +5,8 @@ set -euo pipefail
 cd "$(dirname "$0")"
 export PARENT_SERVER_PORT="${PARENT_SERVER_PORT:-8090}"
 export PARENT_SERVER_URL="http://127.0.0.1:$PARENT_SERVER_PORT/"
+# The server keeps its accounts in the host's device folder (its default as in host/Program.cs), so a fresh folder is a fresh install.
+export PARENT_SERVER_DATA="${PARENT_DATA_DIR:-${XDG_DATA_HOME:-$HOME/.local/share}/parentgame}/server.json"
 dotnet build -v q -nologo host/Host.csproj >/dev/null
 dotnet build -v q -nologo stubs/server/Server.csproj >/dev/null
 dotnet stubs/server/bin/Debug/net10.0/ParentServer.dll </dev/null > >(sed -u 's/^/[server] /') 2>&1 &

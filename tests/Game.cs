@@ -42,6 +42,12 @@ public sealed class Game : IDisposable
 		}
 	}
 
+	/// <summary>Another server stand-in on a free port, keeping its state in that file; its SMS are read by Sms as the shared one's.</summary>
+	public static GameServer StartServer (string data)
+	{
+		return GameServer.Start (0, TextWriter.Synchronized (serverConsole), data);
+	}
+
 	/// <summary>A new install: empty device folder, statics as at start; the first scene is loaded unless told otherwise.</summary>
 	public Game (bool start = true)
 	{

@@ -65,6 +65,32 @@ public class LoginTests
 	}
 
 	[Fact]
+	public void SavedTokenLogsInToTheSameAccountOnAServerRestartedOnItsDataFile ()
+	{
+		using Game g = new Game (start: false);
+		string data = System.IO.Path.Combine (Application.persistentDataPath, "server.json");
+		var first = Game.StartServer (data);
+		ParentHttpTools.baseUrl = first.BaseUrl;
+		g.Start ();
+		g.Register ();
+		string user = ParentUser.getInstance ().userID;
+		g.Do ("click UIParentMainNew.dayLessionDown");
+		g.Do ("click UIParentTrainingInfo.btnGoDown");
+		for (int i = 0; i < 9; i++)
+			g.Do ("click UIParentFmlx.yesBtnDown");
+		Assert.Equal ("parentGame_fmlx_result", g.Scene);
+		first.Stop ();
+		var second = Game.StartServer (data);
+		g.Restart (fresh: false);
+		ParentHttpTools.baseUrl = second.BaseUrl;
+		g.Start ();
+		Assert.Equal ("parentMain", g.Scene);
+		Assert.Equal (user, ParentUser.getInstance ().userID);
+		Assert.Equal (1, Game.Count (g.Course (1), "btnReview [button]"));
+		second.Stop ();
+	}
+
+	[Fact]
 	public void RegisteredUserLogsInAndAWrongPasswordShowsTheServersMessage ()
 	{
 		using Game g = new Game ();

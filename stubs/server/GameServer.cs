@@ -1,5 +1,5 @@
 // The plain stand-in for the game's server (not the real server): answers every path the client posts to,
-// on http://127.0.0.1:PORT/, with the reply envelope and fields its handlers read. State is in memory for the run.
+// on http://127.0.0.1:PORT/, with the reply envelope and fields its handlers read. State is in memory, or in a JSON file when one is given.
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -28,7 +28,9 @@ public class GameServer
 
 	class Card { public int Total, Continue; public DateTime? Done; }
 
-	static readonly JsonSerializerOptions Json = new() { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+	record State(Dictionary<string, User> Users, Dictionary<string, string> Tokens);   // what the data file keeps
+
+	static readonly JsonSerializerOptions Json = new() { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping, IncludeFields = true };
 	static readonly int[] AllCards = { 1, 2, 3, 4, 5, 6, 7, 8 }, OwnedCards = { 1, 2, 3, 4 };
 
 	readonly HttpListener listener = new();
@@ -37,6 +39,8 @@ public class GameServer
 	readonly Dictionary<string, Func<Fields, Reply>> routes;
 	readonly Dictionary<string, User> users = new();
 	readonly Dictionary<string, string> tokens = new(), codes = new();
+	readonly string data;
+	string saved;
 	int nextId = 10001;
 	Thread thread;
 
@@ -44,7 +48,8 @@ public class GameServer
 	public string BaseUrl => $"http://127.0.0.1:{Port}/";
 	public int UpdateType { get; set; }
 
-	public static GameServer Start(int port, TextWriter console)
+	// data: the JSON file that keeps users and tokens across runs (read here, written after each change); null keeps them in memory.
+	public static GameServer Start(int port, TextWriter console, string data = null)
 	{
 		if (port == 0)
 		{
@@ -53,7 +58,7 @@ public class GameServer
 			port = ((IPEndPoint)probe.LocalEndpoint).Port;
 			probe.Stop();
 		}
-		var server = new GameServer(port, console);
+		var server = new GameServer(port, console, data);
 		server.listener.Prefixes.Add(server.BaseUrl);
 		server.listener.Start();
 		server.thread = new Thread(server.Loop) { IsBackground = true, Name = "stand-in server" };
@@ -67,10 +72,13 @@ public class GameServer
 		thread?.Join(2000);
 	}
 
-	GameServer(int port, TextWriter console)
+	GameServer(int port, TextWriter console, string data)
 	{
 		Port = port;
 		this.console = console;
+		this.data = data;
+		if (File.Exists(data))
+			(users, tokens) = JsonSerializer.Deserialize<State>(File.ReadAllText(data), Json);
 		routes = new()
 		{
 			["question/classifyList"] = f => Ok(new JsonArray(Content.ClassifyNames.Select((n, i) => (JsonNode)new JsonObject { ["classifyId"] = i + 1, ["classifyName"] = n }).ToArray())),
@@ -139,6 +147,7 @@ public class GameServer
 				{
 					reply = Fail("100001", "参数格式错误");
 				}
+				Save();
 			}
 			else if (seg[^1] == "download" || seg[^1] == "page")
 			{
@@ -199,6 +208,18 @@ public class GameServer
 	}
 
 	static string Unescape(string s) => Uri.UnescapeDataString(s.Replace('+', ' '));
+
+	// Writes users and tokens to the data file when they differ from what it holds (via a temporary file, so a kill leaves it whole).
+	void Save()
+	{
+		if (string.IsNullOrEmpty(data)) return;
+		string json = JsonSerializer.Serialize(new State(users, tokens), Json);
+		if (json == saved) return;
+		Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(data)));
+		File.WriteAllText(data + ".tmp", json);
+		File.Move(data + ".tmp", data, true);
+		saved = json;
+	}
 
 	void Log(string line)
 	{

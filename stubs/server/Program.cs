@@ -1,5 +1,6 @@
 // The plain stand-in for the game's server (not the real server): its console start.
-// Settings: --port N or PARENT_SERVER_PORT (default 8090), --update N or PARENT_SERVER_UPDATE (default 0).
+// Settings: --port N or PARENT_SERVER_PORT (default 8090), --update N or PARENT_SERVER_UPDATE (default 0),
+// --data FILE or PARENT_SERVER_DATA (the JSON file that keeps accounts and progress; none: in memory).
 namespace ParentServer;
 
 public static class Program
@@ -10,7 +11,7 @@ public static class Program
 		GameServer server;
 		try
 		{
-			server = GameServer.Start(port, Console.Out);
+			server = GameServer.Start(port, Console.Out, Setting(args, "--data", "PARENT_SERVER_DATA"));
 		}
 		catch (Exception e)
 		{
@@ -29,10 +30,11 @@ public static class Program
 		return 0;
 	}
 
-	static int Setting(string[] args, string flag, string env, int fallback)
+	static int Setting(string[] args, string flag, string env, int fallback) => int.TryParse(Setting(args, flag, env), out int n) ? n : fallback;
+
+	static string Setting(string[] args, string flag, string env)
 	{
 		int i = Array.IndexOf(args, flag);
-		string v = i >= 0 && i + 1 < args.Length ? args[i + 1] : Environment.GetEnvironmentVariable(env);
-		return int.TryParse(v, out int n) ? n : fallback;
+		return i >= 0 && i + 1 < args.Length ? args[i + 1] : Environment.GetEnvironmentVariable(env);
 	}
 }
