@@ -31,6 +31,7 @@ public class GameServer
 	record State(Dictionary<string, User> Users, Dictionary<string, string> Tokens);   // what the data file keeps
 
 	static readonly JsonSerializerOptions Json = new() { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping, IncludeFields = true };
+	static readonly byte[] BlankPng = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAAC0lEQVR42mNgAAIAAAUAAen63NgAAAAASUVORK5CYII=");
 	static readonly int[] AllCards = { 1, 2, 3, 4, 5, 6, 7, 8 }, OwnedCards = { 1, 2, 3, 4 };
 
 	readonly HttpListener listener = new();
@@ -151,13 +152,18 @@ public class GameServer
 			}
 			else if (seg[^1] == "download" || seg[^1] == "page")
 			{
-				Send(ctx.Response, "text/plain; charset=utf-8", seg[^1] == "download" ? "stand-in update package\n" : "stand-in web page " + ctx.Request.Url.Query + "\n");
+				Send(ctx.Response, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(seg[^1] == "download" ? "stand-in update package\n" : "stand-in web page " + ctx.Request.Url.Query + "\n"));
+				return;
+			}
+			else if (seg.Length >= 2 && seg[^2] == "banner")
+			{
+				Send(ctx.Response, "image/png", BlankPng);
 				return;
 			}
 			else reply = Fail("100001", "接口不存在：" + key);
 			if (key != "log/recordLog") Log($"{ctx.Request.HttpMethod} {key} -> {reply.Code}");
 			var body = new JsonObject { ["resultCode"] = reply.Code, ["resultMsg"] = reply.Msg, ["args"] = reply.Args };
-			Send(ctx.Response, "application/json; charset=utf-8", body.ToJsonString(Json));
+			Send(ctx.Response, "application/json; charset=utf-8", Encoding.UTF8.GetBytes(body.ToJsonString(Json)));
 		}
 		catch (ObjectDisposedException) { }   // the listener already answered (e.g. 411) or was closed
 		catch (Exception e)
@@ -167,9 +173,8 @@ public class GameServer
 		}
 	}
 
-	static void Send(HttpListenerResponse res, string type, string text)
+	static void Send(HttpListenerResponse res, string type, byte[] bytes)
 	{
-		var bytes = Encoding.UTF8.GetBytes(text);
 		res.StatusCode = 200;
 		res.ContentType = type;
 		res.ContentLength64 = bytes.Length;
