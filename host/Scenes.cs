@@ -150,8 +150,10 @@ public static class Scenes
 		Add (ParentScenesManager.Scene_TalkList, null, typeof (UIParentTalkList));
 		Add (ParentScenesManager.Scene_Talk, scene => {
 			UIParentTalk talk = Script<UIParentTalk> (scene);
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < 3; i++) { // each answer button has its collider, which the talk turns off while lines play
 				talk.answerTalkLblList [i].transform.SetParent (talk.answerTalkBtnList [i].transform);
+				talk.answerTalkBtnList [i].gameObject.AddComponent<BoxCollider> ();
+			}
 			Child (talk.confirmObj, "btnConfirm", typeof (UIButton));
 			Stars (talk.satisfactionValue, 100);
 		}, typeof (UIParentTalk));
@@ -179,8 +181,11 @@ public static class Scenes
 		Add (ParentScenesManager.Scene_GameXnalResultDetail, null, typeof (UIParentXnalResultDetail));
 		Add (ParentScenesManager.Scene_GameTxy, scene => {
 			UIParentTxy txy = Script<UIParentTxy> (scene);
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < 3; i++) { // each answer button has its collider and sits in answerListGo, which the code hides while lines play
 				txy.answerTalkLblList [i].transform.SetParent (txy.answerTalkBtnList [i].transform);
+				txy.answerTalkBtnList [i].transform.SetParent (txy.answerListGo.transform);
+				txy.answerTalkBtnList [i].gameObject.AddComponent<BoxCollider> ();
+			}
 		}, typeof (UIParentTxy));
 		Add (ParentScenesManager.Scene_GameTxyList, null, typeof (UIParentTxyList));
 		Add (ParentScenesManager.Scene_GameTxyResult, null, typeof (UIParentTxyResult));

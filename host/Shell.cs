@@ -140,6 +140,8 @@ public class Shell
 		GameObject go = FindObject (path);
 		if (go == null)
 			return "no such object: " + path;
+		if (go.GetComponentsInChildren<Collider> ().Any (c => c.gameObject == go && !c.enabled))
+			return path + " cannot be tapped now (its collider is off)";
 		foreach (Component c in go.GetComponentsInChildren<Component> ().Where (c => c.gameObject == go).ToArray ())
 			if (c is MonoBehaviour)
 				Engine.Send (c, message, value);

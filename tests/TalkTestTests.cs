@@ -57,6 +57,20 @@ public class TalkTestTests
 	}
 
 	[Fact]
+	public void EmptyThirdAnswerCannotBeTappedAndTheTalkGoesOn ()
+	{
+		using Game g = Talk ();
+		g.Do ("click answerTalkBtnList_1");
+		g.Do ("wait 10");
+		Assert.Equal ("", g.Label ("answerTalkLblList_2"));
+		Assert.Contains ("cannot be tapped now", g.Do ("click answerTalkBtnList_2"));
+		g.Do ("click answerTalkBtnList_1");
+		g.Do ("wait 15");
+		g.Do ("click UIParentTalk.resultDown");
+		Assert.Equal ("parentTalkResult", g.Scene);
+	}
+
+	[Fact]
 	public void TodayTestScoresGivesAdviceAndIsMarkedDone ()
 	{
 		using Game g = new Game ();
