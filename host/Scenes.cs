@@ -12,7 +12,23 @@ public static class Scenes
 
 	static void Add (string name, Action<GameObject> setup, params Type[] roots)
 	{
-		Engine.RegisterScene (name, new SceneDef { roots = shared.Concat (roots).ToArray (), setup = setup });
+		Engine.RegisterScene (name, new SceneDef { roots = shared.Concat (roots).ToArray (), setup = setup + Header });
+	}
+
+	/// <summary>The header's buttons as the inspector binds them: back, more, the menu button under the header bar, and the items of the menu and of both more menus.</summary>
+	static void Header (GameObject scene)
+	{
+		UIParentHeader header = Script<UIParentHeader> (scene);
+		Button (header.gameObject, "btnBack", header, "BackBtnDown");
+		Button (header.gameObject, "btnMore", header, "moreMenuDown");
+		Button (header.bgGo, "btnMenu", header, "MenuBtnDown");
+		foreach (string m in new [] { "UserCenterBtnDown", "TaskListDown", "TestListDown", "SceneListDown", "AboutDown", "MenuBackDown" })
+			Button (header.menuGo, m, header, m);
+		string[] more = { "menu_mainDown", "menu_myTrainDown", "menu_userDown", "menu_backDown" };
+		foreach (string m in more)
+			Button (header.moreMenu_inGame, m, header, m);
+		foreach (string m in more.Take (3)) // out of a game there is no game to go back from
+			Button (header.moreMenu_outGame, m, header, m);
 	}
 
 	static T Script<T> (GameObject scene) where T : Component
@@ -26,6 +42,12 @@ public static class Scenes
 		foreach (Type t in components)
 			go.AddComponent (t);
 		return go;
+	}
+
+	/// <summary>A button as the inspector would bind it: its click calls that method of target.</summary>
+	static void Button (GameObject parent, string name, MonoBehaviour target, string method)
+	{
+		Child (parent, name, typeof (UIButton)).GetComponent<UIButton> ().onClick.Add (new EventDelegate (target, method));
 	}
 
 	/// <summary>A toggle as the inspector would set it: its group, whether it starts on, and the method its onChange calls.</summary>
@@ -98,6 +120,8 @@ public static class Scenes
 			GameObject info = Script<UIParentTrainingInfo> (scene).goInfo;
 			for (int i = 1; i <= 4; i++) // one course picture a course, shown by its id
 				Child (info, "infoPic" + i, typeof (UITexture));
+			UIParentGameItem item = Script<UIParentTrainingInfo> (scene).gameItemPrefab.AddComponent<UIParentGameItem> ();
+			item.btnMore.onClick.Add (new EventDelegate (item, "startDown")); // a finished game 4 or 7 opens its list
 		}, typeof (UIParentTrainingInfo));
 		Add (ParentScenesManager.Scene_UserInfo, scene => {
 			UIParentUserInfo info = Script<UIParentUserInfo> (scene);
@@ -187,7 +211,12 @@ public static class Scenes
 				txy.answerTalkBtnList [i].gameObject.AddComponent<BoxCollider> ();
 			}
 		}, typeof (UIParentTxy));
-		Add (ParentScenesManager.Scene_GameTxyList, null, typeof (UIParentTxyList));
+		Add (ParentScenesManager.Scene_GameTxyList, scene => {
+			UIParentTxyListItem item = Script<UIParentTxyList> (scene).listItemPrefab.AddComponent<UIParentTxyListItem> ();
+			Button (item.gameObject, "goStart", item, "startDown");
+			Button (item.gameObject, "goReview", item, "reviewDown");
+			Button (item.gameObject, "goRedo", item, "redoDown");
+		}, typeof (UIParentTxyList));
 		Add (ParentScenesManager.Scene_GameTxyResult, null, typeof (UIParentTxyResult));
 		Add (ParentScenesManager.Scene_GameTxyResultDetail, null, typeof (UIParentTxyResultDetail), typeof (UIParentResultDetailBtnGroupNew));
 		Add (ParentScenesManager.Scene_GameRnl, scene => {

@@ -173,7 +173,7 @@ public class Shell
 
 	static readonly Regex markup = new Regex (@"\[/?[a-z]\]|\[[0-9a-fA-F]{6}\]|\[-\]");
 
-	/// <summary>The scene's name, each active label, input and sprite name, each picture loaded from Resources (its path in angle brackets), each button without a sprite name, each toggle ([x] on) and slider's value, and the log since the last screen.</summary>
+	/// <summary>The scene's name, each active label, input and sprite name, each picture loaded from Resources (its path in angle brackets), each button (or object with a click listener) without a sprite name, each toggle ([x] on) and slider's value, and the log since the last screen.</summary>
 	public static string Screen ()
 	{
 		StringBuilder sb = new StringBuilder ();
@@ -192,7 +192,7 @@ public class Shell
 					sb.AppendLine (g.path + (tg.value ? " [x]" : " [ ]"));
 				else if (c is UISlider sl)
 					sb.AppendLine (g.path + " [slider]: " + sl.value.ToString ("0.##", CultureInfo.InvariantCulture));
-				else if (c is UIButton && !g.GetComponentsInChildren<UISprite> ().Any (s => s.gameObject == g && !string.IsNullOrEmpty (s.spriteName)))
+				else if ((c is UIButton || c is UIEventListener e && e.onClick != null && !g.GetComponentsInChildren<UIButton> ().Any (b => b.gameObject == g)) && !g.GetComponentsInChildren<UISprite> ().Any (s => s.gameObject == g && !string.IsNullOrEmpty (s.spriteName)))
 					sb.AppendLine (g.path + " [button]");
 			}
 		}

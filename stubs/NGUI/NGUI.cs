@@ -292,9 +292,14 @@ public class UIEventListener : MonoBehaviour
 
 public static class NGUITools
 {
-	/// <summary>A new child of parent with the prefab's name, components and children.</summary>
+	/// <summary>A new child of parent with the prefab's name, components and children; its buttons keep their bindings, those to the prefab's own scripts pointed at the copy's, as Unity remaps them.</summary>
 	public static GameObject AddChild (GameObject parent, GameObject prefab)
 	{
-		return Engine.Instantiate (prefab, parent);
+		GameObject go = Engine.Instantiate (prefab, parent);
+		UIButton[] from = prefab.GetComponentsInChildren<UIButton> (true), to = go.GetComponentsInChildren<UIButton> (true);
+		for (int i = 0; i < from.Length; i++)
+			foreach (EventDelegate d in from [i].onClick)
+				to [i].onClick.Add (new EventDelegate (d.target.gameObject == prefab ? (MonoBehaviour)go.GetComponent (d.target.GetType ()) : d.target, d.methodName));
+		return go;
 	}
 }
