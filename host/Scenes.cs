@@ -12,12 +12,13 @@ public static class Scenes
 
 	static void Add (string name, Action<GameObject> setup, params Type[] roots)
 	{
-		Engine.RegisterScene (name, new SceneDef { roots = shared.Concat (roots).ToArray (), setup = setup + Header });
+		Engine.RegisterScene (name, new SceneDef { roots = shared.Concat (roots).ToArray (), setup = setup + Shared });
 	}
 
-	/// <summary>The header's buttons as the inspector binds them: back, more, the menu button under the header bar, and the items of the menu and of both more menus.</summary>
-	static void Header (GameObject scene)
+	/// <summary>The shared scripts' scene values: the loading overlay hidden until a request shows it; the header's buttons as the inspector binds them: back, more, the menu button under the header bar, and the items of the menu and of both more menus.</summary>
+	static void Shared (GameObject scene)
 	{
+		Script<UIParentLoading> (scene).loadingGo.SetActive (false);
 		UIParentHeader header = Script<UIParentHeader> (scene);
 		Button (header.gameObject, "btnBack", header, "BackBtnDown");
 		Button (header.gameObject, "btnMore", header, "moreMenuDown");
@@ -185,7 +186,11 @@ public static class Scenes
 		Add (ParentScenesManager.Scene_StartInfo, null, typeof (UIParentStartInfo));
 		Add (ParentScenesManager.Scene_StartTest, null, typeof (UIParentStartTest));
 
-		Add (ParentScenesManager.Scene_GameFmlx, null, typeof (UIParentFmlx));
+		Add (ParentScenesManager.Scene_GameFmlx, scene => {
+			UIParentFmlx fmlx = Script<UIParentFmlx> (scene); // the yes and no tips show inside the tips panel
+			fmlx.goYesTips.transform.SetParent (fmlx.goTips.transform);
+			fmlx.goNoTips.transform.SetParent (fmlx.goTips.transform);
+		}, typeof (UIParentFmlx));
 		Add (ParentScenesManager.Scene_GameFmlxResult, scene => {
 			GameObject degree = Script<UIParentFmlxResult> (scene).degreeGo;
 			for (int i = 1; i <= 5; i++) // the rating's stars, shown up to the score
@@ -255,6 +260,7 @@ public static class Scenes
 			UIParentGsblHard hard = Script<UIParentGsblHard> (scene); // each record button sits in its view: new, modify
 			hard.btnRecord.transform.SetParent (hard.goContentNew.transform);
 			hard.btnModifyRecord.transform.SetParent (hard.goContentModify.transform);
+			hard.goRecordStatus.SetActive (false); // shown only while a recording runs
 		}, typeof (UIParentGsblHard));
 		Add ("parentWebView", null, typeof (UIWebView));
 	}

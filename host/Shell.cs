@@ -196,6 +196,13 @@ public class Shell
 					sb.AppendLine (g.path + " [button]");
 			}
 		}
+		// a root script's panel, shown and hidden as a whole: when active with nothing else on the screen, its path
+		foreach (GameObject p in Engine.AllObjects ().Where (g => g.transform.parent != null && g.transform.parent.parent == null)
+			.SelectMany (g => g.GetComponentsInChildren<MonoBehaviour> ().Where (c => c.gameObject == g))
+			.SelectMany (c => c.GetType ().GetFields ().Where (f => f.FieldType == typeof (GameObject)).Select (f => f.GetValue (c) as GameObject))
+			.Where (p => p != null && p.activeInHierarchy).Distinct ().ToList ())
+			if (!Regex.IsMatch (sb.ToString (), "^" + Regex.Escape (p.path) + "[/: ]", RegexOptions.Multiline))
+				sb.AppendLine (p.path);
 		if (Engine.log.Count > 0) {
 			sb.AppendLine ("-- log");
 			foreach (string line in Engine.log)
