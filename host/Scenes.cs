@@ -132,6 +132,7 @@ public static class Scenes
 		}, typeof (UIParentUserInfo), typeof (UIParentBottomTab));
 		Add (ParentScenesManager.Scene_UserCenter, scene => {
 			Stars (Script<UIParentUserCenter> (scene).starSatisfaction, 100);
+			Script<UIParentUserCenter> (scene).taskConfirmPanel.gameObject.SetActive (false); // no code opens it, only closes it
 			TabManager tabs = Script<UIParentUserCenter> (scene).tabManager;
 			for (int i = 0; i < 2; i++) {
 				TabItem tab = Child (tabs.gameObject, "Tab" + i).AddComponent<TabItem> ();
