@@ -16,8 +16,6 @@ public static class Program
 		Console.Write (shell.Start ());
 		string line;
 		while (!Engine.quitRequested && (line = Console.ReadLine ()) != null) {
-			if (line.Trim () == "quit")
-				break;
 			Console.Write (shell.Execute (line));
 		}
 		return 0;

@@ -72,6 +72,9 @@ public class Shell
 		case "show":
 			error = null;
 			break;
+		case "quit":
+			Application.Quit ();
+			return Screen ();
 		case "network":
 			error = arg1 == "on" || arg1 == "off" ? null : "network on|off";
 			if (error == null)

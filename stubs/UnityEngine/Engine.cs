@@ -89,6 +89,15 @@ namespace UnityEngine
 			pendingLoad = name;
 		}
 
+		/// <summary>Ends the game: each active script is sent OnApplicationQuit.</summary>
+		internal static void Quit ()
+		{
+			quitRequested = true;
+			foreach (MonoBehaviour b in AllBehaviours ().ToArray ())
+				if (b.isActiveAndEnabled)
+					Send (b, "OnApplicationQuit", null);
+		}
+
 		/// <summary>True while a scene load, a Start or a reply from the network is still to come.</summary>
 		public static bool Busy {
 			get {

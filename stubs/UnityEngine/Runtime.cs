@@ -56,7 +56,7 @@ namespace UnityEngine
 		public static void Quit ()
 		{
 			Debug.Log ("Application.Quit");
-			Engine.quitRequested = true;
+			Engine.Quit ();
 		}
 	}
 
