@@ -12,7 +12,24 @@ public static class Scenes
 
 	static void Add (string name, Action<GameObject> setup, params Type[] roots)
 	{
-		Engine.RegisterScene (name, new SceneDef { roots = shared.Concat (roots).ToArray (), setup = setup });
+		Engine.RegisterScene (name, new SceneDef { roots = shared.Concat (roots).ToArray (), setup = setup + Shared });
+	}
+
+	/// <summary>The shared scripts' scene values: the loading overlay hidden until a request shows it; the header's buttons as the inspector binds them: back, more, the menu button under the header bar, and the items of the menu and of both more menus.</summary>
+	static void Shared (GameObject scene)
+	{
+		Script<UIParentLoading> (scene).loadingGo.SetActive (false);
+		UIParentHeader header = Script<UIParentHeader> (scene);
+		Button (header.gameObject, "btnBack", header, "BackBtnDown");
+		Button (header.gameObject, "btnMore", header, "moreMenuDown");
+		Button (header.bgGo, "btnMenu", header, "MenuBtnDown");
+		foreach (string m in new [] { "UserCenterBtnDown", "TaskListDown", "TestListDown", "SceneListDown", "AboutDown", "MenuBackDown" })
+			Button (header.menuGo, m, header, m);
+		string[] more = { "menu_mainDown", "menu_myTrainDown", "menu_userDown", "menu_backDown" };
+		foreach (string m in more)
+			Button (header.moreMenu_inGame, m, header, m);
+		foreach (string m in more.Take (3)) // out of a game there is no game to go back from
+			Button (header.moreMenu_outGame, m, header, m);
 	}
 
 	static T Script<T> (GameObject scene) where T : Component
@@ -26,6 +43,12 @@ public static class Scenes
 		foreach (Type t in components)
 			go.AddComponent (t);
 		return go;
+	}
+
+	/// <summary>A button as the inspector would bind it: its click calls that method of target.</summary>
+	static void Button (GameObject parent, string name, MonoBehaviour target, string method)
+	{
+		Child (parent, name, typeof (UIButton)).GetComponent<UIButton> ().onClick.Add (new EventDelegate (target, method));
 	}
 
 	/// <summary>A toggle as the inspector would set it: its group, whether it starts on, and the method its onChange calls.</summary>
@@ -98,6 +121,8 @@ public static class Scenes
 			GameObject info = Script<UIParentTrainingInfo> (scene).goInfo;
 			for (int i = 1; i <= 4; i++) // one course picture a course, shown by its id
 				Child (info, "infoPic" + i, typeof (UITexture));
+			UIParentGameItem item = Script<UIParentTrainingInfo> (scene).gameItemPrefab.AddComponent<UIParentGameItem> ();
+			item.btnMore.onClick.Add (new EventDelegate (item, "startDown")); // a finished game 4 or 7 opens its list
 		}, typeof (UIParentTrainingInfo));
 		Add (ParentScenesManager.Scene_UserInfo, scene => {
 			UIParentUserInfo info = Script<UIParentUserInfo> (scene);
@@ -107,6 +132,7 @@ public static class Scenes
 		}, typeof (UIParentUserInfo), typeof (UIParentBottomTab));
 		Add (ParentScenesManager.Scene_UserCenter, scene => {
 			Stars (Script<UIParentUserCenter> (scene).starSatisfaction, 100);
+			Script<UIParentUserCenter> (scene).taskConfirmPanel.gameObject.SetActive (false); // no code opens it, only closes it
 			TabManager tabs = Script<UIParentUserCenter> (scene).tabManager;
 			for (int i = 0; i < 2; i++) {
 				TabItem tab = Child (tabs.gameObject, "Tab" + i).AddComponent<TabItem> ();
@@ -150,8 +176,10 @@ public static class Scenes
 		Add (ParentScenesManager.Scene_TalkList, null, typeof (UIParentTalkList));
 		Add (ParentScenesManager.Scene_Talk, scene => {
 			UIParentTalk talk = Script<UIParentTalk> (scene);
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < 3; i++) { // each answer button has its collider, which the talk turns off while lines play
 				talk.answerTalkLblList [i].transform.SetParent (talk.answerTalkBtnList [i].transform);
+				talk.answerTalkBtnList [i].gameObject.AddComponent<BoxCollider> ();
+			}
 			Child (talk.confirmObj, "btnConfirm", typeof (UIButton));
 			Stars (talk.satisfactionValue, 100);
 		}, typeof (UIParentTalk));
@@ -159,7 +187,11 @@ public static class Scenes
 		Add (ParentScenesManager.Scene_StartInfo, null, typeof (UIParentStartInfo));
 		Add (ParentScenesManager.Scene_StartTest, null, typeof (UIParentStartTest));
 
-		Add (ParentScenesManager.Scene_GameFmlx, null, typeof (UIParentFmlx));
+		Add (ParentScenesManager.Scene_GameFmlx, scene => {
+			UIParentFmlx fmlx = Script<UIParentFmlx> (scene); // the yes and no tips show inside the tips panel
+			fmlx.goYesTips.transform.SetParent (fmlx.goTips.transform);
+			fmlx.goNoTips.transform.SetParent (fmlx.goTips.transform);
+		}, typeof (UIParentFmlx));
 		Add (ParentScenesManager.Scene_GameFmlxResult, scene => {
 			GameObject degree = Script<UIParentFmlxResult> (scene).degreeGo;
 			for (int i = 1; i <= 5; i++) // the rating's stars, shown up to the score
@@ -179,10 +211,18 @@ public static class Scenes
 		Add (ParentScenesManager.Scene_GameXnalResultDetail, null, typeof (UIParentXnalResultDetail));
 		Add (ParentScenesManager.Scene_GameTxy, scene => {
 			UIParentTxy txy = Script<UIParentTxy> (scene);
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < 3; i++) { // each answer button has its collider and sits in answerListGo, which the code hides while lines play
 				txy.answerTalkLblList [i].transform.SetParent (txy.answerTalkBtnList [i].transform);
+				txy.answerTalkBtnList [i].transform.SetParent (txy.answerListGo.transform);
+				txy.answerTalkBtnList [i].gameObject.AddComponent<BoxCollider> ();
+			}
 		}, typeof (UIParentTxy));
-		Add (ParentScenesManager.Scene_GameTxyList, null, typeof (UIParentTxyList));
+		Add (ParentScenesManager.Scene_GameTxyList, scene => {
+			UIParentTxyListItem item = Script<UIParentTxyList> (scene).listItemPrefab.AddComponent<UIParentTxyListItem> ();
+			Button (item.gameObject, "goStart", item, "startDown");
+			Button (item.gameObject, "goReview", item, "reviewDown");
+			Button (item.gameObject, "goRedo", item, "redoDown");
+		}, typeof (UIParentTxyList));
 		Add (ParentScenesManager.Scene_GameTxyResult, null, typeof (UIParentTxyResult));
 		Add (ParentScenesManager.Scene_GameTxyResultDetail, null, typeof (UIParentTxyResultDetail), typeof (UIParentResultDetailBtnGroupNew));
 		Add (ParentScenesManager.Scene_GameRnl, scene => {
@@ -221,6 +261,7 @@ public static class Scenes
 			UIParentGsblHard hard = Script<UIParentGsblHard> (scene); // each record button sits in its view: new, modify
 			hard.btnRecord.transform.SetParent (hard.goContentNew.transform);
 			hard.btnModifyRecord.transform.SetParent (hard.goContentModify.transform);
+			hard.goRecordStatus.SetActive (false); // shown only while a recording runs
 		}, typeof (UIParentGsblHard));
 		Add ("parentWebView", null, typeof (UIWebView));
 	}

@@ -72,6 +72,9 @@ public class Shell
 		case "show":
 			error = null;
 			break;
+		case "quit":
+			Application.Quit ();
+			return Screen ();
 		case "network":
 			error = arg1 == "on" || arg1 == "off" ? null : "network on|off";
 			if (error == null)
@@ -140,6 +143,8 @@ public class Shell
 		GameObject go = FindObject (path);
 		if (go == null)
 			return "no such object: " + path;
+		if (go.GetComponentsInChildren<Collider> ().Any (c => c.gameObject == go && !c.enabled))
+			return path + " cannot be tapped now (its collider is off)";
 		foreach (Component c in go.GetComponentsInChildren<Component> ().Where (c => c.gameObject == go).ToArray ())
 			if (c is MonoBehaviour)
 				Engine.Send (c, message, value);
@@ -171,7 +176,7 @@ public class Shell
 
 	static readonly Regex markup = new Regex (@"\[/?[a-z]\]|\[[0-9a-fA-F]{6}\]|\[-\]");
 
-	/// <summary>The scene's name, each active label, input and sprite name, each picture loaded from Resources (its path in angle brackets), each button without a sprite name, each toggle ([x] on) and slider's value, and the log since the last screen.</summary>
+	/// <summary>The scene's name, each active label, input and sprite name, each picture loaded from Resources (its path in angle brackets), each button (or object with a click listener) without a sprite name, each toggle ([x] on) and slider's value, and the log since the last screen.</summary>
 	public static string Screen ()
 	{
 		StringBuilder sb = new StringBuilder ();
@@ -190,10 +195,17 @@ public class Shell
 					sb.AppendLine (g.path + (tg.value ? " [x]" : " [ ]"));
 				else if (c is UISlider sl)
 					sb.AppendLine (g.path + " [slider]: " + sl.value.ToString ("0.##", CultureInfo.InvariantCulture));
-				else if (c is UIButton && !g.GetComponentsInChildren<UISprite> ().Any (s => s.gameObject == g && !string.IsNullOrEmpty (s.spriteName)))
+				else if ((c is UIButton || c is UIEventListener e && e.onClick != null && !g.GetComponentsInChildren<UIButton> ().Any (b => b.gameObject == g)) && !g.GetComponentsInChildren<UISprite> ().Any (s => s.gameObject == g && !string.IsNullOrEmpty (s.spriteName)))
 					sb.AppendLine (g.path + " [button]");
 			}
 		}
+		// a root script's panel, shown and hidden as a whole: when active with nothing else on the screen, its path
+		foreach (GameObject p in Engine.AllObjects ().Where (g => g.transform.parent != null && g.transform.parent.parent == null)
+			.SelectMany (g => g.GetComponentsInChildren<MonoBehaviour> ().Where (c => c.gameObject == g))
+			.SelectMany (c => c.GetType ().GetFields ().Where (f => f.FieldType == typeof (GameObject)).Select (f => f.GetValue (c) as GameObject))
+			.Where (p => p != null && p.activeInHierarchy).Distinct ().ToList ())
+			if (!Regex.IsMatch (sb.ToString (), "^" + Regex.Escape (p.path) + "[/: ]", RegexOptions.Multiline))
+				sb.AppendLine (p.path);
 		if (Engine.log.Count > 0) {
 			sb.AppendLine ("-- log");
 			foreach (string line in Engine.log)
