@@ -122,7 +122,8 @@ public static class Scenes
 			for (int i = 1; i <= 4; i++) // one course picture a course, shown by its id
 				Child (info, "infoPic" + i, typeof (UITexture));
 			UIParentGameItem item = Script<UIParentTrainingInfo> (scene).gameItemPrefab.AddComponent<UIParentGameItem> ();
-			item.btnMore.onClick.Add (new EventDelegate (item, "startDown")); // a finished game 4 or 7 opens its list
+			foreach (var (button, method) in new [] { (item.btnStart, "startDown"), (item.btnRedo, "redoDown"), (item.btnReview, "reveiewDown"), (item.btnGoOn, "goOnDown"), (item.btnMore, "startDown") })
+				button.onClick.Add (new EventDelegate (item, method)); // btnMore: a finished game 4 or 7 opens its list
 		}, typeof (UIParentTrainingInfo));
 		Add (ParentScenesManager.Scene_UserInfo, scene => {
 			UIParentUserInfo info = Script<UIParentUserInfo> (scene);
