@@ -1,5 +1,6 @@
-// Games 4 (听心语), 5 (忍耐力) and 6 (王小小) played from their courses to their results, and the review
-// of a scene from the game-4 list, through the host's scene table against the server stand-in.
+// Games 4 (听心语), 5 (忍耐力) and 6 (王小小) played from their courses to their results, a redo of
+// game 6, and the review of a scene from the game-4 list, through the host's scene table against the
+// server stand-in.
 using Xunit;
 
 public class Games456Tests
@@ -38,6 +39,20 @@ public class Games456Tests
 			g.Do ("click Type1");
 			g.Do ("click UIParentRnl.nextBtnDown");
 		}
+	}
+
+	/// <summary>Registers, plays game 5 of course 3 calmly and opens game 6 past its intro.</summary>
+	static Game Game6 ()
+	{
+		Game g = new Game ();
+		g.Register ();
+		g.Course (3);
+		g.Do ("click UIParentGameItem.startDown");
+		CalmAnswers (g, 10);
+		g.Do ("click UIParentRnlResult.btnNextDown");
+		g.Do ("click UIParentGameItem#2.startDown");
+		g.Do ("click UIParentWxxIntro.NextBtnDown");
+		return g;
 	}
 
 	/// <summary>The user's play log line on the stand-in's console, matched by the pattern's group.</summary>
@@ -90,14 +105,7 @@ public class Games456Tests
 	[Fact]
 	public void Game6ComposesReplyThenLearnsAndStartsGame7 ()
 	{
-		using Game g = new Game ();
-		g.Register ();
-		g.Course (3);
-		g.Do ("click UIParentGameItem.startDown");
-		CalmAnswers (g, 10);
-		g.Do ("click UIParentRnlResult.btnNextDown");
-		g.Do ("click UIParentGameItem#2.startDown");
-		g.Do ("click UIParentWxxIntro.NextBtnDown");
+		using Game g = Game6 ();
 		g.Do ("click group1/x_1");
 		g.Do ("click group2/x_1");
 		g.Do ("click UIParentWxx.NextBtnDown");
@@ -119,14 +127,7 @@ public class Games456Tests
 	[Fact]
 	public void Game6RedoStartsWithNoChoices ()
 	{
-		using Game g = new Game ();
-		g.Register ();
-		g.Course (3);
-		g.Do ("click UIParentGameItem.startDown");
-		CalmAnswers (g, 10);
-		g.Do ("click UIParentRnlResult.btnNextDown");
-		g.Do ("click UIParentGameItem#2.startDown");
-		g.Do ("click UIParentWxxIntro.NextBtnDown");
+		using Game g = Game6 ();
 		foreach (string group in new [] { "group1", "group2", "group3" })
 			g.Do ("click " + group + "/x_2");
 		g.Do ("click UIParentWxx.NextBtnDown");
