@@ -37,12 +37,12 @@ public sealed class Game : IDisposable
 	public static GameServer Server {
 		get {
 			if (server == null)
-				server = GameServer.Start (0, TextWriter.Synchronized (serverConsole));
+				server = StartServer (null);
 			return server;
 		}
 	}
 
-	/// <summary>Another server stand-in on a free port, keeping its state in that file; its SMS are read by Sms as the shared one's.</summary>
+	/// <summary>A server stand-in on a free port, keeping its state in that file (null: in memory); its SMS are read by Sms.</summary>
 	public static GameServer StartServer (string data)
 	{
 		return GameServer.Start (0, TextWriter.Synchronized (serverConsole), data);
