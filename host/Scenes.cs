@@ -8,7 +8,7 @@ using UnityEngine;
 public static class Scenes
 {
 	/// <summary>Each scene holds these, awake before the others.</summary>
-	static readonly Type[] shared = { typeof (UmengAnalysis), typeof (UIParentComfirm), typeof (UIParentLoading), typeof (UIParentHeader) };
+	public static readonly Type[] shared = { typeof (UmengAnalysis), typeof (UIParentComfirm), typeof (UIParentLoading), typeof (UIParentHeader) };
 
 	static void Add (string name, Action<GameObject> setup, params Type[] roots)
 	{

@@ -41,7 +41,8 @@ public class Shell
 		string error;
 		switch (words [0]) {
 		case "click":
-			error = arg1 == null ? "click what?" : arg1.Contains (".") && FindComponent (arg1.Split ('.') [0]) != null ? Call (arg1, rest) : Message (arg1, "OnClick", null);
+			error = arg1 == null ? "click what?" : arg1.Contains (".") && FindComponent (arg1.Split ('.') [0]) != null ? Call (arg1, rest)
+				: FindObject (arg1) != null && !Handlers (FindObject (arg1)).Any () ? arg1 + " takes no tap; the screen's `click Type.method` lines name the buttons its scripts offer" : Message (arg1, "OnClick", null);
 			break;
 		case "type":
 			error = Type (arg1, rest ?? "");
@@ -138,6 +139,13 @@ public class Shell
 		return null;
 	}
 
+	/// <summary>What answers a tap on g: a UIEventListener click, or a component with OnClick (UIButton, UIToggle, a script's own).</summary>
+	static IEnumerable<Component> Handlers (GameObject g)
+	{
+		return g.GetComponentsInChildren<Component> ().Where (c => c.gameObject == g && (c is UIEventListener e ? e.onClick != null
+			: c.GetType ().GetMethod ("OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null));
+	}
+
 	static string Message (string path, string message, object value)
 	{
 		GameObject go = FindObject (path);
@@ -176,7 +184,7 @@ public class Shell
 
 	static readonly Regex markup = new Regex (@"\[/?[a-z]\]|\[[0-9a-fA-F]{6}\]|\[-\]");
 
-	/// <summary>The scene's name, each active label, input and sprite name, each picture loaded from Resources (its path in angle brackets), each button (or object with a click listener) without a sprite name, each toggle ([x] on) and slider's value, and the log since the last screen.</summary>
+	/// <summary>The scene's name, each active label, input and sprite name, each picture loaded from Resources (its path in angle brackets), each button (or object with a click listener) without a sprite name, each toggle ([x] on) and slider's value, the panels and buttons of the scripts, and the log since the last screen.</summary>
 	public static string Screen ()
 	{
 		StringBuilder sb = new StringBuilder ();
@@ -206,6 +214,19 @@ public class Shell
 			.Where (p => p != null && p.activeInHierarchy).Distinct ().ToList ())
 			if (!Regex.IsMatch (sb.ToString (), "^" + Regex.Escape (p.path) + "[/: ]", RegexOptions.Multiline))
 				sb.AppendLine (p.path);
+		// each script's buttons, wired in the inspector to its public methods: what click Type.method calls (Type#n where several are active)
+		List<MonoBehaviour> scripts = Engine.AllObjects ().Where (g => g.activeInHierarchy)
+			.SelectMany (g => g.GetComponentsInChildren<MonoBehaviour> ().Where (c => c.gameObject == g)).ToList ();
+		foreach (MonoBehaviour c in scripts.Where (c => c.GetType ().Assembly == typeof (ParentApp).Assembly && !Scenes.shared.Contains (c.GetType ())
+			&& !Handlers (c.gameObject).Any (h => h.GetType ().Assembly != typeof (ParentApp).Assembly))) {
+			List<MonoBehaviour> alike = scripts.Where (x => x.GetType ().Name == c.GetType ().Name).ToList ();
+			string name = c.GetType ().Name + (alike.Count > 1 ? "#" + (alike.IndexOf (c) + 1) : "");
+			string[] calls = c.GetType ().GetMethods (BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly)
+				.Where (m => m.ReturnType == typeof (void) && !m.IsSpecialName && (m.GetParameters ().Length == 0 || m.GetParameters ().Length == 1 && m.GetParameters () [0].ParameterType == typeof (GameObject)))
+				.Select (m => "click " + name + "." + m.Name + (m.GetParameters ().Length == 1 ? " path" : "")).ToArray ();
+			if (calls.Length > 0)
+				sb.AppendLine (c.gameObject.path + ": " + string.Join (", ", calls));
+		}
 		if (Engine.log.Count > 0) {
 			sb.AppendLine ("-- log");
 			foreach (string line in Engine.log)
