@@ -42,7 +42,7 @@ public class Shell
 		switch (words [0]) {
 		case "click":
 			error = arg1 == null ? "click what?" : arg1.Contains (".") && FindComponent (arg1.Split ('.') [0]) != null ? Call (arg1, rest)
-				: FindObject (arg1) != null && !Handlers (FindObject (arg1)).Any () ? arg1 + " takes no tap; the screen's `click Type.method` lines name the buttons its scripts offer" : Message (arg1, "OnClick", null);
+				: FindObject (arg1) is GameObject tapped && !Handlers (tapped).Any () ? arg1 + " takes no tap; the screen's `click Type.method` lines name the buttons its scripts offer" : Message (arg1, "OnClick", null);
 			break;
 		case "type":
 			error = Type (arg1, rest ?? "");
@@ -102,13 +102,23 @@ public class Shell
 		return all.Where (g => g.path == p [0]).ElementAtOrDefault (n) ?? all.Where (g => g.path.EndsWith ("/" + p [0])).ElementAtOrDefault (n);
 	}
 
+	/// <summary>The components on g itself, not on its children.</summary>
+	static IEnumerable<T> Own<T> (GameObject g) where T : Component
+	{
+		return g.GetComponentsInChildren<T> ().Where (c => c.gameObject == g);
+	}
+
+	/// <summary>The scripts of the active objects, in the order that "Type#n" counts them.</summary>
+	static List<MonoBehaviour> ActiveScripts ()
+	{
+		return Engine.AllObjects ().Where (g => g.activeInHierarchy).SelectMany (Own<MonoBehaviour>).ToList ();
+	}
+
 	/// <summary>The first active script of that type; "Type#n" is the n-th (a row of a list).</summary>
 	static MonoBehaviour FindComponent (string typeName)
 	{
 		string[] t = typeName.Split ('#');
-		return Engine.AllObjects ().Where (g => g.activeInHierarchy)
-			.SelectMany (g => g.GetComponentsInChildren<MonoBehaviour> ().Where (c => c.gameObject == g))
-			.Where (c => c.GetType ().Name == t [0]).ElementAtOrDefault (t.Length > 1 ? int.Parse (t [1]) - 1 : 0);
+		return ActiveScripts ().Where (c => c.GetType ().Name == t [0]).ElementAtOrDefault (t.Length > 1 ? int.Parse (t [1]) - 1 : 0);
 	}
 
 	/// <summary>A button's inspector binding: Component.method, given the object where it takes one.</summary>
@@ -142,7 +152,7 @@ public class Shell
 	/// <summary>What answers a tap on g: a UIEventListener click, or a component with OnClick (UIButton, UIToggle, a script's own).</summary>
 	static IEnumerable<Component> Handlers (GameObject g)
 	{
-		return g.GetComponentsInChildren<Component> ().Where (c => c.gameObject == g && (c is UIEventListener e ? e.onClick != null
+		return Own<Component> (g).Where (c => (c is UIEventListener e ? e.onClick != null
 			: c.GetType ().GetMethod ("OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null));
 	}
 
@@ -151,9 +161,9 @@ public class Shell
 		GameObject go = FindObject (path);
 		if (go == null)
 			return "no such object: " + path;
-		if (go.GetComponentsInChildren<Collider> ().Any (c => c.gameObject == go && !c.enabled))
+		if (Own<Collider> (go).Any (c => !c.enabled))
 			return path + " cannot be tapped now (its collider is off)";
-		foreach (Component c in go.GetComponentsInChildren<Component> ().Where (c => c.gameObject == go).ToArray ())
+		foreach (Component c in Own<Component> (go).ToArray ())
 			if (c is MonoBehaviour)
 				Engine.Send (c, message, value);
 		return null;
@@ -190,7 +200,7 @@ public class Shell
 		StringBuilder sb = new StringBuilder ();
 		sb.AppendLine ("== " + Application.loadedLevelName);
 		foreach (GameObject g in Engine.AllObjects ().Where (g => g.activeInHierarchy)) {
-			foreach (Component c in g.GetComponentsInChildren<Component> ().Where (c => c.gameObject == g)) {
+			foreach (Component c in Own<Component> (g)) {
 				if (c is UILabel l && !string.IsNullOrEmpty (l.text))
 					sb.AppendLine (g.path + ": " + markup.Replace (l.text, ""));
 				else if (c is UIInput i)
@@ -203,20 +213,19 @@ public class Shell
 					sb.AppendLine (g.path + (tg.value ? " [x]" : " [ ]"));
 				else if (c is UISlider sl)
 					sb.AppendLine (g.path + " [slider]: " + sl.value.ToString ("0.##", CultureInfo.InvariantCulture));
-				else if ((c is UIButton || c is UIEventListener e && e.onClick != null && !g.GetComponentsInChildren<UIButton> ().Any (b => b.gameObject == g)) && !g.GetComponentsInChildren<UISprite> ().Any (s => s.gameObject == g && !string.IsNullOrEmpty (s.spriteName)))
+				else if ((c is UIButton || c is UIEventListener e && e.onClick != null && !Own<UIButton> (g).Any ()) && !Own<UISprite> (g).Any (s => !string.IsNullOrEmpty (s.spriteName)))
 					sb.AppendLine (g.path + " [button]");
 			}
 		}
 		// a root script's panel, shown and hidden as a whole: when active with nothing else on the screen, its path
 		foreach (GameObject p in Engine.AllObjects ().Where (g => g.transform.parent != null && g.transform.parent.parent == null)
-			.SelectMany (g => g.GetComponentsInChildren<MonoBehaviour> ().Where (c => c.gameObject == g))
+			.SelectMany (Own<MonoBehaviour>)
 			.SelectMany (c => c.GetType ().GetFields ().Where (f => f.FieldType == typeof (GameObject)).Select (f => f.GetValue (c) as GameObject))
 			.Where (p => p != null && p.activeInHierarchy).Distinct ().ToList ())
 			if (!Regex.IsMatch (sb.ToString (), "^" + Regex.Escape (p.path) + "[/: ]", RegexOptions.Multiline))
 				sb.AppendLine (p.path);
 		// each script's buttons, wired in the inspector to its public methods: what click Type.method calls (Type#n where several are active)
-		List<MonoBehaviour> scripts = Engine.AllObjects ().Where (g => g.activeInHierarchy)
-			.SelectMany (g => g.GetComponentsInChildren<MonoBehaviour> ().Where (c => c.gameObject == g)).ToList ();
+		List<MonoBehaviour> scripts = ActiveScripts ();
 		foreach (MonoBehaviour c in scripts.Where (c => c.GetType ().Assembly == typeof (ParentApp).Assembly && !Scenes.shared.Contains (c.GetType ())
 			&& !Handlers (c.gameObject).Any (h => h.GetType ().Assembly != typeof (ParentApp).Assembly))) {
 			List<MonoBehaviour> alike = scripts.Where (x => x.GetType ().Name == c.GetType ().Name).ToList ();
