@@ -149,10 +149,10 @@ public class Shell
 		return null;
 	}
 
-	/// <summary>What answers a tap on g: a UIEventListener click, or a component with OnClick (UIButton, UIToggle, a script's own).</summary>
+	/// <summary>What answers a tap on g: a UIEventListener click, a UIButton with a binding, or another component with OnClick (UIToggle, a script's own).</summary>
 	static IEnumerable<Component> Handlers (GameObject g)
 	{
-		return Own<Component> (g).Where (c => (c is UIEventListener e ? e.onClick != null
+		return Own<Component> (g).Where (c => (c is UIEventListener e ? e.onClick != null : c is UIButton b ? b.onClick.Count > 0
 			: c.GetType ().GetMethod ("OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null));
 	}
 
