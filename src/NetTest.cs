@@ -56,20 +56,29 @@ public class NetTest
      
     }
     /// <summary>
-    /// There is no resultCode check here, so a failed reply without "userId" throws on the indexer.
-    /// The loading panel is not hidden here. The follow-up requests hide it when they finish.
+    /// On success the loading panel is not hidden here. The follow-up requests hide it when they
+    /// finish. A failure hides it and shows the server's message, leaving the login form.
     /// </summary>
     private static void OnAutoUserLoginResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
-        Debug.Log("uid:" + args["userId"].ToString());
-        ParentUser.getInstance().userID = args["userId"].ToString();
-        ParentUser.getInstance().loginStatus = ParentUser.LoginType.AutoLogin;
-        // These three requests all use the userID that was just stored, so the assignment above
-        // must come first. They run in parallel and may finish in any order.
-        advList();
-        getTrainingProgress();
-        userInfoGet();
-        ParentEventManager.Instance.SendEvent("2", null);
+        if (resultCode == "100000")
+        {
+            Debug.Log("uid:" + args["userId"].ToString());
+            ParentUser.getInstance().userID = args["userId"].ToString();
+            ParentUser.getInstance().loginStatus = ParentUser.LoginType.AutoLogin;
+            // These three requests all use the userID that was just stored, so the assignment above
+            // must come first. They run in parallel and may finish in any order.
+            advList();
+            getTrainingProgress();
+            userInfoGet();
+            ParentEventManager.Instance.SendEvent("2", null);
+        }
+        else
+        {
+            Debug.Log("游客登录异常！" + resultCode);
+            UIParentLoading.instance.hide();
+            UIParentComfirm.instance.ShowTips(resultMsg, null);
+        }
     }
 
 
@@ -88,18 +97,27 @@ public class NetTest
     
     }
     /// <summary>
-    /// Like the device login handler, this reads args without checking resultCode, so a failed
-    /// reply throws on the indexer.
+    /// Like the device login handler, a failure (an expired or unknown token) hides the loading
+    /// panel and shows the server's message, leaving the login form.
     /// </summary>
     private static void OnAutoTokenLoginResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
-        ParentUser.getInstance().userID = args["userId"].ToString();
-        ParentUser.getInstance().Token = args["token"].ToString();
-        ParentUser.getInstance().loginStatus = ParentUser.LoginType.Login;
-        advList();
-        getTrainingProgress();
-        userInfoGet();
-        ParentEventManager.Instance.SendEvent("2", null);
+        if (resultCode == "100000")
+        {
+            ParentUser.getInstance().userID = args["userId"].ToString();
+            ParentUser.getInstance().Token = args["token"].ToString();
+            ParentUser.getInstance().loginStatus = ParentUser.LoginType.Login;
+            advList();
+            getTrainingProgress();
+            userInfoGet();
+            ParentEventManager.Instance.SendEvent("2", null);
+        }
+        else
+        {
+            Debug.Log("自动登录异常！" + resultCode);
+            UIParentLoading.instance.hide();
+            UIParentComfirm.instance.ShowTips(resultMsg, null);
+        }
     }
 
     public static void userInfoGet()
@@ -453,14 +471,19 @@ public class NetTest
         HttpHelper.Post(url, param, null, OnTaskGetResponse);
         UIParentLoading.instance.show();
     }
-    /// <summary>
-    /// There is no resultCode check here. On failure, args still goes to initTaskCardList.
-    /// </summary>
     private static void OnTaskGetResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         Debug.Log("OnTaskGetResponse...");
-        ParentTaskCardManager.getInstance().initTaskCardList(args);
-        ParentEventManager.Instance.SendEvent("12",null);
+        if (resultCode == "100000")
+        {
+            ParentTaskCardManager.getInstance().initTaskCardList(args);
+            ParentEventManager.Instance.SendEvent("12",null);
+        }
+        else
+        {
+            Debug.Log("获取任务列表异常！");
+            UIParentComfirm.instance.ShowTips(resultMsg, null);
+        }
         UIParentLoading.instance.hide();
     }
 

@@ -65,6 +65,18 @@ public class LoginTests
 	}
 
 	[Fact]
+	public void SavedTokenTheServerNoLongerKnowsLeavesTheLoginForm ()
+	{
+		using Game g = new Game ();
+		string tel = g.Register ();
+		PlayerPrefs.SetString ("USER_TOKEN", "tok-expired");
+		Assert.DoesNotContain ("loadingGo", Reopen (g, 0));
+		Assert.Equal ("登录已过期，请重新登录", g.Label ("tipsGo/lblContent"));
+		Login (g, tel, "abc12345");
+		Assert.Equal ("parentMain", g.Scene);
+	}
+
+	[Fact]
 	public void SavedTokenLogsInToTheSameAccountOnAServerRestartedOnItsDataFile ()
 	{
 		using Game g = new Game (start: false);
@@ -180,5 +192,8 @@ public class LoginTests
 		g.Start ();
 		Assert.Equal ("接口调用失败", g.Label ("tipsGo/lblContent"));
 		Assert.Equal ("parentLogin", g.Scene);
+		g.Do ("click tipsGo");
+		Assert.Equal ("接口调用失败", Tip (g, "click UIParentLogin.vistorDown"));
+		Assert.DoesNotContain ("loadingGo", g.screen);
 	}
 }

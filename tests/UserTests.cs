@@ -47,6 +47,16 @@ public class UserTests
 	}
 
 	[Fact]
+	public void TaskListFromAnUnreachableServerShowsTheFailureTip ()
+	{
+		using Game g = new Game ();
+		g.Register ();
+		ParentHttpTools.baseUrl = "http://127.0.0.1:9/";
+		Assert.DoesNotContain ("loadingGo", g.Do ("click UIParentMainNew.taskDown"));
+		Assert.Equal ("接口调用失败", g.Label ("tipsGo/lblContent"));
+	}
+
+	[Fact]
 	public void CardLeftByBackThenAnotherFinishedLeavesTheListHome ()
 	{
 		using Game g = new Game ();

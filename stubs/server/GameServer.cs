@@ -266,16 +266,11 @@ public class GameServer
 		return Ok(new JsonObject { ["userId"] = u.Id });
 	}
 
-	// The client has no failure path here, so a token this run does not know gets a new account.
+	// A token this server does not know (expired, or from a server that lost its data) is refused.
 	Reply TokenLogin(Fields f)
 	{
 		string token = F(f, "token");
-		if (!tokens.TryGetValue(token, out var id) || !users.ContainsKey(id))
-		{
-			id = NewUser().Id;
-			tokens[token] = id;
-			Log($"unknown token {token}: new account {id}");
-		}
+		if (!tokens.TryGetValue(token, out var id) || !users.ContainsKey(id)) return Fail("100002", "登录已过期，请重新登录");
 		return Ok(Session(users[id], token));
 	}
 
