@@ -17,7 +17,7 @@ public class ParentBannerItem
         this.advId = json["advId"].ToString();
         this.type = json["type"].ToString();
         // A missing or null "url" becomes empty, so handleUrl skips it.
-        this.url = json["url"]==null?string.Empty:json["url"].ToString();
+        this.url = !json.Keys.Contains("url") || json["url"]==null?string.Empty:json["url"].ToString();
         this.picUrl = json["picUrl"].ToString();
 		this.handleUrl ();
     }
@@ -30,8 +30,7 @@ public class ParentBannerItem
 	{
 		if (url != null && url != string.Empty) {
 			this.url = this.url.Replace ("[channel]","channel=" + ParentStaticData.getInstance().APP_CHANEL);
-			// This one uses ":" where the others use "=".
-			this.url = this.url.Replace ("[appversion]","appversion:" + Application.version);
+			this.url = this.url.Replace ("[appversion]","appversion=" + Application.version);
 			this.url = this.url.Replace ("[apptype]","apptype=" + ParentStaticData.getInstance().App_Type);
 			this.url = this.url.Replace ("[ostype]","ostype=" + ParentStaticData.getInstance().OS_Type);
 			this.url = this.url.Replace ("[token]","token=" + ParentUser.getInstance().Token);

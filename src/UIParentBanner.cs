@@ -115,12 +115,12 @@ public class UIParentBanner : MonoBehaviour
 		//定时执行的方法
 		void nextItem ()
 		{
-				// Auto-scroll bounces between the ends instead of wrapping; with one item the
-				// index moves to -1.
+				// Auto-scroll bounces between the ends instead of wrapping; a single item stays
+				// where it is.
 				if (isAutoDirectionRight) {
 						if (list_currentIndex < list_count - 1) {
 								list_currentIndex++;
-						} else {
+						} else if (list_currentIndex > 0) {
 								isAutoDirectionRight = false;
 								list_currentIndex--;
 						}

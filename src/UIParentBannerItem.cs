@@ -68,14 +68,14 @@ public class UIParentBannerItem : MonoBehaviour
 		}
 
 		/// <summary>
-		/// NGUI sends OnPress on both press and release; a press with no drag stops auto-scroll,
-		/// and a release after a drag restarts it.
+		/// NGUI sends OnPress on both press and release; the press stops auto-scroll, and the
+		/// release, after a drag or a tap, restarts it.
 		/// </summary>
-		void OnPress ()
+		void OnPress (bool isPressed)
 		{
 				print ("OnPress");
 
-				if (!isTouch) {
+				if (isPressed) {
 						manager.endAutoScroll ();
 			
 				} else {
@@ -228,6 +228,9 @@ public class UIParentBannerItem : MonoBehaviour
 				Debug.Log ("downloading new image:" + path + url.GetHashCode ());
 				WWW www = new WWW (url);
 				yield return www;
+				if (!string.IsNullOrEmpty (www.error)) {
+						yield break;
+				}
 				// The texture is re-encoded as PNG before caching, whatever format was downloaded.
 				Texture2D image = www.texture;
 				byte[] pngData = image.EncodeToPNG ();
