@@ -150,7 +150,7 @@ public class UIParentUserInfo : MonoBehaviour {
 		string strName=goNickNamePanel.transform.Find ("IptNickName").GetComponent<UIInput>().value;
 		// GetLength counts Chinese characters as 2, per the tip below, so the 6 to 20 limit is in
 		// those units.
-		int nLen=CommonUtil.GetLength(strName);
+		int nLen=CommonUtil.GetLength(strName.Trim ());
 		if(nLen<6||nLen>20)
 		{
 			UIParentComfirm.instance.ShowTips("用户昵称请保持6-20位，中文字符算2位",null);

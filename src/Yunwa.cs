@@ -48,9 +48,9 @@ public class Yunwa
 	//channelList:频道列表
 	public void login()
 	{
-		// Braces are doubled so string.Format emits literal JSON braces; a nickname holding a
-		// quote would break the JSON.
-		string appdata=string.Format("{{\"nickname\":\"{0}\", \"uid\":\"{1}\"}}", ParentUser.getInstance().nickName, ParentUser.getInstance().userID);
+		// Braces are doubled so string.Format emits literal JSON braces; a backslash or quote in
+		// the nickname is escaped so the JSON stays whole.
+		string appdata=string.Format("{{\"nickname\":\"{0}\", \"uid\":\"{1}\"}}", ParentUser.getInstance().nickName.Replace("\\", "\\\\").Replace("\"", "\\\""), ParentUser.getInstance().userID);
         string[] channelList = { "0x001", "0x002" };
 		YunVaImSDK.instance.YunVaOnLogin(appdata,"0",channelList,0,LoginResponse);
 	}
