@@ -398,15 +398,15 @@ public class ParentGameWtpgsManager
     /// <returns></returns>
     public bool isRoundPass () {
         int rightNum = 0;
-        // Checks indices ROUND_ITEM_COUNT-1 through 2*ROUND_ITEM_COUNT-1. With 3 that is items 2
-        // to 5, four items, so at least 6 must be listed.
-        for (int i = ParentGameWtpgsManager.ROUND_ITEM_COUNT - 1; i <= ParentGameWtpgsManager.ROUND_ITEM_COUNT * 2 -1; i++) {
+        // Checks the second round, indices ROUND_ITEM_COUNT through 2*ROUND_ITEM_COUNT-1. With 3
+        // that is items 3 to 5, so at least 6 must be listed.
+        for (int i = ParentGameWtpgsManager.ROUND_ITEM_COUNT; i <= ParentGameWtpgsManager.ROUND_ITEM_COUNT * 2 -1; i++) {
             if (this.itemShowList[i].isChoiseRight)
             {
                 rightNum++;
             }
         }
-        // Passes when at least ROUND_ITEM_COUNT-1 are right, which is 2 of the 4 checked when the
+        // Passes when at least ROUND_ITEM_COUNT-1 are right, which is 2 of the 3 checked when the
         // count is 3.
         if (rightNum >= (ParentGameWtpgsManager.ROUND_ITEM_COUNT - 1))
         {

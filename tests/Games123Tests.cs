@@ -1,7 +1,7 @@
 // Games 1 (父母类型), 2 (问题抛给谁) and 3 (喜怒哀乐知多少), each started from its course in
 // parentTrainingInfo and played to its result and detail, with play logs, analytics and review;
-// then a redo of game 2, game 3 ending after three right hard answers in a row, and the course
-// refreshed after game 1.
+// then a redo of game 2, game 2 judged on its second round alone, game 3 ending after three right
+// hard answers in a row, and the course refreshed after game 1.
 using System;
 using System.Linq;
 using Xunit;
@@ -22,14 +22,15 @@ public class Games123Tests
 		return Game.Sms ("serialid=" + ParentGameManager.getInstance ().gameSerialid, @"answerid=(\S+)");
 	}
 
-	static void PlayWtpgs (Game g, bool right)
+	/// <summary>Answers game 2's six items, right where rights has a '1'.</summary>
+	static void PlayWtpgs (Game g, string rights)
 	{
 		g.Do ("click UIParentWtpgsIntro.NextBtnDown");
 		for (int i = 0; i < 6; i++) {
 			g.Do ("wait 10");
 			Assert.NotNull (Shell.FindObject ("UIParentWtpgs/goQuestion"));
 			bool yes = ParentGameWtpgsManager.getInstance ().CurrentItem.rightAnswer == 1;
-			g.Do ("click UIParentWtpgs.answerBtn" + (yes == right ? "Yes" : "No") + "Down");
+			g.Do ("click UIParentWtpgs.answerBtn" + (yes == (rights [i] == '1') ? "Yes" : "No") + "Down");
 		}
 	}
 
@@ -89,7 +90,7 @@ public class Games123Tests
 			g.Do ("click UIParentFmlx.yesBtnDown");
 		Assert.Contains ("Umeng EventBegin Game_2", g.Do ("click UIParentFmlxResult.btnNextDown"));
 		Assert.Equal ("parentGame_wtpgs_intro", g.Scene);
-		PlayWtpgs (g, true);
+		PlayWtpgs (g, "111111");
 		Assert.Contains ("Umeng EventEnd Game_2", g.screen);
 		Assert.Equal ("" + ParentGameWtpgsManager.getInstance ().itemShowList [5].rightAnswer, LoggedAnswer ());
 		Assert.Equal ("parentGame_wtpgs_result", g.Scene);
@@ -146,12 +147,24 @@ public class Games123Tests
 		for (int i = 0; i < 9; i++)
 			g.Do ("click UIParentFmlx.yesBtnDown");
 		g.Do ("click UIParentFmlxResult.btnNextDown");
-		PlayWtpgs (g, true);
+		PlayWtpgs (g, "111111");
 		g.Do ("click UIParentWtpgsResult.showDetail");
 		g.Do ("click UIParentWtpgsResultDetail.RedoDown");
 		Assert.Equal ("parentGame_wtpgs_intro", g.Scene);
-		PlayWtpgs (g, false);
+		PlayWtpgs (g, "000000");
 		Assert.Equal ("parentGame_wtpgs_result", g.Scene);
+		Assert.Contains ("sptTitle (失败)", g.screen);
+	}
+
+	[Fact]
+	public void Game2PassIsJudgedOnTheSecondRoundAlone ()
+	{
+		using Game g = new Game ();
+		StartCourse (g, 1);
+		for (int i = 0; i < 9; i++)
+			g.Do ("click UIParentFmlx.yesBtnDown");
+		g.Do ("click UIParentFmlxResult.btnNextDown");
+		PlayWtpgs (g, "001100");
 		Assert.Contains ("sptTitle (失败)", g.screen);
 	}
 
