@@ -226,8 +226,8 @@ public class ParentGameXnalManager
 	}
 	
 	/// <summary>
-	/// Rebuilds the shown list from progressStr; each entry needs at least one word index, since an
-	/// empty one fails to parse.
+	/// Rebuilds the shown list from progressStr; an entry with no word indexes gives an empty word
+	/// list, as getProgressContent writes it.
 	/// </summary>
 	public void initShowItemFromProgress ()
 	{
@@ -241,7 +241,7 @@ public class ParentGameXnalManager
 			string[] itemCotent = str.Split (':');
 			string itemId = itemCotent [0];
 			int emotionType = int.Parse (itemCotent [1].Split ('@') [0]);
-			string[] temStr = itemCotent [1].Split ('@') [1].Split ('_');
+			string[] temStr = itemCotent [1].Split ('@') [1].Split (new char[]{'_'}, System.StringSplitOptions.RemoveEmptyEntries);
 			List<int> emotionWords = new List<int> ();
 			foreach (string str2 in temStr) {
 				emotionWords.Add (int.Parse (str2));
