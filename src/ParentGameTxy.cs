@@ -186,8 +186,8 @@ public class ParentGameTxyManager
         this.talkID = this.progressStr.Split(':')[0];
         this.initTalkManager();
         List<ParentGameTxyTreeNode> showedTreeNodeList = new List<ParentGameTxyTreeNode>();
-        // An empty node part, as in "1:", yields one empty string, and int.Parse of that throws.
-        string[] nodes = this.progressStr.Split(':')[1].Split('@');
+        // An empty node part, as in "1:", yields no nodes.
+        string[] nodes = this.progressStr.Split(':')[1].Split(new char[] { '@' }, StringSplitOptions.RemoveEmptyEntries);
         foreach (string node in nodes) { 
             ParentGameTxyTreeNode nd = this.talkTree.nodelist.getValue(int.Parse(node));
             showedTreeNodeList.Add(nd);
