@@ -97,16 +97,16 @@ public class UIParentTalk : MonoBehaviour {
 		
 		foreach (string talkStr in node.answerTalkList) {
 			if (talkStr.Length > 0) {
-				// A line is "speaker:text" or "speaker:expression:text". Text containing a colon
-				// would split into more parts, and everything after the third part is dropped.
-				string[] strdata = talkStr.Split(':');
+				// A line is "speaker:text" or "speaker:expression:text"; the text may hold colons, and a
+				// line with no colon is all text, spoken by the child.
+				string[] strdata = talkStr.Split(new char[]{':'}, 3);
 				int itemType = 0;
 				int itemExpression = 0;
 				string itemContent = string.Empty;
-				if(strdata.Length == 2){
+				if(strdata.Length < 3 || !int.TryParse(strdata[1], out itemExpression)){
 					itemType = getTalkItemTypeBy(strdata[0]);
 					itemExpression = 0;
-					itemContent = strdata[1];
+					itemContent = talkStr.Substring(talkStr.IndexOf(':') + 1);
 				}
 				else {
 					itemType = getTalkItemTypeBy(strdata[0]);

@@ -127,14 +127,14 @@ public class UIParentWtpgs : MonoBehaviour {
             print("count:" + count);
             if (talkStr.Length > 0) {
                 //分析话属于谁，家长还是孩子
-                string[] strdata = talkStr.Split(':');
+                string[] strdata = talkStr.Split(new char[] { ':' }, 3);
                 int itemType = 0;
                 int itemExpression = 0;
                 string itemContent = string.Empty;
-                if (strdata.Length == 2) {
+                if (strdata.Length < 3 || !Int32.TryParse(strdata[1], out itemExpression)) {
                     itemType = getTalkItemTypeBy(strdata[0]);
                     itemExpression = 0;
-                    itemContent = strdata[1];
+                    itemContent = talkStr.Substring(talkStr.IndexOf(':') + 1);
                 } else {
                     itemType = getTalkItemTypeBy(strdata[0]);
                     itemExpression = Int32.Parse(strdata[1]);
