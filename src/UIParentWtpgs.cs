@@ -144,7 +144,7 @@ public class UIParentWtpgs : MonoBehaviour {
                 //添加说话内容
                 addTalkItem(itemContent, itemType, itemExpression);
                 //假如后面还有说话
-                if (count < ParentGameWtpgsManager.getInstance().CurrentItem.talkList.Length - 1) {
+                if (count < ParentGameWtpgsManager.getInstance().CurrentItem.talkList.Length) {
                     showWaitAni();
                 }
                 // A slower pace than the talk game: 10 characters wait 1.9 seconds.
