@@ -215,6 +215,10 @@ public class UIParentWtpgs : MonoBehaviour {
     }
     public void answerBtnDown(int choiseNum) {
         print("anserBtnDown....");
+        // While the result is being sent (the loading overlay shows), another tap does nothing.
+        if (UIParentLoading.instance.loadingGo.activeSelf) {
+            return;
+        }
         ParentGameWtpgsManager.getInstance().CurrentItem.choiseAnswer = choiseNum;
         // Each answer is logged right away, before moving to the next item.
         LogRecord.gameRecordLog_2(ParentGameWtpgsManager.getInstance().CurrentItem.itemId, ParentGameWtpgsManager.getInstance().CurrentItem.itemDifficulty, ParentGameWtpgsManager.getInstance().CurrentItem.choiseAnswer);
