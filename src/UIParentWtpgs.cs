@@ -127,14 +127,14 @@ public class UIParentWtpgs : MonoBehaviour {
             print("count:" + count);
             if (talkStr.Length > 0) {
                 //分析话属于谁，家长还是孩子
-                string[] strdata = talkStr.Split(':');
+                string[] strdata = talkStr.Split(new char[] { ':' }, 3);
                 int itemType = 0;
                 int itemExpression = 0;
                 string itemContent = string.Empty;
-                if (strdata.Length == 2) {
+                if (strdata.Length < 3 || !Int32.TryParse(strdata[1], out itemExpression)) {
                     itemType = getTalkItemTypeBy(strdata[0]);
                     itemExpression = 0;
-                    itemContent = strdata[1];
+                    itemContent = talkStr.Substring(talkStr.IndexOf(':') + 1);
                 } else {
                     itemType = getTalkItemTypeBy(strdata[0]);
                     itemExpression = Int32.Parse(strdata[1]);
@@ -144,7 +144,7 @@ public class UIParentWtpgs : MonoBehaviour {
                 //添加说话内容
                 addTalkItem(itemContent, itemType, itemExpression);
                 //假如后面还有说话
-                if (count < ParentGameWtpgsManager.getInstance().CurrentItem.talkList.Length - 1) {
+                if (count < ParentGameWtpgsManager.getInstance().CurrentItem.talkList.Length) {
                     showWaitAni();
                 }
                 // A slower pace than the talk game: 10 characters wait 1.9 seconds.
@@ -215,6 +215,10 @@ public class UIParentWtpgs : MonoBehaviour {
     }
     public void answerBtnDown(int choiseNum) {
         print("anserBtnDown....");
+        // While the result is being sent (the loading overlay shows), another tap does nothing.
+        if (UIParentLoading.instance.loadingGo.activeSelf) {
+            return;
+        }
         ParentGameWtpgsManager.getInstance().CurrentItem.choiseAnswer = choiseNum;
         // Each answer is logged right away, before moving to the next item.
         LogRecord.gameRecordLog_2(ParentGameWtpgsManager.getInstance().CurrentItem.itemId, ParentGameWtpgsManager.getInstance().CurrentItem.itemDifficulty, ParentGameWtpgsManager.getInstance().CurrentItem.choiseAnswer);
