@@ -91,9 +91,8 @@ public class UIParentHeader : MonoBehaviour
 
 	void Update ()
 	{
-		// GetKey is true on every frame the key is held, so these actions can run again each
-		// frame.
-		if (Input.GetKey (KeyCode.Escape)) {
+		// GetKeyDown is true only on the frame the key goes down, so a held key acts once.
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			if (Application.loadedLevelName == ParentScenesManager.Scene_Main || 
 			    Application.loadedLevelName == ParentScenesManager.Scene_Login) {
 
@@ -101,7 +100,7 @@ public class UIParentHeader : MonoBehaviour
 			}
 		}
 		// Escape acts as Back only while the back button is visible.
-		if (btnBack.activeSelf && Input.GetKey (KeyCode.Escape)) {
+		if (btnBack.activeSelf && Input.GetKeyDown (KeyCode.Escape)) {
 			BackBtnDown();
 		}
 	}

@@ -173,6 +173,20 @@ public class LoginTests
 	}
 
 	[Fact]
+	public void EscapeHeldOverFramesGoesBackOnce ()
+	{
+		using Game g = new Game ();
+		g.Register ();
+		g.Do ("click UIParentHeader.TestListDown");
+		g.Do ("click UIParentHeader.SceneListDown");
+		for (int i = 0; i < 3; i++) {
+			Input.held.Add (KeyCode.Escape);
+			Engine.Step (Shell.FrameTime);
+		}
+		Assert.Contains ("== parentProblems", g.Do ("show"));
+	}
+
+	[Fact]
 	public void UnreachableServerShowsTheFailureTip ()
 	{
 		using Game g = new Game (start: false);

@@ -127,6 +127,8 @@ namespace UnityEngine
 				Call (() => { a (); return null; });
 			}
 			FlushDestroy ();
+			Input.heldBefore.Clear ();
+			Input.heldBefore.UnionWith (Input.held);
 			Input.held.Clear ();
 		}
 

@@ -266,6 +266,14 @@ namespace UnityEngine
 		{
 			return held.Contains (key);
 		}
+
+		/// <summary>Keys held during the frame before; a key is down only on the first frame it is held.</summary>
+		public static readonly HashSet<KeyCode> heldBefore = new HashSet<KeyCode> ();
+
+		public static bool GetKeyDown (KeyCode key)
+		{
+			return held.Contains (key) && !heldBefore.Contains (key);
+		}
 	}
 
 	public static class Random
