@@ -37,8 +37,7 @@ public class UIProblemList : MonoBehaviour {
 	}
 
 	private void refreshUI(){
-		// refreshList never removes earlier items, so a second refreshUI from the reply adds a
-		// second set on top of the first.
+		// refreshList removes earlier items, so the reply's refreshUI redraws the list in place.
 		refreshList();
 		print ("UIProblem testResult:"+ParentAppStartTest.getInstance ().testResult) ;
 
@@ -66,6 +65,8 @@ public class UIProblemList : MonoBehaviour {
 	private void refreshList()
 	{
 		print ("refreshList..") ;
+		foreach (UIProblemItem old in DragPanel.GetComponentsInChildren<UIProblemItem>())
+			DestroyImmediate(old.gameObject);
 	    int in_problemlist =ParentHallData.getInstance().ProblemList.Length ();
 		
 		for (int i = 0; i<ParentHallData.getInstance().ProblemList.Length(); i++)

@@ -120,6 +120,14 @@ public class TalkTestTests
 	}
 
 	[Fact]
+	public void CategoriesAreDrawnOnceWhenTheReplyRedrawsThem ()
+	{
+		using Game g = Problems ();
+		g.Do ("click UIParentHeader.SceneListDown");
+		Assert.Equal (7, Game.Count (g.Do ("click UIParentHeader.TestListDown"), "ProblemItemPrefab/uiSprite"));
+	}
+
+	[Fact]
 	public void TalkFromTheHeaderBeforeAnyCourseLogsItsPlay ()
 	{
 		using Game g = Talk ();
