@@ -38,12 +38,10 @@ public class UIParentTaskCard : MonoBehaviour {
 
     public void freshUI() {
         ParentTaskCard taskCard = null;
-        // Both of the first two branches test showMode == 0, so every mode ends up showing
-        // currentTaskCard.
         if (showMode == 0) {
             taskCard = ParentTaskCardManager.getInstance().currentTaskCard; ;
         }
-        else if(showMode == 0){
+        else if(showMode == 1){
             taskCard = ParentTaskCardManager.getInstance().newRecevieList.getValueByIndex(showCardIndex); 
         }
         else {
@@ -61,7 +59,7 @@ public class UIParentTaskCard : MonoBehaviour {
         starIntimacy.setCurrentNum((int)System.Math.Round(taskCard.taskData.intimacyValue, System.MidpointRounding.AwayFromZero));
         lblLastDays.text = string.Empty + taskCard.insistDays;
         lblCompleteDays.text = string.Empty + taskCard.completeDays;
-        if (ParentTaskCardManager.getInstance().currentTaskCard.isCompleteToday)
+        if (taskCard.isCompleteToday)
         {
             sptFinishIcon.gameObject.SetActive(true);
             btnBack.gameObject.SetActive(true);
