@@ -74,6 +74,7 @@ public class UIParentTaskCard : MonoBehaviour {
     }
 
     void OnOverClick(GameObject go) {
+        if (ParentTaskCardManager.getInstance().currentTaskCard == null) return;
         NetTest.taskFinish(ParentTaskCardManager.getInstance().currentTaskCard.ID);
 
         // The current card is cleared before the reply arrives, so freshUI must not run again on
