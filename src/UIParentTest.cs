@@ -65,6 +65,10 @@ public class UIParentTest : MonoBehaviour {
             goContent.GetComponent<UITexture>().height = CONTENT_BG_HEIGHT + (anwserNum - 5) * step;
             Vector3 t = goBtnGroup.transform.localPosition;
             goBtnGroup.transform.localPosition = new Vector3(t.x, BTN_GROUP_Y - (anwserNum - 5) * step, t.z);
+        } else {
+            goContent.GetComponent<UITexture>().height = CONTENT_BG_HEIGHT;
+            Vector3 t = goBtnGroup.transform.localPosition;
+            goBtnGroup.transform.localPosition = new Vector3(t.x, BTN_GROUP_Y, t.z);
         }
         // The collider is matched to the resized background on every refresh.
         goContent.GetComponent<BoxCollider>().size = goContent.GetComponent<UITexture>().localSize;
