@@ -41,9 +41,8 @@ public class UIValueStar : MonoBehaviour {
 			starSprites[i].enabled = true;
             starSprites[i].spriteName = starSpriteNames[0];
 		}
-        // The half sprite goes only on the star just past the whole part, and only when that star
-        // is below the last-but-one slot.
-        if (showType == 0 && (_showlevel - (int)_showlevel > 0.3) && (_showlevel < (starSprites.Length - 1)))
+        // The half sprite goes only on the star just past the whole part, the last star included.
+        if (showType == 0 && (_showlevel - (int)_showlevel > 0.3) && (_showlevel < starSprites.Length))
         {
             starSprites[(int)_showlevel].spriteName = starSpriteNames[1];
         }
