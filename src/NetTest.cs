@@ -38,8 +38,16 @@ public class NetTest
     }
     private static void OnProblemListResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
-        ParentHallData.getInstance().initProblemList(args);
-        ParentEventManager.Instance.SendEvent("1", null);
+        if (resultCode == "100000")
+        {
+            ParentHallData.getInstance().initProblemList(args);
+            ParentEventManager.Instance.SendEvent("1", null);
+        }
+        else
+        {
+            Debug.Log("获取问题分类异常！");
+            UIParentComfirm.instance.ShowTips(resultMsg, null);
+        }
         UIParentLoading.instance.hide();
     }
     #endregion
@@ -135,11 +143,18 @@ public class NetTest
     {
         
         Debug.Log("OnUserInfoGetResponse...");
-        Debug.Log("uid:" + args["userId"].ToString());
-        // The userId log above throws if the reply has no "userId", before initData runs.
-        ParentUser.getInstance().initData(args);
+        if (resultCode == "100000")
+        {
+            Debug.Log("uid:" + args["userId"].ToString());
+            ParentUser.getInstance().initData(args);
 
-        ParentEventManager.Instance.SendEvent("3", null);
+            ParentEventManager.Instance.SendEvent("3", null);
+        }
+        else
+        {
+            Debug.Log("获取用户信息异常！");
+            UIParentComfirm.instance.ShowTips(resultMsg, null);
+        }
 
 
         UIParentLoading.instance.hide();
@@ -788,9 +803,12 @@ public class NetTest
         {
             OnGame5ResultResponse(param, body, resultCode, resultMsg, args);
         }
-        // Event "100" fires even when resultCode is not success and even when lastGameId matches
-        // none of "1" to "5". Listeners get the game id as the argument.
-        ParentEventManager.Instance.SendEvent("100",lastGameId);
+        // Event "100" fires on success, even when lastGameId matches none of "1" to "5". Listeners
+        // get the game id as the argument.
+        if (resultCode == "100000")
+        {
+            ParentEventManager.Instance.SendEvent("100",lastGameId);
+        }
         
     }
 

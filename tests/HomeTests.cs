@@ -89,6 +89,11 @@ public class HomeTests
 		using Game g = new Game ();
 		g.Register ();
 		string result = PlayCourseOne (g);
+		ParentHttpTools.baseUrl = "http://127.0.0.1:9/";
+		g.Do ("click UIParentGameItem#1.reveiewDown");
+		Assert.Equal ("parentTrainingInfo", g.Scene);
+		Assert.Equal ("接口调用失败", g.Label ("tipsGo/lblContent"));
+		ParentHttpTools.baseUrl = Game.Server.BaseUrl;
 		g.Do ("click UIParentGameItem#1.reveiewDown");
 		Assert.Equal ("parentGame_fmlx_result", g.Scene);
 		Assert.Equal (result, g.Label ("UIParentFmlxResult/lblContent"));

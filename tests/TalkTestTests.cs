@@ -125,6 +125,10 @@ public class TalkTestTests
 		using Game g = Problems ();
 		g.Do ("click UIParentHeader.SceneListDown");
 		Assert.Equal (7, Game.Count (g.Do ("click UIParentHeader.TestListDown"), "ProblemItemPrefab/uiSprite"));
+		g.Do ("click UIParentHeader.SceneListDown");
+		ParentHttpTools.baseUrl = "http://127.0.0.1:9/";
+		Assert.Equal (7, Game.Count (g.Do ("click UIParentHeader.TestListDown"), "ProblemItemPrefab/uiSprite"));
+		Assert.Equal ("接口调用失败", g.Label ("tipsGo/lblContent"));
 	}
 
 	[Fact]

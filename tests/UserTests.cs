@@ -47,12 +47,15 @@ public class UserTests
 	}
 
 	[Fact]
-	public void TaskListFromAnUnreachableServerShowsTheFailureTip ()
+	public void TaskListAndUserCentreFromAnUnreachableServerShowTheFailureTip ()
 	{
 		using Game g = new Game ();
 		g.Register ();
 		ParentHttpTools.baseUrl = "http://127.0.0.1:9/";
 		Assert.DoesNotContain ("loadingGo", g.Do ("click UIParentMainNew.taskDown"));
+		Assert.Equal ("接口调用失败", g.Label ("tipsGo/lblContent"));
+		Assert.DoesNotContain ("loadingGo", g.Do ("click UIParentHeader.TaskListDown"));
+		Assert.Equal ("parentUserCenter", g.Scene);
 		Assert.Equal ("接口调用失败", g.Label ("tipsGo/lblContent"));
 	}
 
