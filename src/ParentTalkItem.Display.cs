@@ -1,3 +1,4 @@
+// The part of a talk line that says how it shows: its side, whether it is a choice, a description and the chosen button.
 public partial class ParentTalkItem{
 
 	public bool isLeft;
