@@ -38,7 +38,7 @@ public class NetTest
     }
     private static void OnProblemListResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentHallData.getInstance().initProblemList(args);
             ParentEventManager.Instance.SendEvent("1", null);
@@ -69,7 +69,7 @@ public class NetTest
     /// </summary>
     private static void OnAutoUserLoginResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             Debug.Log("uid:" + args["userId"].ToString());
             ParentUser.getInstance().userID = args["userId"].ToString();
@@ -110,7 +110,7 @@ public class NetTest
     /// </summary>
     private static void OnAutoTokenLoginResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentUser.getInstance().userID = args["userId"].ToString();
             ParentUser.getInstance().Token = args["token"].ToString();
@@ -143,7 +143,7 @@ public class NetTest
     {
         
         Debug.Log("OnUserInfoGetResponse...");
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             Debug.Log("uid:" + args["userId"].ToString());
             ParentUser.getInstance().initData(args);
@@ -203,7 +203,7 @@ public class NetTest
         UIParentLoading.instance.hide();
         // "100000" is the only success code here. Any other code shows the server's message and
         // leaves the login state unchanged.
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             Debug.Log("uid:" + args["userId"].ToString());
             ParentUser.getInstance().userID = args["userId"].ToString();
@@ -239,7 +239,7 @@ public class NetTest
     private static void OnUserRegistResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             Debug.Log("uid:" + args["userId"].ToString());
             ParentUser.getInstance().userID = args["userId"].ToString();
@@ -272,7 +272,7 @@ public class NetTest
     private static void OnUserSmsSendResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentEventManager.Instance.SendEvent("6", null);
         }
@@ -305,7 +305,7 @@ public class NetTest
     private static void OnTodayTestResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
 
             ParentTestManager.getInstance().initTestTitleFormJson(args);
@@ -337,7 +337,7 @@ public class NetTest
     private static void OnTestListResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentTestManager.getInstance().initTestDetailFormJson(args);
             ParentEventManager.Instance.SendEvent("7",null);
@@ -370,7 +370,7 @@ public class NetTest
     private static void OnTestResultResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentTestManager.getInstance().initTestResultFormJson(args);
             ParentEventManager.Instance.SendEvent("8",null);
@@ -403,7 +403,7 @@ public class NetTest
     private static void OnTalkResultResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentEventManager.Instance.SendEvent("9", null);
         }
@@ -433,7 +433,7 @@ public class NetTest
     private static void OnPwdUpdateResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentEventManager.Instance.SendEvent("10", null);
         }
@@ -459,7 +459,7 @@ public class NetTest
     private static void OnPwdFindResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentEventManager.Instance.SendEvent("11", null);
         }
@@ -489,7 +489,7 @@ public class NetTest
     private static void OnTaskGetResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         Debug.Log("OnTaskGetResponse...");
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentTaskCardManager.getInstance().initTaskCardList(args);
             ParentEventManager.Instance.SendEvent("12",null);
@@ -517,7 +517,7 @@ public class NetTest
     {
         Debug.Log("OnTaskFinishResponse...");
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentEventManager.Instance.SendEvent("13", null);
         }
@@ -551,7 +551,7 @@ public class NetTest
     private static void OnGame1ResultResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentGameFmlxManager.getInstance().resultContent = args["content"].ToString();
             // int.Parse throws if "score" is not an integer, for example "3.5" or an empty string.
@@ -592,7 +592,7 @@ public class NetTest
     private static void OnGame2ResultResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             if (args.Keys.Contains("lastChoice"))
             {
@@ -626,7 +626,7 @@ public class NetTest
     private static void OnGame3ResultResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentGameXnalManager.getInstance().resultScore = int.Parse(args["score"].ToString());
             ParentGameXnalManager.getInstance().resultContent = args["content"].ToString();
@@ -668,7 +668,7 @@ public class NetTest
     private static void OnGame4ResultResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentGameTxyManager.getInstance().resultStr = args["content"].ToString();
             // Here the score is kept as a string. The game 1, 3 and 5 handlers parse it to an int.
@@ -705,7 +705,7 @@ public class NetTest
     private static void OnGame5ResultResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentGameRnlManager.getInstance().resultContent = args["content"].ToString();
             ParentGameRnlManager.getInstance().resultScore = int.Parse(args["score"].ToString());
@@ -736,7 +736,7 @@ public class NetTest
     private static void OnTrainingProgressResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
 
             // Throws if the success reply has no "games" key. initTrainingList resets the list
@@ -805,7 +805,7 @@ public class NetTest
         }
         // Event "100" fires on success, even when lastGameId matches none of "1" to "5". Listeners
         // get the game id as the argument.
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentEventManager.Instance.SendEvent("100",lastGameId);
         }
@@ -825,7 +825,7 @@ public class NetTest
     private static void OnTxySceneListResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentGameTxyManager.getInstance().initTalkInfoList(args);
             ParentEventManager.Instance.SendEvent("106", null);
@@ -857,7 +857,7 @@ public class NetTest
     private static void OnGame6ResultResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             // Only the exact string "1" counts as true. Any other value counts as false.
             ParentGameWxxManager.getInstance().isRight = args["isRight"].ToString() == "1" ? true : false;
@@ -886,7 +886,7 @@ public class NetTest
     private static void OnGame6ContentResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentGameWxxManager.getInstance().initLearnList(args);
             ParentEventManager.Instance.SendEvent("108", null);
@@ -915,7 +915,7 @@ public class NetTest
     private static void OnGame7ListResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentGameGsblManager.getInstance().initList(args);
             ParentEventManager.Instance.SendEvent("109", null);
@@ -946,7 +946,7 @@ public class NetTest
     private static void OnGame7RecordUploadResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentEventManager.Instance.SendEvent("112", null);
         }
@@ -975,7 +975,7 @@ public class NetTest
     private static void OnGame7easyModeChoseResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentEventManager.Instance.SendEvent("113", null);
             // A successful choice changes the training progress, so the progress is reloaded after
@@ -1005,7 +1005,7 @@ public class NetTest
     private static void OnScheduleListResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
 
 
@@ -1046,7 +1046,7 @@ public class NetTest
     private static void OnAdvListResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentApp.getInstance().initAdvListFromJson(args);
         }
@@ -1079,7 +1079,7 @@ public class NetTest
     private static void OnUpdateResponse(DictionaryList<string, string> param, JsonData body, string resultCode, string resultMsg, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
 
             ParentApp.getInstance().initUpdateInfoFromJson(args);
