@@ -41,7 +41,7 @@ public class NetTest
         if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentHallData.getInstance().initProblemList(args);
-            ParentEventManager.Instance.SendEvent("1", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.PROBLEMLIST, null);
         }
         else
         {
@@ -79,7 +79,7 @@ public class NetTest
             advList();
             getTrainingProgress();
             userInfoGet();
-            ParentEventManager.Instance.SendEvent("2", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.AUTOLOGIN, null);
         }
         else
         {
@@ -118,7 +118,7 @@ public class NetTest
             advList();
             getTrainingProgress();
             userInfoGet();
-            ParentEventManager.Instance.SendEvent("2", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.AUTOLOGIN, null);
         }
         else
         {
@@ -148,7 +148,7 @@ public class NetTest
             Debug.Log("uid:" + args["userId"].ToString());
             ParentUser.getInstance().initData(args);
 
-            ParentEventManager.Instance.SendEvent("3", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.USERINFO_GET, null);
         }
         else
         {
@@ -179,7 +179,7 @@ public class NetTest
         // Reloads the profile so that ParentUser reflects the update. Event "3" fires again once
         // that reply arrives, after event "4".
         userInfoGet();
-        ParentEventManager.Instance.SendEvent("4",null);
+        ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.USERINFO_UPDATE,null);
         
 
         UIParentLoading.instance.hide();
@@ -212,7 +212,7 @@ public class NetTest
             advList();
             getTrainingProgress();
             userInfoGet();
-            ParentEventManager.Instance.SendEvent("5", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.USERLOGIN, null);
             // The analytics login runs after the userID assignment, so it records the new id.
             UmengAnalysis.instance.userLogin(ParentUser.getInstance().userID);
         }
@@ -248,7 +248,7 @@ public class NetTest
             advList();
             getTrainingProgress();
             userInfoGet();
-            ParentEventManager.Instance.SendEvent("5", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.USERLOGIN, null);
             UmengAnalysis.instance.userLogin(ParentUser.getInstance().userID);
         }
         else
@@ -274,7 +274,7 @@ public class NetTest
         UIParentLoading.instance.hide();
         if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
-            ParentEventManager.Instance.SendEvent("6", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.USERSMSSEND, null);
         }
         else
         {
@@ -309,7 +309,7 @@ public class NetTest
         {
 
             ParentTestManager.getInstance().initTestTitleFormJson(args);
-            ParentEventManager.Instance.SendEvent("15",null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.TODAYTEST,null);
        
         }
         else
@@ -340,7 +340,7 @@ public class NetTest
         if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentTestManager.getInstance().initTestDetailFormJson(args);
-            ParentEventManager.Instance.SendEvent("7",null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.TESTLIST,null);
             
         }
         else
@@ -373,7 +373,7 @@ public class NetTest
         if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentTestManager.getInstance().initTestResultFormJson(args);
-            ParentEventManager.Instance.SendEvent("8",null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.TESTRESULT,null);
            
         }
         else
@@ -405,7 +405,7 @@ public class NetTest
         UIParentLoading.instance.hide();
         if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
-            ParentEventManager.Instance.SendEvent("9", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.TALKRESULT, null);
         }
         else
         {
@@ -435,7 +435,7 @@ public class NetTest
         UIParentLoading.instance.hide();
         if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
-            ParentEventManager.Instance.SendEvent("10", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.USERPWD_UPDATE, null);
         }
         else
         {
@@ -461,7 +461,7 @@ public class NetTest
         UIParentLoading.instance.hide();
         if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
-            ParentEventManager.Instance.SendEvent("11", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.USERPWD_FIND, null);
         }
         else
         {
@@ -492,7 +492,7 @@ public class NetTest
         if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentTaskCardManager.getInstance().initTaskCardList(args);
-            ParentEventManager.Instance.SendEvent("12",null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.TASK_GET,null);
         }
         else
         {
@@ -519,7 +519,7 @@ public class NetTest
         UIParentLoading.instance.hide();
         if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
-            ParentEventManager.Instance.SendEvent("13", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.TASK_FINISH, null);
         }
         else
         {
@@ -563,7 +563,7 @@ public class NetTest
             {
                 ParentGameFmlxManager.getInstance().progressStr = args["lastChoice"].ToString();
             }
-            ParentEventManager.Instance.SendEvent("101",null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.GAME1_RESULT,null);
             
         }
         else
@@ -598,7 +598,7 @@ public class NetTest
             {
                 ParentGameWtpgsManager.getInstance().progressStr = args["lastChoice"].ToString();
             }
-            ParentEventManager.Instance.SendEvent("102", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.GAME2_RESULT, null);
 
         }
         else
@@ -634,7 +634,7 @@ public class NetTest
             {
                 ParentGameXnalManager.getInstance().progressStr = args["lastChoice"].ToString();
             }
-            ParentEventManager.Instance.SendEvent("103", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.GAME3_RESULT, null);
 
         }
         else
@@ -677,7 +677,7 @@ public class NetTest
             {
                 ParentGameTxyManager.getInstance().progressStr = args["lastChoice"].ToString();
             }
-            ParentEventManager.Instance.SendEvent("104", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.GAME4_RESULT, null);
 
         }
         else
@@ -709,7 +709,7 @@ public class NetTest
         {
             ParentGameRnlManager.getInstance().resultContent = args["content"].ToString();
             ParentGameRnlManager.getInstance().resultScore = int.Parse(args["score"].ToString());
-            ParentEventManager.Instance.SendEvent("105", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.GAME5_RESULT, null);
 
         }
         else
@@ -746,7 +746,7 @@ public class NetTest
             ParentTrainingManager.getInstance().freshProgress(jd);
 
 
-            ParentEventManager.Instance.SendEvent("14", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.TRAINING_PROGRESS_GET, null);
 
         }
         else
@@ -807,7 +807,7 @@ public class NetTest
         // get the game id as the argument.
         if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
-            ParentEventManager.Instance.SendEvent("100",lastGameId);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.GAME_RESULT_REVIEW,lastGameId);
         }
         
     }
@@ -828,7 +828,7 @@ public class NetTest
         if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentGameTxyManager.getInstance().initTalkInfoList(args);
-            ParentEventManager.Instance.SendEvent("106", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.GAME4_SCENELIST, null);
         }
         else
         {
@@ -862,7 +862,7 @@ public class NetTest
             // Only the exact string "1" counts as true. Any other value counts as false.
             ParentGameWxxManager.getInstance().isRight = args["isRight"].ToString() == "1" ? true : false;
             ParentGameWxxManager.getInstance().rightSoundURL = args["videoUrl"].ToString();
-            ParentEventManager.Instance.SendEvent("107", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.GAME6_RESULT, null);
         }
         else
         {
@@ -889,7 +889,7 @@ public class NetTest
         if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentGameWxxManager.getInstance().initLearnList(args);
-            ParentEventManager.Instance.SendEvent("108", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.GAME6_CONTENT, null);
         }
         else
         {
@@ -918,7 +918,7 @@ public class NetTest
         if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentGameGsblManager.getInstance().initList(args);
-            ParentEventManager.Instance.SendEvent("109", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.GAME7_LIST, null);
         }
         else
         {
@@ -948,7 +948,7 @@ public class NetTest
         UIParentLoading.instance.hide();
         if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
-            ParentEventManager.Instance.SendEvent("112", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.GAME7_RECORDUPLOAD, null);
         }
         else
         {
@@ -977,7 +977,7 @@ public class NetTest
         UIParentLoading.instance.hide();
         if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
-            ParentEventManager.Instance.SendEvent("113", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.GAME7_EASYMODECHOSE, null);
             // A successful choice changes the training progress, so the progress is reloaded after
             // event "113".
             getTrainingProgress();
@@ -1020,7 +1020,7 @@ public class NetTest
             ParentUserSchedule.getInstance().testSchedule = float.Parse(args[1]["schedule"].ToString().Replace("%", string.Empty)) / 100f;
             ParentUserSchedule.getInstance().taskSchedule = float.Parse(args[2]["schedule"].ToString().Replace("%", string.Empty)) / 100f;
 
-            ParentEventManager.Instance.SendEvent("16", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.SCHEDULELIST, null);
         }
         else
         {
@@ -1083,7 +1083,7 @@ public class NetTest
         {
 
             ParentApp.getInstance().initUpdateInfoFromJson(args);
-            ParentEventManager.Instance.SendEvent("17", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.CLIENT_UPDATE, null);
         }
         else
         {

@@ -50,7 +50,7 @@ public class ParentConstData
 
     #region 接口名称定义
     /// <summary>
-    /// Event ids sent with server calls; the values must match what the server expects.
+    /// Ids of the ParentEventManager events that screens listen for, most of them raised by NetTest when a server call returns.
     /// </summary>
     public class EventNames
     {

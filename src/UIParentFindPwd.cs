@@ -14,7 +14,7 @@ public class UIParentFindPwd : MonoBehaviour
 		UmengAnalysis.instance.pageEnter ("parentFindPwd");
 		// Registered in OnEnable and removed in OnDisable, so the handler only fires while this
 		// panel is shown.
-		ParentEventManager.Instance.AddEvent ("11",
+		ParentEventManager.Instance.AddEvent (ParentConstData.EventNames.USERPWD_FIND,
 		                                      new ParentEventManager.EventCallback (userPwdFindReturn));
 	}
 	
@@ -27,7 +27,7 @@ public class UIParentFindPwd : MonoBehaviour
 	void OnDisable ()
 	{
 		UmengAnalysis.instance.pageExit ("parentFindPwd");
-		ParentEventManager.Instance.RemoveEvent ("11",
+		ParentEventManager.Instance.RemoveEvent (ParentConstData.EventNames.USERPWD_FIND,
 		                                         new ParentEventManager.EventCallback (userPwdFindReturn));
 	}
 

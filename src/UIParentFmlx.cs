@@ -30,12 +30,12 @@ public class UIParentFmlx : MonoBehaviour {
 		refreshUI();
 		// Event "101" is the reply to game1Result; it must be removed in OnDestroy or a destroyed
 		// screen would still receive it.
-		ParentEventManager.Instance.AddEvent("101", new ParentEventManager.EventCallback(gameResultReturn));
+		ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.GAME1_RESULT, new ParentEventManager.EventCallback(gameResultReturn));
 	}
 
 	void OnDestroy(){
 		Debug.Log("destroy");
-		ParentEventManager.Instance.RemoveEvent("101", new ParentEventManager.EventCallback(gameResultReturn));
+		ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.GAME1_RESULT, new ParentEventManager.EventCallback(gameResultReturn));
 	}
 
 	void Update () {				

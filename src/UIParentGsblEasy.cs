@@ -24,7 +24,7 @@ public class UIParentGsblEasy : MonoBehaviour {
 		// On the first visit with no item selected, the list is fetched first and the screen is
 		// built when event "109" arrives.
 		if(ParentGameGsblManager.getInstance().isFirstIn && ParentGameGsblManager.getInstance().currentItem == null){
-			ParentEventManager.Instance.AddEvent("109", new ParentEventManager.EventCallback(gameResultReturn));
+			ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.GAME7_LIST, new ParentEventManager.EventCallback(gameResultReturn));
 			NetTest.game7List();
 		}else{
 			initData();
@@ -35,7 +35,7 @@ public class UIParentGsblEasy : MonoBehaviour {
 
 	void OnDestroy(){
 		Debug.Log("destroy");
-		ParentEventManager.Instance.RemoveEvent("109", new ParentEventManager.EventCallback(gameResultReturn));
+		ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.GAME7_LIST, new ParentEventManager.EventCallback(gameResultReturn));
 	}
 
 	void Update () {				

@@ -37,17 +37,17 @@ public class UIParentGsblHard : MonoBehaviour {
 
 		// 110 = recording stopped, 111 = recording service upload done, 112 = server accepted the
 		// URL. The chain runs stop → upload → save → result view.
-		ParentEventManager.Instance.AddEvent("110", new ParentEventManager.EventCallback(game7YunwaRecordStopReturn));
-		ParentEventManager.Instance.AddEvent("111", new ParentEventManager.EventCallback(game7YunwaRecordUploadReturn));
-		ParentEventManager.Instance.AddEvent("112", new ParentEventManager.EventCallback(game7RecordUploadReturn));
+		ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.GAME7_YUNWA_RECORDSTOP, new ParentEventManager.EventCallback(game7YunwaRecordStopReturn));
+		ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.GAME7_YUNWA_RECORDUPLOAD, new ParentEventManager.EventCallback(game7YunwaRecordUploadReturn));
+		ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.GAME7_RECORDUPLOAD, new ParentEventManager.EventCallback(game7RecordUploadReturn));
 
 	}
 
 	void OnDestroy(){
 		Debug.Log("destroy");
-		ParentEventManager.Instance.RemoveEvent("110", new ParentEventManager.EventCallback(game7YunwaRecordStopReturn));
-		ParentEventManager.Instance.RemoveEvent("111", new ParentEventManager.EventCallback(game7YunwaRecordUploadReturn));
-		ParentEventManager.Instance.RemoveEvent("112", new ParentEventManager.EventCallback(game7RecordUploadReturn));
+		ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.GAME7_YUNWA_RECORDSTOP, new ParentEventManager.EventCallback(game7YunwaRecordStopReturn));
+		ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.GAME7_YUNWA_RECORDUPLOAD, new ParentEventManager.EventCallback(game7YunwaRecordUploadReturn));
+		ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.GAME7_RECORDUPLOAD, new ParentEventManager.EventCallback(game7RecordUploadReturn));
 	}
 
 	void Update () {				

@@ -20,13 +20,13 @@ public class UIParentGsblList : MonoBehaviour {
 	void Start () { 
 		print("..........start..");
 		// Register before sending the request so the "109" reply cannot be missed.
-		ParentEventManager.Instance.AddEvent("109", new ParentEventManager.EventCallback(gameResultReturn));
+		ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.GAME7_LIST, new ParentEventManager.EventCallback(gameResultReturn));
 		NetTest.game7List();
 	}
 
 	void OnDestroy(){
 		Debug.Log("destroy");
-		ParentEventManager.Instance.RemoveEvent("109", new ParentEventManager.EventCallback(gameResultReturn));
+		ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.GAME7_LIST, new ParentEventManager.EventCallback(gameResultReturn));
 	}
 
 	void Update () {				

@@ -27,11 +27,11 @@ public class UIParentLogin : MonoBehaviour
 		UmengAnalysis.instance.pageEnter ("parentLogin");
 		// Handlers are added in OnEnable and removed in OnDisable so panel switches do not leave
 		// duplicates.
-		ParentEventManager.Instance.AddEvent ("3",
+		ParentEventManager.Instance.AddEvent (ParentConstData.EventNames.USERINFO_GET,
 		                                      new ParentEventManager.EventCallback (userInfoReturn));
-		ParentEventManager.Instance.AddEvent ("5",
+		ParentEventManager.Instance.AddEvent (ParentConstData.EventNames.USERLOGIN,
 		                                      new ParentEventManager.EventCallback (userLoginReturn));
-		ParentEventManager.Instance.AddEvent ("17",
+		ParentEventManager.Instance.AddEvent (ParentConstData.EventNames.CLIENT_UPDATE,
 		                                      new ParentEventManager.EventCallback (clientUpdateReturn));
 	}
 
@@ -43,11 +43,11 @@ public class UIParentLogin : MonoBehaviour
 	{
 		Debug.Log ("OnDisable");
 		UmengAnalysis.instance.pageExit ("parentLogin");
-		ParentEventManager.Instance.RemoveEvent ("3",
+		ParentEventManager.Instance.RemoveEvent (ParentConstData.EventNames.USERINFO_GET,
 		                                         new ParentEventManager.EventCallback (userInfoReturn));
-		ParentEventManager.Instance.RemoveEvent ("5",
+		ParentEventManager.Instance.RemoveEvent (ParentConstData.EventNames.USERLOGIN,
 		                                         new ParentEventManager.EventCallback (userLoginReturn));
-		ParentEventManager.Instance.RemoveEvent ("17",
+		ParentEventManager.Instance.RemoveEvent (ParentConstData.EventNames.CLIENT_UPDATE,
 		                                         new ParentEventManager.EventCallback (clientUpdateReturn));
 	}
 

@@ -31,7 +31,7 @@ public class UIParentMainNew : MonoBehaviour
 				refreshUI ();
 				// The listener is added after the request is sent, so the reply is expected to
 				// arrive later and not in this same call.
-				ParentEventManager.Instance.AddEvent ("16", userScheduleReturn);
+				ParentEventManager.Instance.AddEvent (ParentConstData.EventNames.SCHEDULELIST, userScheduleReturn);
     
 							
 		}
@@ -40,7 +40,7 @@ public class UIParentMainNew : MonoBehaviour
 	{
 		print ("destroy");
 		// Removes the handler so a destroyed screen is not refreshed.
-		ParentEventManager.Instance.RemoveEvent("16", userScheduleReturn);
+		ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.SCHEDULELIST, userScheduleReturn);
 	}
 
 		// Update is called once per frame

@@ -28,9 +28,9 @@ public class UIParentRegister : MonoBehaviour
 	{
 		Debug.Log ("regist OnEnable");
 		UmengAnalysis.instance.pageEnter ("parentRegister");
-		ParentEventManager.Instance.AddEvent ("3",
+		ParentEventManager.Instance.AddEvent (ParentConstData.EventNames.USERINFO_GET,
 		                                      new ParentEventManager.EventCallback (userInfoReturn));
-		ParentEventManager.Instance.AddEvent ("6",
+		ParentEventManager.Instance.AddEvent (ParentConstData.EventNames.USERSMSSEND,
 		                                      new ParentEventManager.EventCallback (userSmsReturn));
 	}
 	
@@ -38,9 +38,9 @@ public class UIParentRegister : MonoBehaviour
 	{
 		Debug.Log ("regist OnDisable");
 		UmengAnalysis.instance.pageExit ("parentRegister");
-		ParentEventManager.Instance.RemoveEvent ("3",
+		ParentEventManager.Instance.RemoveEvent (ParentConstData.EventNames.USERINFO_GET,
 		                                         new ParentEventManager.EventCallback (userInfoReturn));
-		ParentEventManager.Instance.RemoveEvent ("6",
+		ParentEventManager.Instance.RemoveEvent (ParentConstData.EventNames.USERSMSSEND,
 		                                         new ParentEventManager.EventCallback (userSmsReturn));
 
 	}

@@ -23,11 +23,11 @@ public class UIParentRnl : MonoBehaviour {
         refreshUI();
         // Listener is removed in OnDestroy; leaving it registered would fire scene changes from a
         // destroyed screen.
-        ParentEventManager.Instance.AddEvent("105", gameResultReturn);
+        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.GAME5_RESULT, gameResultReturn);
     }
     void OnDestroy() {
         Debug.Log("destroy");
-        ParentEventManager.Instance.RemoveEvent("105", gameResultReturn);
+        ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.GAME5_RESULT, gameResultReturn);
     }
     //根据数据刷新情绪词语
     private void refreshUI() {

@@ -78,7 +78,7 @@ public class UIParentStartInfo : MonoBehaviour {
        
         // Event "3" is the user info update reply; it is unsubscribed in OnDisable so a stale
         // handler never changes scenes.
-        ParentEventManager.Instance.AddEvent("3", userInfoReturn);
+        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.USERINFO_GET, userInfoReturn);
         
                 
     }
@@ -88,7 +88,7 @@ public class UIParentStartInfo : MonoBehaviour {
 	
 	}
     void OnDisable() {
-        ParentEventManager.Instance.RemoveEvent("3", userInfoReturn);
+        ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.USERINFO_GET, userInfoReturn);
     }
     public void SexSelected(GameObject go) {
         // Any button whose name does not end in "Boy" counts as girl (Sex 0).

@@ -21,7 +21,7 @@ public class UIParentStartTest : MonoBehaviour {
         gotoPage();
         NetTest.getClassifyList();
         // Event "3" is shared with the info screen; here its reply leads to the problem list.
-        ParentEventManager.Instance.AddEvent("3", userInfoReturn);
+        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.USERINFO_GET, userInfoReturn);
         
      
     }
@@ -31,7 +31,7 @@ public class UIParentStartTest : MonoBehaviour {
 	
 	}
     void OnDisable() {
-        ParentEventManager.Instance.RemoveEvent("3", userInfoReturn);
+        ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.USERINFO_GET, userInfoReturn);
     }
 
     private void initPage(){

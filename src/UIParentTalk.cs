@@ -54,7 +54,7 @@ public class UIParentTalk : MonoBehaviour {
 		waitAni.SetActive(false);
 		
 		// Event "9" is the server reply to talkResult; it is removed in OnDestroy.
-		ParentEventManager.Instance.AddEvent("9", talkResultReturn );
+		ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.TALKRESULT, talkResultReturn );
     }
 
     // Update is called once per frame
@@ -64,7 +64,7 @@ public class UIParentTalk : MonoBehaviour {
 	
 	void OnDestroy(){
 		Debug.Log("destroy");
-		ParentEventManager.Instance.RemoveEvent("9", talkResultReturn);
+		ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.TALKRESULT, talkResultReturn);
 	}
 	
 	/// <summary>

@@ -23,7 +23,7 @@ public class UIParentTaskCard : MonoBehaviour {
         UIEventListener.Get(btnBack.gameObject).onClick = OnBackClick;
         freshUI();
 		
-        ParentEventManager.Instance.AddEvent("13", taskFinishReturn);
+        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.TASK_FINISH, taskFinishReturn);
     }
 
     // Update is called once per frame
@@ -33,7 +33,7 @@ public class UIParentTaskCard : MonoBehaviour {
 	
 	void OnDestroy(){
 		Debug.Log("destroy");
-		ParentEventManager.Instance.RemoveEvent("13", taskFinishReturn);
+		ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.TASK_FINISH, taskFinishReturn);
 	}
 
     public void freshUI() {

@@ -10,13 +10,13 @@ public class UIParentTaskList : MonoBehaviour
 		{
 				// Requests the task cards; the list is built only when event "12" arrives.
 				NetTest.taskGet ();
-				ParentEventManager.Instance.AddEvent ("12", userTaskReturn);
+				ParentEventManager.Instance.AddEvent (ParentConstData.EventNames.TASK_GET, userTaskReturn);
 		}
 
 	void OnDestroy ()
 	{
 		print ("destroy");
-		ParentEventManager.Instance.RemoveEvent("12", userTaskReturn);
+		ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.TASK_GET, userTaskReturn);
 	}
 	
 		// Update is called once per frame

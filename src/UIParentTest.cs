@@ -21,12 +21,12 @@ public class UIParentTest : MonoBehaviour {
 		CONTENT_BG_HEIGHT = goContent.GetComponent<UITexture>().height;
         BTN_GROUP_Y = goBtnGroup.transform.localPosition.y;
         refreshUI();
-		ParentEventManager.Instance.AddEvent("8", testResultReturn);
+		ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.TESTRESULT, testResultReturn);
     }
 	
 	void OnDestroy(){
 		Debug.Log("destroy");
-		ParentEventManager.Instance.RemoveEvent("8", testResultReturn);
+		ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.TESTRESULT, testResultReturn);
 	}
 	
 	private void refreshUI() {

@@ -13,12 +13,12 @@ public class UIParentTestIntro : MonoBehaviour {
 		// Event "7" is answered by testListReturn; the matching RemoveEvent in OnDestroy builds a
 		// new delegate for the same method, so removal relies on delegate equality rather than on
 		// a stored instance.
-		ParentEventManager.Instance.AddEvent ("7", new ParentEventManager.EventCallback (testListReturn)) ;
+		ParentEventManager.Instance.AddEvent (ParentConstData.EventNames.TESTLIST, new ParentEventManager.EventCallback (testListReturn)) ;
 	}
 	
 	void OnDestroy(){
 		Debug.Log ("destroy");
-		ParentEventManager.Instance.RemoveEvent ("7", new ParentEventManager.EventCallback (testListReturn)) ;
+		ParentEventManager.Instance.RemoveEvent (ParentConstData.EventNames.TESTLIST, new ParentEventManager.EventCallback (testListReturn)) ;
 	}
 
 	// Update is called once per frame

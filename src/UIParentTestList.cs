@@ -11,12 +11,12 @@ public class UIParentTestList : MonoBehaviour {
 		// reply arrives after Start has finished.
 		NetTest.todayTest () ;
 		
-		ParentEventManager.Instance.AddEvent ("15", new ParentEventManager.EventCallback (testListReturn)) ;
+		ParentEventManager.Instance.AddEvent (ParentConstData.EventNames.TODAYTEST, new ParentEventManager.EventCallback (testListReturn)) ;
 	}
 	
 	void OnDestroy(){
 		Debug.Log ("destroy");
-		ParentEventManager.Instance.RemoveEvent ("15", new ParentEventManager.EventCallback (testListReturn)) ;
+		ParentEventManager.Instance.RemoveEvent (ParentConstData.EventNames.TODAYTEST, new ParentEventManager.EventCallback (testListReturn)) ;
 	}
 
 	// Update is called once per frame

@@ -35,7 +35,7 @@ public class UIParentTrainingInfo : MonoBehaviour
 
 		// Subscribing in Start and removing the same handler in OnDestroy keeps a destroyed screen
 		// from receiving event "100".
-		ParentEventManager.Instance.AddEvent ("100",
+		ParentEventManager.Instance.AddEvent (ParentConstData.EventNames.GAME_RESULT_REVIEW,
 		                                      new ParentEventManager.EventCallback (gameResultReturn));
 	}
 
@@ -43,7 +43,7 @@ public class UIParentTrainingInfo : MonoBehaviour
 	{
 		Debug.Log ("destroy");
 
-		ParentEventManager.Instance.RemoveEvent ("100",
+		ParentEventManager.Instance.RemoveEvent (ParentConstData.EventNames.GAME_RESULT_REVIEW,
 		                                         new ParentEventManager.EventCallback (gameResultReturn));
 	}
 	

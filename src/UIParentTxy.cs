@@ -48,7 +48,7 @@ public class UIParentTxy : MonoBehaviour {
         btnResult.SetActive(false);
         //隐藏等待动作
         waitAni.SetActive(false);
-        ParentEventManager.Instance.AddEvent("104", talkResultReturn);
+        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.GAME4_RESULT, talkResultReturn);
     }
 
     // Update is called once per frame
@@ -56,7 +56,7 @@ public class UIParentTxy : MonoBehaviour {
     }
     void OnDestroy() {
         Debug.Log("destroy");
-        ParentEventManager.Instance.RemoveEvent("104", talkResultReturn);
+        ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.GAME4_RESULT, talkResultReturn);
     }
     /// <summary>
     /// 根据当前的节点 显示所有的说话，不是叶子节点时显示家长的回答选项，是叶子节点时显示查看结果按钮

@@ -20,14 +20,14 @@ public class UIParentTxyList : MonoBehaviour {
         // The list is drawn straight away from any data already held, before the server replies.
         refreshList();
 
-        ParentEventManager.Instance.AddEvent("106", gameListReturn);
+        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.GAME4_SCENELIST, gameListReturn);
         // Event "100" opens the result scene, used after reviewing an earlier result.
-        ParentEventManager.Instance.AddEvent("100", gameResultReturn);
+        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.GAME_RESULT_REVIEW, gameResultReturn);
     }
     void OnDestroy() {
         Debug.Log("destroy");
-        ParentEventManager.Instance.RemoveEvent("106", gameListReturn);
-        ParentEventManager.Instance.RemoveEvent("100", gameResultReturn);
+        ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.GAME4_SCENELIST, gameListReturn);
+        ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.GAME_RESULT_REVIEW, gameResultReturn);
     }
     // Update is called once per frame
     void Update() {

@@ -34,8 +34,8 @@ public class UIParentUserCenter : MonoBehaviour {
 		// requests return.
 		refreshUI() ;
 		
-		ParentEventManager.Instance.AddEvent ("3", new ParentEventManager.EventCallback (usertInfoReturn)) ;
-		ParentEventManager.Instance.AddEvent ("12", new ParentEventManager.EventCallback (userTaskReturn)) ;
+		ParentEventManager.Instance.AddEvent (ParentConstData.EventNames.USERINFO_GET, new ParentEventManager.EventCallback (usertInfoReturn)) ;
+		ParentEventManager.Instance.AddEvent (ParentConstData.EventNames.TASK_GET, new ParentEventManager.EventCallback (userTaskReturn)) ;
 	}
 	
 	public void refreshUI(){
@@ -91,8 +91,8 @@ public class UIParentUserCenter : MonoBehaviour {
 	
 	void OnDestroy(){
 		Debug.Log ("destroy");
-		ParentEventManager.Instance.RemoveEvent ("3", new ParentEventManager.EventCallback (usertInfoReturn)) ;
-		ParentEventManager.Instance.RemoveEvent ("12", new ParentEventManager.EventCallback (userTaskReturn)) ;
+		ParentEventManager.Instance.RemoveEvent (ParentConstData.EventNames.USERINFO_GET, new ParentEventManager.EventCallback (usertInfoReturn)) ;
+		ParentEventManager.Instance.RemoveEvent (ParentConstData.EventNames.TASK_GET, new ParentEventManager.EventCallback (userTaskReturn)) ;
 	}
 	
 	////打开具体的操作任务面板

@@ -48,8 +48,8 @@ public class UIParentUserInfo : MonoBehaviour {
 		UIEventListener.Get(transform.FindChild("infoContent/BtnExit").gameObject).onClick = exitLoginDown ;
 		
 		
-		ParentEventManager.Instance.AddEvent ("3", new ParentEventManager.EventCallback (usertInfoReturn)) ;
-		ParentEventManager.Instance.AddEvent ("10", new ParentEventManager.EventCallback (userPwdUpdateReturn)) ;
+		ParentEventManager.Instance.AddEvent (ParentConstData.EventNames.USERINFO_GET, new ParentEventManager.EventCallback (usertInfoReturn)) ;
+		ParentEventManager.Instance.AddEvent (ParentConstData.EventNames.USERPWD_UPDATE, new ParentEventManager.EventCallback (userPwdUpdateReturn)) ;
 	}
 
 	void Update () {
@@ -58,8 +58,8 @@ public class UIParentUserInfo : MonoBehaviour {
 	
 	void OnDestroy(){
 		Debug.Log ("destroy");
-		ParentEventManager.Instance.RemoveEvent ("3", new ParentEventManager.EventCallback (usertInfoReturn)) ;
-		ParentEventManager.Instance.RemoveEvent ("10", new ParentEventManager.EventCallback (userPwdUpdateReturn)) ;
+		ParentEventManager.Instance.RemoveEvent (ParentConstData.EventNames.USERINFO_GET, new ParentEventManager.EventCallback (usertInfoReturn)) ;
+		ParentEventManager.Instance.RemoveEvent (ParentConstData.EventNames.USERPWD_UPDATE, new ParentEventManager.EventCallback (userPwdUpdateReturn)) ;
 	}
 
 	public void refreshUI(){

@@ -31,12 +31,12 @@ public class UIParentWtpgs : MonoBehaviour {
     }
     void Start() {
         refreshUI();
-        ParentEventManager.Instance.AddEvent("102", gameResultReturn);
+        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.GAME2_RESULT, gameResultReturn);
 
     }
     void OnDestroy() {
         Debug.Log("destroy");
-        ParentEventManager.Instance.RemoveEvent("102", gameResultReturn);
+        ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.GAME2_RESULT, gameResultReturn);
     }
     // Update is called once per frame
     void Update() {

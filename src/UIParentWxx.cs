@@ -21,7 +21,7 @@ public class UIParentWxx : MonoBehaviour {
 
 		// Event "107" is raised when the game-6 result reply arrives, and it switches to the
 		// result scene.
-		ParentEventManager.Instance.AddEvent("107", gameResultReturn);
+		ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.GAME6_RESULT, gameResultReturn);
 	}
 	
 	void OnDestroy () {
@@ -31,7 +31,7 @@ public class UIParentWxx : MonoBehaviour {
 		{
 			EventDelegate.Remove(toggle.onChange, OnToggleValueChange);
 		}
-		ParentEventManager.Instance.RemoveEvent("107", gameResultReturn);
+		ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.GAME6_RESULT, gameResultReturn);
 	}
 	
 	void Update () {

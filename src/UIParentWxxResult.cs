@@ -15,12 +15,12 @@ public class UIParentWxxResult : MonoBehaviour {
 	void Start () {
 		isPlaying = false;
 		refreshUI ();
-		ParentEventManager.Instance.AddEvent("108", gameContentReturn);
+		ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.GAME6_CONTENT, gameContentReturn);
 	}
 
 	void OnDestroy() {
 		Debug.Log("destroy");
-		ParentEventManager.Instance.RemoveEvent("108", gameContentReturn);
+		ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.GAME6_CONTENT, gameContentReturn);
 	}
 
 	void Update () {

@@ -36,12 +36,12 @@ public class UIParentXnal : MonoBehaviour {
 		
 		refreshUI ();
 
-		ParentEventManager.Instance.AddEvent ("103", gameResultReturn);
+		ParentEventManager.Instance.AddEvent (ParentConstData.EventNames.GAME3_RESULT, gameResultReturn);
 	}
 
 	void OnDestroy() {
 		Debug.Log("destroy");
-		ParentEventManager.Instance.RemoveEvent ("103", gameResultReturn);
+		ParentEventManager.Instance.RemoveEvent (ParentConstData.EventNames.GAME3_RESULT, gameResultReturn);
 	}
 	
 	

@@ -22,12 +22,12 @@ public class UIParentXnalChoseItem : MonoBehaviour {
 	void Start () {
 		refreshUI ();
 		// Clicks are broadcast through event "901" so that sibling items can deselect themselves.
-		ParentEventManager.Instance.AddEvent ("901", otherItemClicked);
+		ParentEventManager.Instance.AddEvent (ParentConstData.EventNames.GAME_XNAL_ITEM_CLICK, otherItemClicked);
 	}
 	
 	void OnDestroy() {
 		Debug.Log("destroy");
-		ParentEventManager.Instance.RemoveEvent ("901", otherItemClicked);
+		ParentEventManager.Instance.RemoveEvent (ParentConstData.EventNames.GAME_XNAL_ITEM_CLICK, otherItemClicked);
 	}
 	
 	void Update () {
@@ -71,7 +71,7 @@ public class UIParentXnalChoseItem : MonoBehaviour {
 			print ("ItemSelectedCount:" + ItemSelectedCount);
 			
 			// The payload is "itemID_group", which otherItemClicked splits again.
-			ParentEventManager.Instance.SendEvent ("901", ""+itemID+"_"+group);
+			ParentEventManager.Instance.SendEvent (ParentConstData.EventNames.GAME_XNAL_ITEM_CLICK, ""+itemID+"_"+group);
 		}
 	}
 	

@@ -27,7 +27,7 @@ public class UIProblemList : MonoBehaviour {
 	{
 		// Keeps the screen from dimming while this screen is active.
 		Screen.sleepTimeout = SleepTimeout.NeverSleep ;
-		ParentEventManager.Instance.AddEvent ("1", new ParentEventManager.EventCallback (problemListDataReturn)) ;
+		ParentEventManager.Instance.AddEvent (ParentConstData.EventNames.PROBLEMLIST, new ParentEventManager.EventCallback (problemListDataReturn)) ;
 		
 		refreshUI();
 		
@@ -59,7 +59,7 @@ public class UIProblemList : MonoBehaviour {
 	
 	void OnDestroy(){
 		Debug.Log ("destroy");
-		ParentEventManager.Instance.RemoveEvent ("1", new ParentEventManager.EventCallback (problemListDataReturn)) ;
+		ParentEventManager.Instance.RemoveEvent (ParentConstData.EventNames.PROBLEMLIST, new ParentEventManager.EventCallback (problemListDataReturn)) ;
 	}
 
 	private void refreshList()

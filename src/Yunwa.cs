@@ -101,7 +101,7 @@ public class Yunwa
 			currentFilePath =data.strfilepath;
 			setInfo ("stop record:" + currentFilePath);
 			// Event "110" tells listeners the recording is ready to upload or play.
-			ParentEventManager.Instance.SendEvent("110", null);
+			ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.GAME7_YUNWA_RECORDSTOP, null);
 		}
 	}
 
@@ -154,7 +154,7 @@ public class Yunwa
 					UnityEngine.Debug.Log("上传成功:"+currentFileUrl);
 					// Event "111" is sent only after currentFileUrl has been updated, so listeners
 					// can read the new URL.
-					ParentEventManager.Instance.SendEvent("111", null);
+					ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.GAME7_YUNWA_RECORDUPLOAD, null);
 
 				}
 				else
