@@ -141,11 +141,11 @@ public class ParentGameGsblManager
         LitJson.JsonData hardData = data["difficultyMode"];
         for (int i = 0; i < easyData.Count; i++)
         {
-            LitJson.JsonData temp = easyData[i];
+            LitJson.JsonData itemData = easyData[i];
             ParentGameGsblItemEasy item = new ParentGameGsblItemEasy();
-            item.id = temp["id"].ToString();
-            item.name = temp["name"].ToString();
-            item.status = int.Parse(temp["status"].ToString());
+            item.id = itemData["id"].ToString();
+            item.name = itemData["name"].ToString();
+            item.status = int.Parse(itemData["status"].ToString());
             //情境的详细信息由静态表里里读取
             item.info = easyInfoList.getValue(item.id);
             item.bEnable = true;
@@ -159,19 +159,19 @@ public class ParentGameGsblManager
         bool bIsFirstNotCompleted = true;
         for (int i = 0; i < hardData.Count; i++)
         {
-            LitJson.JsonData temp = hardData[i];
+            LitJson.JsonData itemData = hardData[i];
             ParentGameGsblItemHard item = new ParentGameGsblItemHard();
-            item.id = temp["id"].ToString();
-            item.name = temp["name"].ToString();
-            item.des = temp["description"].ToString();
+            item.id = itemData["id"].ToString();
+            item.name = itemData["name"].ToString();
+            item.des = itemData["description"].ToString();
             // LitJson's indexer throws on a missing key. The null checks only cover keys that are
             // present but set to null.
-            item.userRecordUrl = temp["userRecordUrl"] == null ? string.Empty : temp["userRecordUrl"].ToString();
-            item.userRecordID = temp["videoid"] == null ? string.Empty : temp["videoid"].ToString();
-            item.isRecordvalid = temp["isValid"].ToString() == "1" ? true : false;
-            item.maleRecordUrl = temp["maleRecordUrl"].ToString();
-            item.femaleRecordUrl = temp["femaleRecordUrl"].ToString();
-            item.status = int.Parse(temp["status"].ToString());
+            item.userRecordUrl = itemData["userRecordUrl"] == null ? string.Empty : itemData["userRecordUrl"].ToString();
+            item.userRecordID = itemData["videoid"] == null ? string.Empty : itemData["videoid"].ToString();
+            item.isRecordvalid = itemData["isValid"].ToString() == "1" ? true : false;
+            item.maleRecordUrl = itemData["maleRecordUrl"].ToString();
+            item.femaleRecordUrl = itemData["femaleRecordUrl"].ToString();
+            item.status = int.Parse(itemData["status"].ToString());
             item.index = i;
             if (item.status == 1) {
                 item.bEnable = true;

@@ -359,18 +359,18 @@ public class ParentGameWtpgsManager
         itemShowList = new List<ParentGameWtpgsItem>();
         progressList = new DictionaryList<string, int>();
         //分成四块 id choiseNum     difficulty数据来源于日志数据
-        string[] val_s = progressStr.Split('|');
-        for (int i = 0; i < val_s.Length; i++)
+        string[] entries = progressStr.Split('|');
+        for (int i = 0; i < entries.Length; i++)
         {
-            string[] val1_s = val_s[i].Split(':');
-            string index = val1_s[0];
-            int choiseNum = int.Parse(val1_s[1]);
-            int difficulty = int.Parse(val1_s[2]);
+            string[] fields = entries[i].Split(':');
+            string itemId = fields[0];
+            int choiseNum = int.Parse(fields[1]);
+            int difficulty = int.Parse(fields[2]);
             //添加item
-            ParentGameWtpgsItem itemTemp = getItemFromData(itemAllList.getValue(index), difficulty);
+            ParentGameWtpgsItem itemTemp = getItemFromData(itemAllList.getValue(itemId), difficulty);
             itemTemp.choiseAnswer = choiseNum;
             itemShowList.Add(itemTemp);
-            progressList.Add(index, choiseNum);
+            progressList.Add(itemId, choiseNum);
         }
     }
     

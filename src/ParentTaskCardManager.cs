@@ -60,7 +60,7 @@ public class ParentTaskCardManager{
 	/// <param name="jsonData">Json data.</param>
 	public void initTaskCardList(JsonData jsonData){
 
-		JsonData totalData = jsonData ["todayTask"];
+		JsonData todayTaskList = jsonData ["todayTask"];
 		JsonData allCardList = jsonData ["allTaskIds"];
 		//当日任务加载
 		taskCardList = new DictionaryList<int, ParentTaskCard> ();
@@ -68,8 +68,8 @@ public class ParentTaskCardManager{
 		taskCardIDList_todo.Clear ();
 		taskCardIDList_finish.Clear ();
 		
-		for (int i = 0; i < totalData.Count; i++) {
-			JsonData task = totalData [i];
+		for (int i = 0; i < todayTaskList.Count; i++) {
+			JsonData task = todayTaskList [i];
 			addCard(task);
 		}
 

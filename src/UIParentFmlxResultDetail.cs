@@ -34,35 +34,35 @@ public class UIParentFmlxResultDetail : MonoBehaviour {
 	/// yes answer, 858 otherwise. Example: yes then no puts the rows at 850 and 300.
 	/// </summary>
 	private void refreshList(){
-		int m = 850;
-		int n = 0;
+		int rowY = 850;
+		int prevRowHeight = 0;
 
 		int liHeight = 0;
 		for(int i=0; i<ParentGameFmlxManager.getInstance().itemList_show.Count; i++){
 			ParentGameFmlxItem item = ParentGameFmlxManager.getInstance().itemList_show[i];
-			int index = ParentGameFmlxManager.getInstance().progressList.getValue(item.id);
+			int selectedIndex = ParentGameFmlxManager.getInstance().progressList.getValue(item.id);
 
 			UIParentFmlxResultDetailItem uiItem = NGUITools.AddChild(listContentGo, listItemPrefab).GetComponent<UIParentFmlxResultDetailItem>();
-			uiItem.setData(item, index);
+			uiItem.setData(item, selectedIndex);
 			Vector3 pos = uiItem.transform.localPosition;
-				m = m - n;
+				rowY = rowY - prevRowHeight;
 			
-			uiItem.transform.localPosition = new Vector3(pos.x,m,pos.z);
+			uiItem.transform.localPosition = new Vector3(pos.x,rowY,pos.z);
 
-			if(index == 1){
+			if(selectedIndex == 1){
 				liHeight = 550;
 			}else{
 				liHeight = 858;
 			}
 			
-			n = liHeight;
+			prevRowHeight = liHeight;
 		}
 
 		// The button group goes 70 below the last row's bottom edge; with no rows it lands at 780.
-		m = m - n - 70;
+		rowY = rowY - prevRowHeight - 70;
 
 		Vector3 vec3 = buttonGroup.transform.localPosition;
-		buttonGroup.transform.localPosition = new Vector3(vec3.x,m,vec3.z);
+		buttonGroup.transform.localPosition = new Vector3(vec3.x,rowY,vec3.z);
 	}
 
 	public void NextDown(){

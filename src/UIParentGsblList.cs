@@ -40,9 +40,9 @@ public class UIParentGsblList : MonoBehaviour {
 		int liHeight = 0;
 		DictionaryList<string,ParentGameGsblItemEasy> list = ParentGameGsblManager.getInstance().easyModeList;
 		for(int i=0; i<list.Length();i++){
-			ParentGameGsblItemEasy temp = list.getValueByIndex(i);
+			ParentGameGsblItemEasy item = list.getValueByIndex(i);
 			UIParentGsblListItem uiItem = NGUITools.AddChild(listContentGo, listItemPrefab).GetComponent<UIParentGsblListItem>();
-			uiItem.setContent(i+1,temp);
+			uiItem.setContent(i+1,item);
 			Vector3 pos = uiItem.transform.localPosition;
 			liHeight = uiItem.GetComponent<UISprite>().height;
 			// Rows run down from y=970 with a 22 px gap. With 100 px rows they sit at 970, 848,
@@ -59,9 +59,9 @@ public class UIParentGsblList : MonoBehaviour {
 		int liHeight = 0;
 		DictionaryList<string, ParentGameGsblItemHard> list = ParentGameGsblManager.getInstance().hardModeList;
 		for(int i=0; i<list.Length();i++){
-			ParentGameGsblItemHard temp = list.getValueByIndex(i);
+			ParentGameGsblItemHard item = list.getValueByIndex(i);
 			UIParentGsblListItem uiItem = NGUITools.AddChild(listContentGo, listItemPrefab).GetComponent<UIParentGsblListItem>();
-			uiItem.setContent(i+1,temp);
+			uiItem.setContent(i+1,item);
 			Vector3 pos = uiItem.transform.localPosition;
 			liHeight = uiItem.GetComponent<UISprite>().height;
 			uiItem.transform.localPosition = new Vector3(pos.x, 970 - (liHeight + 22) * i, pos.z);

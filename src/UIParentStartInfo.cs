@@ -110,9 +110,9 @@ public class UIParentStartInfo : MonoBehaviour {
         }
         else {
 
-            DictionaryList<string, string> m = new DictionaryList<string, string>();
-            m.Add("sex", string.Empty + ParentUser.getInstance().Sex);
-            NetTest.userInfoUpdate(m);
+            DictionaryList<string, string> updateInfoList = new DictionaryList<string, string>();
+            updateInfoList.Add("sex", string.Empty + ParentUser.getInstance().Sex);
+            NetTest.userInfoUpdate(updateInfoList);
            
         }
   
@@ -154,12 +154,12 @@ public class UIParentStartInfo : MonoBehaviour {
         {
             // First-time setup sends sex and both age fields in one update, and userInfoReturn
             // then moves on to the start test.
-            DictionaryList<string, string> m = new DictionaryList<string, string>();
-            m.Add("sex", string.Empty + ParentUser.getInstance().Sex);
-            m.Add("agetype1", string.Empty + ParentUser.getInstance().age1);
-           m.Add("agetype2", string.Empty + ParentUser.getInstance().age2);
+            DictionaryList<string, string> updateInfoList = new DictionaryList<string, string>();
+            updateInfoList.Add("sex", string.Empty + ParentUser.getInstance().Sex);
+            updateInfoList.Add("agetype1", string.Empty + ParentUser.getInstance().age1);
+           updateInfoList.Add("agetype2", string.Empty + ParentUser.getInstance().age2);
         
-           NetTest.userInfoUpdate(m);
+           NetTest.userInfoUpdate(updateInfoList);
         }
 
         else if (ParentAppConfig.bAlone)
@@ -170,12 +170,12 @@ public class UIParentStartInfo : MonoBehaviour {
         else
         {
             // Editing age sends only the two age fields; sex keeps its stored value.
-            DictionaryList<string, string> m = new DictionaryList<string, string>();
+            DictionaryList<string, string> updateInfoList = new DictionaryList<string, string>();
         
-            m.Add("agetype1", string.Empty + ParentUser.getInstance().age1);
-            m.Add("agetype2", string.Empty + ParentUser.getInstance().age2);
+            updateInfoList.Add("agetype1", string.Empty + ParentUser.getInstance().age1);
+            updateInfoList.Add("agetype2", string.Empty + ParentUser.getInstance().age2);
 
-            NetTest.userInfoUpdate(m);
+            NetTest.userInfoUpdate(updateInfoList);
            
 
         }

@@ -35,21 +35,21 @@ public class UIParentStartTest : MonoBehaviour {
     }
 
     private void initPage(){
-     GameObject Go = pageGo.transform.FindChild("QuestionContainer").gameObject;
-     List<ParentAppStartTestItem> dt = ParentAppStartTest.getInstance().getItemListInPage(pageIndex);
-     UIStartTestItem[] tmp = Go.GetComponentsInChildren<UIStartTestItem>();
+     GameObject questionContainer = pageGo.transform.FindChild("QuestionContainer").gameObject;
+     List<ParentAppStartTestItem> pageItems = ParentAppStartTest.getInstance().getItemListInPage(pageIndex);
+     UIStartTestItem[] oldItems = questionContainer.GetComponentsInChildren<UIStartTestItem>();
      // Old items are destroyed right away so GetComponentsInChildren never returns items from the
      // previous page.
-     foreach (UIStartTestItem temp in tmp)
+     foreach (UIStartTestItem oldItem in oldItems)
      {
-         DestroyImmediate(temp.gameObject);
+         DestroyImmediate(oldItem.gameObject);
      }
-     for (int i = 0; i < dt.Count; i++)
+     for (int i = 0; i < pageItems.Count; i++)
      {
 
-         UIStartTestItem testItem = NGUITools.AddChild(Go, TestItemPrefab).GetComponent<UIStartTestItem>();
-         testItem.ItemID = dt[i].itemID;
-         testItem.BSelected = dt[i].bSelected;
+         UIStartTestItem testItem = NGUITools.AddChild(questionContainer, TestItemPrefab).GetComponent<UIStartTestItem>();
+         testItem.ItemID = pageItems[i].itemID;
+         testItem.BSelected = pageItems[i].bSelected;
          Vector3 tmpPos = testItem.transform.localPosition;
          // Rows are 204 units apart from y 357 down: item 0 at 357, item 2 at -51.
          testItem.transform.localPosition = new Vector3(tmpPos.x, 357 - 204 * i, tmpPos.z);
@@ -81,13 +81,13 @@ public class UIParentStartTest : MonoBehaviour {
         ParentAppStartTest.getInstance().testResult = result;
         
         print("结果是:"+ ParentAppStartTest.getInstance().testResult+"_"+ParentHallData.getInstance().ProblemList.getValue(result));
-        DictionaryList<string, string> m = new DictionaryList<string, string>();
+        DictionaryList<string, string> updateInfoList = new DictionaryList<string, string>();
         // guide = 1 is sent so the server records that the starting test is finished; the reply
         // then opens the problems scene.
         ParentUser.getInstance().guide = 1;
-        m.Add("guide", string.Empty + ParentUser.getInstance().guide);
+        updateInfoList.Add("guide", string.Empty + ParentUser.getInstance().guide);
 
-        NetTest.userInfoUpdate(m);
+        NetTest.userInfoUpdate(updateInfoList);
 
 
 

@@ -49,17 +49,17 @@ public class UIParentWxxLearn : MonoBehaviour {
 		Debug.Log ("GameObject " + button.name);
 		// The button name's third "_" segment is a 1-based number that indexes the clip array.
 		// "Button_play_3" plays clip [2].
-		int num = int.Parse (button.name.Split (new char[]{'_'}) [2]);
+		int clipNumber = int.Parse (button.name.Split (new char[]{'_'}) [2]);
 		// Only the women's clips are used; audio_man is never selected here.
 		AudioClip[] acArr = audio_women;
 		
-		AudioSource.PlayClipAtPoint (acArr [num - 1], transform.localPosition);
+		AudioSource.PlayClipAtPoint (acArr [clipNumber - 1], transform.localPosition);
 		
 		soundAni = button.transform.FindChild ("ani_sound").gameObject.GetComponent<UISpriteAnimation> ();
 		
 		// The animation is stopped after the clip's length in seconds. This is a timer, not a
 		// check of the audio state.
-		Invoke ("stopPlayAni", acArr [num-1].length);
+		Invoke ("stopPlayAni", acArr [clipNumber-1].length);
 		
 		soundAni.Play ();
 		

@@ -185,10 +185,10 @@ public class UIParentXnal : MonoBehaviour {
 		}else if(ParentGameXnalManager.getInstance().isOver())
 		{
 			print ("结束啦，回家收衣服啦....");
-			string itemContent = ParentGameXnalManager.getInstance().getProgressContent();
-			print ("结束了，显示结果页面" + itemContent);
+			string progressContent = ParentGameXnalManager.getInstance().getProgressContent();
+			print ("结束了，显示结果页面" + progressContent);
 			
-			NetTest.game3Result(itemContent);
+			NetTest.game3Result(progressContent);
 		}else {
 			ParentGameXnalManager.getInstance ().next ();
 			// The shared static counter must be reset with each new question, or selections from

@@ -47,12 +47,12 @@ public class UITalkItem : MonoBehaviour
 		if(ExpressIDStrDic==null)
 		{
 			ExpressIDStrDic = new DictionaryList<int, string> ();
-			foreach(string eStr in ParentHallData.UserExpression)
+			foreach(string expressionStr in ParentHallData.UserExpression)
 			{
 				// Each UserExpression entry is "name:id"; the number after the colon is the key,
 				// and a missing colon or a non-number throws.
-				string[] temp = eStr.Split(':');
-				ExpressIDStrDic.Add (int.Parse(temp[1]),temp[0]);
+				string[] expressionStrArr = expressionStr.Split(':');
+				ExpressIDStrDic.Add (int.Parse(expressionStrArr[1]),expressionStrArr[0]);
 			}
 		}
 		return ExpressIDStrDic.getValue (_expressionID);

@@ -146,11 +146,11 @@ public class Yunwa
 	}
 		
 		//上传录音回调
-		private void uploadResult (ImUploadFileResp data1)
+		private void uploadResult (ImUploadFileResp data)
 		{
-			if (data1.result == 0)
+			if (data.result == 0)
 				{
-					currentFileUrl=data1.fileurl;
+					currentFileUrl=data.fileurl;
 					UnityEngine.Debug.Log("上传成功:"+currentFileUrl);
 					// Event "111" is sent only after currentFileUrl has been updated, so listeners
 					// can read the new URL.
