@@ -166,8 +166,7 @@ public class ParentGameFmlxManager {
 
     public int  getLast1()
     {
-        int last = f(50, 3);
-        return last;
+        return f(50, 3);
      
         
      
@@ -302,16 +301,16 @@ public class ParentGameFmlxManager {
         itemList_show = new List<ParentGameFmlxItem>();
         progressList = new DictionaryList<string, int>();
         // An empty progressStr splits into one empty entry, and that entry has no ":" part, so
-        // val1_s[1] throws.
-        string[] val_s = progressStr.Split('|');
-        for (int i = 0; i < val_s.Length; i++)
+        // fields[1] throws.
+        string[] entries = progressStr.Split('|');
+        for (int i = 0; i < entries.Length; i++)
         {
-            string[] val1_s = val_s[i].Split(':');
-            string index = val1_s[0];
-            int choiseNum = int.Parse(val1_s[1]);
+            string[] fields = entries[i].Split(':');
+            string id = fields[0];
+            int choiseNum = int.Parse(fields[1]);
             //添加item
-            itemList_show.Add(itemList_all.getValue(index));
-            progressList.Add(index, choiseNum);
+            itemList_show.Add(itemList_all.getValue(id));
+            progressList.Add(id, choiseNum);
         }
     }
 

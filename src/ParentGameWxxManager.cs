@@ -39,10 +39,8 @@ public class ParentGameWxxManager
 
 	public string getProgressContent ()
 	{
-		string content = string.Empty;
 		// Joins the three choices with "@", e.g. 2, 0, 1 gives "2@0@1".
-		content = choise1 + "@" + choise2 + "@" + choise3;
-		return content;
+		return choise1 + "@" + choise2 + "@" + choise3;
 	}
 
 	public void initLearnList(JsonData data)

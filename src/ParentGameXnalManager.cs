@@ -160,10 +160,9 @@ public class ParentGameXnalManager
 			// Word indexes joined with "_", e.g. [3,7] gives "3_7".
 			wordStr = wordStr + wordIndex + "_";
 		}
-		int length = wordStr.Length;
 		if (wordStr.Length > 0) {
 			// Drops the trailing "_"; an empty selection stays empty.
-			wordStr = wordStr.Substring (0, length - 1);
+			wordStr = wordStr.Substring (0, wordStr.Length - 1);
 		}
 		
 		LogRecord.gameRecordLog_3(currentItem.itemId,difficulty,emotionType +"@" + wordStr);
@@ -175,11 +174,9 @@ public class ParentGameXnalManager
 		item.emotionWordsSelectedIndex = emotionWords;
 				
 		// emotionType is 1-based; 0 or a value above 3 throws.
-		string emotionTypeStr = EMOTION_TYPE [emotionType - 1];
-		item.emotionTypeSelected = emotionTypeStr;
+		item.emotionTypeSelected = EMOTION_TYPE [emotionType - 1];
 		
-		int num = emotionWords.Count;
-		string[] emotionWordStrs = new string[num];
+		string[] emotionWordStrs = new string[emotionWords.Count];
 		for (int i = 0; i < emotionWords.Count; i++) {
 			emotionWordStrs [i] = EMOTION_WORDS [emotionWords [i] - 1];
 		}
@@ -241,10 +238,10 @@ public class ParentGameXnalManager
 			string[] itemCotent = str.Split (':');
 			string itemId = itemCotent [0];
 			int emotionType = int.Parse (itemCotent [1].Split ('@') [0]);
-			string[] temStr = itemCotent [1].Split ('@') [1].Split (new char[]{'_'}, System.StringSplitOptions.RemoveEmptyEntries);
+			string[] wordIndexStrs = itemCotent [1].Split ('@') [1].Split (new char[]{'_'}, System.StringSplitOptions.RemoveEmptyEntries);
 			List<int> emotionWords = new List<int> ();
-			foreach (string str2 in temStr) {
-				emotionWords.Add (int.Parse (str2));
+			foreach (string wordIndexStr in wordIndexStrs) {
+				emotionWords.Add (int.Parse (wordIndexStr));
 			}
 			ParentGameXnalItem temItem = itemList_all.getValue (itemId);
 			temItem.emotionTypeSelectedIndex = emotionType;

@@ -165,9 +165,7 @@ public class ParentScenesManager {
 		}
 		if(scenesStack.Count>0)
 		{
-			String s = scenesStack.Pop();
-			
-			return s;
+			return scenesStack.Pop();
 		}
 		
 		return Scene_Main;

@@ -127,20 +127,19 @@ public class ParentTrainingManager{
 		
 		lastGameIndex = -1;
 		
-		string dd=args.ToJson();
 		for(int i=0;i<args.Count;i++){
 			JsonData hisObj=args[i];
 			Debug.Log(hisObj["lesson"]+":"+hisObj["game"]);
 			//已经通关的训练项目
-			string item = hisObj["lesson"].ToString();
+			string lessonId = hisObj["lesson"].ToString();
 			//已经通关的training的game
 			string gameId=hisObj["game"].ToString();
-			lastTrainingID=item;
+			lastTrainingID=lessonId;
 			lastTrainingIndex=trainingList.keyList.IndexOf(lastTrainingID);
 			lastGameID=gameId;
-			lastGameIndex=trainingList.getValue(item).gameList.keyList.IndexOf(lastGameID);
-			trainingList.getValue(item).trainingState=1;
-			trainingList.getValue(item).gameList.getValue(gameId).gameState=GameState.Over;
+			lastGameIndex=trainingList.getValue(lessonId).gameList.keyList.IndexOf(lastGameID);
+			trainingList.getValue(lessonId).trainingState=1;
+			trainingList.getValue(lessonId).gameList.getValue(gameId).gameState=GameState.Over;
 		}
 		//判断进度
 		
@@ -164,7 +163,6 @@ public class ParentTrainingManager{
 
 	public void freshProgress(JsonData args){
 		clearTrainingProgress ();
-		string dd = args.ToJson ();
 		for (int i = 0; i < args.Count; i++) {
 			JsonData hisObj = args [i];
 			Debug.Log (hisObj ["lesson"] + ":" + hisObj ["game"]);

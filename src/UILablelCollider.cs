@@ -25,8 +25,7 @@ public class UILablelCollider : MonoBehaviour
 		set {
 			uilabel.text=value;
 			// The collider size follows the new text's localSize, so the text must be set first.
-			Vector3 s=new Vector3(uilabel.localSize.x,uilabel.localSize.y,0);
-			boxCollider.size=s;
+			boxCollider.size=new Vector3(uilabel.localSize.x,uilabel.localSize.y,0);
 		}
 	}
 }

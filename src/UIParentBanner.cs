@@ -53,11 +53,11 @@ public class UIParentBanner : MonoBehaviour
 		void initItem ()
 		{
 				int count = ParentApp.getInstance().bannerList.Count;
-				// Dots are 40 apart and centred on zero; 4 items give all = 120 and start = -60,
+				// Dots are 40 apart and centred on zero; 4 items give dotsWidth = 120 and start = -60,
 				// so dots sit at -60, -20, 20, 60.
-				int all = (count - 1) * 40;
-				// Unary minus is applied before the shift, so this is -(all) >> 1.
-				start = -all >> 1;
+				int dotsWidth = (count - 1) * 40;
+				// Unary minus is applied before the shift, so this is -(dotsWidth) >> 1.
+				start = -dotsWidth >> 1;
 				for (int i = 0; i < count; i++) {
 					ParentBannerItem item = ParentApp.getInstance().bannerList [i];
 
@@ -65,7 +65,6 @@ public class UIParentBanner : MonoBehaviour
 						GameObject go = NGUITools.AddChild (gameObject, itemPrefab);
 						go.transform.parent = transform;
 						go.transform.localPosition = new Vector3 (i * list_offset, 489, 0);
-						UILabel[] labels = go.GetComponentsInChildren<UILabel> ();
 						go.GetComponent<UIParentBannerItem> ().ItemData = item;
 
 						GameObject dot = NGUITools.AddChild (ponitContainer.gameObject, dotHuiPrefab);

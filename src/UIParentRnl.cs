@@ -35,7 +35,7 @@ public class UIParentRnl : MonoBehaviour {
         clearEmotionWords();
         lblTitle.text = ParentGameRnlManager.getInstance().currentItem.title;
         // Index is zero-based, so item 0 shows as "例1".
-        lblIndex.text = "例" + (ParentGameRnlManager.getInstance().index + 1) + "";
+        lblIndex.text = "例" + (ParentGameRnlManager.getInstance().index + 1);
     }
     //得到所有情绪类型的组件
     private void initEmotionType() {

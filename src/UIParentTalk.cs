@@ -233,7 +233,6 @@ public class UIParentTalk : MonoBehaviour {
 	}
 	
 	public void talkOver(){
-		ParentTreeNode rootNode = ParentTalkManager.getInstance().talkTree.currentNode;
 		// In standalone mode the result scene opens directly; otherwise it waits for event "9".
 		if(ParentAppConfig.bAlone) {
 			ParentScenesManager.getInstance().gotoScene(ParentScenesManager.Scene_TalkResult);

@@ -33,13 +33,13 @@ public class UIParentTest : MonoBehaviour {
 		
         lblProcess.text = UIUtil.LabelTextBold(string.Empty + (ParentTestManager.getInstance().processIndex + 1));
         // Progress counts the questions already answered, so it shows 0 on the first question.
-        siliderProcess.value = (float)ParentTestManager.getInstance().processIndex / (float)ParentTestManager.getInstance().currentTest.questionList.Length();
+        siliderProcess.value = (float)ParentTestManager.getInstance().processIndex / ParentTestManager.getInstance().currentTest.questionList.Length();
         lblProcessAll.text = (ParentTestManager.getInstance().processIndex + 1) + "/" + ParentTestManager.getInstance().currentTest.questionList.Length();
         lblContent.text = ParentTestManager.getInstance().currentQuestion.question;
-        UIParentTestAnswerItem[] tmp = AnswerContainer.transform.GetComponentsInChildren<UIParentTestAnswerItem>();
-        foreach (UIParentTestAnswerItem tmp2 in tmp)
+        UIParentTestAnswerItem[] oldItems = AnswerContainer.transform.GetComponentsInChildren<UIParentTestAnswerItem>();
+        foreach (UIParentTestAnswerItem oldItem in oldItems)
         {
-            DestroyImmediate(tmp2.gameObject);
+            DestroyImmediate(oldItem.gameObject);
         }
 		
         int anwserNum = ParentTestManager.getInstance().currentQuestion.answerlist.Count;
@@ -48,9 +48,9 @@ public class UIParentTest : MonoBehaviour {
 		int step = 145;
         for (int i = 0; i < anwserNum; i++)
         {
-            ParentTestAnswer tmpData = ParentTestManager.getInstance().currentQuestion.answerlist[i];
+            ParentTestAnswer answer = ParentTestManager.getInstance().currentQuestion.answerlist[i];
             UIParentTestAnswerItem testItem = NGUITools.AddChild(AnswerContainer, AnswerItemPrefab).GetComponent<UIParentTestAnswerItem>();
-            testItem.setAnswerData(tmpData);
+            testItem.setAnswerData(answer);
             UIEventListener.Get(testItem.gameObject).onClick = OnAnswerClick;
             Vector3 tmpPos = testItem.transform.localPosition;
             // Answers are 145 units apart from y 50: the 4th answer is at -385.

@@ -35,9 +35,7 @@ public class UIParentTestResult : MonoBehaviour {
 		// Toggles also fire when switched off; only the one turning on is handled, so a group
 		// change refreshes once.
 		if(UIToggle.current.value){
-			int groupNum ;
-			
-			groupNum = UIToggle.current.group ;
+			int groupNum = UIToggle.current.group ;
 			print ("group:"+groupNum);
 			print ("name:"+UIToggle.current.name) ;
 			print ("value:"+UIToggle.current.value) ;

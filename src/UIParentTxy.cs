@@ -241,8 +241,6 @@ public class UIParentTxy : MonoBehaviour {
     /// 谈心越玩完了，就可以查看结果了
     /// </summary>
     public void talkOver() {
-        ParentGameTxyTreeNode node = ParentGameTxyManager.getInstance().talkTree.currentNode;
-
         // In standalone mode it goes straight to the result scene; otherwise the result is sent
         // and event "104" moves the screen on.
         if (ParentAppConfig.bAlone) {

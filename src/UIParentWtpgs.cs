@@ -117,7 +117,6 @@ public class UIParentWtpgs : MonoBehaviour {
     /// </summary>
     /// <returns></returns>
     IEnumerator showTalk() {
-        Vector4 range = svTalk.GetComponent<UIPanel>().baseClipRegion;
         svTalk.ResetPosition();
 
         int count = 0;
@@ -155,8 +154,8 @@ public class UIParentWtpgs : MonoBehaviour {
         goTalkBgBig.SetActive(false);
 
         //把说话的区域缩小
-        Vector4 range22 = svTalk.GetComponent<UIPanel>().baseClipRegion;
-        svTalk.GetComponent<UIPanel>().baseClipRegion = new Vector4(range22.x, 261, range22.z, 1000);
+        Vector4 range = svTalk.GetComponent<UIPanel>().baseClipRegion;
+        svTalk.GetComponent<UIPanel>().baseClipRegion = new Vector4(range.x, 261, range.z, 1000);
         svTalk.ResetPosition();
 
         goQuestion.SetActive(true);

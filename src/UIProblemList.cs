@@ -67,8 +67,6 @@ public class UIProblemList : MonoBehaviour {
 		print ("refreshList..") ;
 		foreach (UIProblemItem old in DragPanel.GetComponentsInChildren<UIProblemItem>())
 			DestroyImmediate(old.gameObject);
-	    int in_problemlist =ParentHallData.getInstance().ProblemList.Length ();
-		
 		for (int i = 0; i<ParentHallData.getInstance().ProblemList.Length(); i++)
 		{
 			UIProblemItem problem = NGUITools.AddChild(DragPanel, ProblemItemPrefab).GetComponent<UIProblemItem>();
@@ -109,15 +107,14 @@ public class UIProblemList : MonoBehaviour {
 	private void initIntroUI(){
 		if(ParentHallData.getInstance().ProblemList.Length ()<=0) return ;
 		
-		// gap is the 1-based position of the chosen category; it is 0 when the category is not in
-		// the list.
-		int gap = ParentHallData.getInstance().ProblemList.keyList.IndexOf (ParentAppStartTest.getInstance().testResult)+1 ;
+		// The 1-based position of the chosen category; it is 0 when the category is not in the list.
+		int position = ParentHallData.getInstance().ProblemList.keyList.IndexOf (ParentAppStartTest.getInstance().testResult)+1 ;
 
 		// The mask sprite number is capped at 5, so positions past 5 share the last mask.
-		spriteIntroPanelBg.spriteName = "蒙版-"+(gap>5?5:gap) ;
+		spriteIntroPanelBg.spriteName = "蒙版-"+(position>5?5:position) ;
 		
 		// Positions above 3 use the downward confirm box, and the rest use the upward one.
-		if(gap>3){
+		if(position>3){
 			IntroConfirmDown.SetActive(true) ;
 			IntroConfirmUp.SetActive(false) ;
 			IntroConfirmGo =  IntroConfirmDown;
@@ -131,11 +128,11 @@ public class UIProblemList : MonoBehaviour {
 		spriteIntroProblem.spriteName = ParentHallData.getInstance().ProblemList.getValue (ParentAppStartTest.getInstance().testResult);
 
 		float posY ;
-		if(gap<=3){
+		if(position<=3){
 			// Positions 1 to 3 step down from 250 by one item pitch (317): 250, -67, -384.
-			posY = (250-(gap-1)*(PROBLEM_ITEM_WIDTH+PROBLEM_ITEM_SPACE));
-		}else if(gap<=5){
-			posY = 38-(gap-4)*(PROBLEM_ITEM_WIDTH+PROBLEM_ITEM_SPACE);
+			posY = (250-(position-1)*(PROBLEM_ITEM_WIDTH+PROBLEM_ITEM_SPACE));
+		}else if(position<=5){
+			posY = 38-(position-4)*(PROBLEM_ITEM_WIDTH+PROBLEM_ITEM_SPACE);
 		}else{
 			posY = 38-1*(PROBLEM_ITEM_WIDTH+PROBLEM_ITEM_SPACE) ;
 		}
